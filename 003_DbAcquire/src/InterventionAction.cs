@@ -1,0 +1,7 @@
+namespace DbAcquire
+{
+  /// <summary>
+  /// Takes no arguments and returns nothing.
+  /// </summary>
+  internal delegate void InterventionAction();
+}

@@ -1,0 +1,25 @@
+using System. Net. Security;
+using System. Security. Authentication;
+
+namespace System. Net
+{
+   /// <summary>
+   /// Named constants for the framework's protocol values, placed in the framework namespace so
+   /// callers need no extra using.
+   /// </summary>
+   public static class SecurityProtocolTypeExtensions
+   {
+      public const SecurityProtocolType Tls12     = SecurityProtocolType. Tls12;
+      public const SecurityProtocolType Tls11     = SecurityProtocolType. Tls11;
+      public const SecurityProtocolType SystemDefault = SecurityProtocolType.SystemDefault;
+   }
+}
+
+namespace System.Security.Authentication
+{
+   public static class SslProtocolsExtensions
+   {
+      public const SslProtocols Tls12     = SslProtocols. Tls12;
+      public const SslProtocols Tls11     = SslProtocols. Tls11;
+   }
+}
