@@ -641,7 +641,7 @@ namespace KScanLib {
         /// run a second time.
         /// </summary>
         public void Dispose() {
-           this.Finalize();
+           typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
            System.GC.SuppressFinalize(this);
         }
     }
