@@ -16,7 +16,6 @@ using AxKimgpLib;
 using KScanLib;
 using KimgpLib;
 using BlackIceBarcodes;
-using COA.Globalization;
 using DbAcqCommon;
 using DbAcqCommon.Types;
  
@@ -2097,7 +2096,7 @@ namespace DbAcquire
             openFileDialog1.FileName = "";
             openFileDialog1.Filter = strfilter;
             openFileDialog1.FilterIndex = 0;
-            initdir = DbAcqCommon.RegEdit.GetSetting(
+            initdir = SyriRia.RegEdit.GetSetting(
                 "HKEY_CURRENT_USER\\Software\\ElviRa\\DbAcquire\\Settings",
                     "fileimportdefaultdir", "");
             openFileDialog1.InitialDirectory = initdir;
@@ -2154,7 +2153,7 @@ namespace DbAcquire
             if (i > 0)
             {
                 initdir = initfilename.Substring(0, i);
-                DbAcqCommon.RegEdit.SaveSetting(
+                SyriRia.RegEdit.SaveSetting(
                     "HKEY_CURRENT_USER\\Software\\ElviRa\\DbAcquire\\Settings",
                     "fileimportdefaultdir",
                     initdir);
@@ -2311,7 +2310,7 @@ namespace DbAcquire
             string strclsidksan = "{84BCAF04-5BB5-11CF-96D7-00AA004A32FB}";
             string strclsidkimgp = "{FACE0300-0008-11CF-AFBE-00AA006B77CB}";
 
-            strfilename = DbAcqCommon.RegEdit.GetSetting(
+            strfilename = SyriRia.RegEdit.GetSetting(
                 "HKEY_CLASSES_ROOT\\CLSID\\" + strclsidksan + "\\InprocServer32",
                 "", "");
             if (!File.Exists(strfilename))
@@ -2319,7 +2318,7 @@ namespace DbAcquire
                 return false;
             }
 
-            strfilename = DbAcqCommon.RegEdit.GetSetting(
+            strfilename = SyriRia.RegEdit.GetSetting(
                 "HKEY_CLASSES_ROOT\\CLSID\\" + strclsidkimgp + "\\InprocServer32",
                 "", "");
             if (!File.Exists(strfilename))
@@ -5715,7 +5714,7 @@ namespace DbAcquire
         internal bool AbFrEnabled()
         {
             string spath;
-            spath = DbAcqCommon.RegEdit.GetSetting(
+            spath = SyriRia.RegEdit.GetSetting(
                 "HKEY_LOCAL_MACHINE\\SOFTWARE\\ElviRa\\DbAcquire\\Settings",
                 "ABBYYDir",
                 "");
@@ -5733,7 +5732,7 @@ namespace DbAcquire
         internal bool BIEnabled()
         {
             string strpresent;
-            strpresent = DbAcqCommon.RegEdit.GetSetting(
+            strpresent = SyriRia.RegEdit.GetSetting(
                 "HKEY_LOCAL_MACHINE\\SOFTWARE\\ElviRa\\DbAcquire\\Settings",
                 "BlackIce1D",
                 "0");
@@ -5795,7 +5794,7 @@ namespace DbAcquire
             {
 
                 string strfolder;
-                strfolder = DbAcqCommon.RegEdit.GetSetting(
+                strfolder = SyriRia.RegEdit.GetSetting(
                     "HKEY_LOCAL_MACHINE\\SOFTWARE\\ElviRa\\DbAcquire\\Settings",
                     "ABBYYDir",
                     "");

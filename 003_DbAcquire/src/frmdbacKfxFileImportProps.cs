@@ -60,7 +60,7 @@ namespace DbAcquire
         {
             InitializeComponent();
 
-            ZALBEREN.Globalization.UIFactory.Instance.AddForm(this);
+            COA.Globalization.UIFactory.Instance.AddForm(this);
         }
         #endregion
 
@@ -218,8 +218,8 @@ namespace DbAcquire
         {
             // Shown is raised only the first time the form is displayed, so these items are added
             // once per instance.
-            cbColorMode.Items.Add(ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Black_and_White", "Black and White"));
-            cbColorMode.Items.Add(ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Color", "Color"));
+            cbColorMode.Items.Add(COA.Globalization.MessageFactory.GetString("DbAcquire_Black_and_White", "Black and White"));
+            cbColorMode.Items.Add(COA.Globalization.MessageFactory.GetString("DbAcquire_Color", "Color"));
             m_colormodes.Add(KScanLib.enumContants.kgped_GRAY);
             m_colormodes.Add(KScanLib.enumContants.kgped_RGB);
             SetPixelTypeDisplay();

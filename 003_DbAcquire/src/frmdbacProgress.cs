@@ -215,7 +215,7 @@ namespace DbAcquire
             m_mode = mode;
             InitializeComponent();
 
-            ZALBEREN.Globalization.UIFactory.Instance.AddForm(this);
+            COA.Globalization.UIFactory.Instance.AddForm(this);
 
             // Scanning shows only the status text. File import shows only the bar and percent.
             // Barcodes show the bar and percent, with no Abort button and a new title.
@@ -231,7 +231,7 @@ namespace DbAcquire
             if (mode == ProgressMode.PROG_BARCODES)
             {
                 // A non-empty Caption replaces this title when the form loads.
-                this.Text = ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Progress_Barcode_Title", "Retrieving barcode data");
+                this.Text = COA.Globalization.MessageFactory.GetString("DbAcquire_Progress_Barcode_Title", "Retrieving barcode data");
                 btnClose.Visible = false;
                 lblStatus.Visible = false;
                 lblProgDescription.Visible = true;
@@ -296,7 +296,7 @@ namespace DbAcquire
                 // The percentage ignores Minimum and truncates. Max 40 and value 10 give 1000 / 40
                 // = 25. Max 3 and value 1 give 33.
                 int nPercentComplete = Convert.ToInt32((value * 100) / m_maxvalue);               
-                string desc = string.Format(ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Progress_Percent_Complete","{0}% complete"), nPercentComplete.ToString());
+                string desc = string.Format(COA.Globalization.MessageFactory.GetString("DbAcquire_Progress_Percent_Complete","{0}% complete"), nPercentComplete.ToString());
                 lblProgDescription.Text = desc;
                 progAcquisition.Value = nValue;
                 // These calls touch controls, so callers must be on the UI thread.

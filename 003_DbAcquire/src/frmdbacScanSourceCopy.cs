@@ -23,7 +23,7 @@ namespace DbAcquire
         /// The source being copied. It is only read; the new source comes from Copy().
         /// </summary>
         private AcqSource m_acqsource = null;
-        private string errortitle = ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Title", "DbAcquire");
+        private string errortitle = COA.Globalization.MessageFactory.GetString("DbAcquire_Title", "DbAcquire");
         private DbImageAcquire m_acquire = null;
         private bool m_okclicked = false;
         private ErrorProvider errorProvider1;
@@ -154,7 +154,7 @@ namespace DbAcquire
         {
             InitializeComponent();
 
-            ZALBEREN.Globalization.UIFactory.Instance.AddForm(this);
+            COA.Globalization.UIFactory.Instance.AddForm(this);
 
             m_acqsource = acqsource;
             m_acquire = acquire;
@@ -204,7 +204,7 @@ namespace DbAcquire
             txtName.Text = sourcename;
             if (string.IsNullOrEmpty(txtName.Text))
             {
-                errorProvider1.SetError(txtName, ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Err_InvalidSource", "You must enter a valid source name."));
+                errorProvider1.SetError(txtName, COA.Globalization.MessageFactory.GetString("DbAcquire_Err_InvalidSource", "You must enter a valid source name."));
                 SelectControl(txtName);
                 return false;
             }
@@ -214,7 +214,7 @@ namespace DbAcquire
             AcqSource acqsource = m_acquire.FindAcquisitionSource(txtName.Text);
             if (acqsource !=null)
             {
-                errorProvider1.SetError(txtName, ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Err_SourceExists", "Source already exists with this name."));
+                errorProvider1.SetError(txtName, COA.Globalization.MessageFactory.GetString("DbAcquire_Err_SourceExists", "Source already exists with this name."));
                 SelectControl(txtName);
                 return false;
             }
@@ -235,7 +235,7 @@ namespace DbAcquire
             acqsource.Name = txtName.Text;
             if (!Globals.CopyFolder(m_acqsource.Folder, acqsource.Folder))
             {
-                MessageBox.Show(ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Err_UnableToCreateSourceFolder", "Unable to provide source storage."), errortitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(COA.Globalization.MessageFactory.GetString("DbAcquire_Err_UnableToCreateSourceFolder", "Unable to provide source storage."), errortitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }          
 

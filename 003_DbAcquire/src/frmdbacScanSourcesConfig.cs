@@ -21,10 +21,10 @@ namespace DbAcquire
             InitializeComponent();
 
             // Instantiate common controls UI language factory and add this form
-            ZALBEREN.Globalization.UIFactory.Instance.AddForm(this);
+            COA.Globalization.UIFactory.Instance.AddForm(this);
 
             // Title for every message box this form raises.
-            errortitle = ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Title", "DbAcquire");
+            errortitle = COA.Globalization.MessageFactory.GetString("DbAcquire_Title", "DbAcquire");
 
             // Store properties
             m_sourcesfolder = sourcesfolder;
@@ -135,9 +135,9 @@ namespace DbAcquire
             // Initializes specifics of the ListView control.
             lvSources.Columns.Clear();
             // Widths 350 + 200 = 550 pixels fit within the 557 pixel wide list view.
-            lvSources.Columns.Add(ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_frmScanSources_SourceCol", "Source"),
+            lvSources.Columns.Add(COA.Globalization.MessageFactory.GetString("DbAcquire_frmScanSources_SourceCol", "Source"),
                 350, HorizontalAlignment.Left);
-            lvSources.Columns.Add(ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_frmScanSources_TypeCol", "Type"),
+            lvSources.Columns.Add(COA.Globalization.MessageFactory.GetString("DbAcquire_frmScanSources_TypeCol", "Type"),
                 200, HorizontalAlignment.Left);
         }
 
@@ -193,20 +193,20 @@ namespace DbAcquire
                 {
                     if (src.FileImport)
                     {
-                        stype = ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Kofax_FileImport_Source", "Kofax File Import");
+                        stype = COA.Globalization.MessageFactory.GetString("DbAcquire_Kofax_FileImport_Source", "Kofax File Import");
                     }
                     else
                     {
-                        stype = ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Kofax_Scan_Source", "Kofax Scanner");
+                        stype = COA.Globalization.MessageFactory.GetString("DbAcquire_Kofax_Scan_Source", "Kofax Scanner");
                     }
                 }
                 else if (src.AcquistionType == DbAcqCommon.Types.AcquisitionType.DbAcq_Twain)
                 {
-                    stype = ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_TWAIN_Scan_Source", "TWAIN Scanner");
+                    stype = COA.Globalization.MessageFactory.GetString("DbAcquire_TWAIN_Scan_Source", "TWAIN Scanner");
                 }
                 else
                 {
-                    stype = ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_DbFileImport_Source", "File Import");
+                    stype = COA.Globalization.MessageFactory.GetString("DbAcquire_DbFileImport_Source", "File Import");
                 }
 
                 // This second column must stay in step with the Type column added in
@@ -241,7 +241,7 @@ namespace DbAcquire
             // Stop before any disk write when the home folder is not known.
             if (string.IsNullOrEmpty(m_sourcesfolder))
             {
-                MessageBox.Show(ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Err_InvalidSourceRef", "Sources home directory reference is not valid."),
+                MessageBox.Show(COA.Globalization.MessageFactory.GetString("DbAcquire_Err_InvalidSourceRef", "Sources home directory reference is not valid."),
                    errortitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
@@ -255,7 +255,7 @@ namespace DbAcquire
             catch (Exception ex)
             {
                 DbAcqCommon.Globals.LogErrorMessage(ex.ToString());
-                MessageBox.Show(ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Err_FailedToCreateSourceDir", "Failed to create sources home directory, check sources folder availability/permissions."),
+                MessageBox.Show(COA.Globalization.MessageFactory.GetString("DbAcquire_Err_FailedToCreateSourceDir", "Failed to create sources home directory, check sources folder availability/permissions."),
                     errortitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
@@ -277,7 +277,7 @@ namespace DbAcquire
             // below.
             if (!CreateSourceContainer(acqsource))
             {
-                MessageBox.Show(ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_Err_UnableToCreateSourceFolder", "Unable to provide source storage."),
+                MessageBox.Show(COA.Globalization.MessageFactory.GetString("DbAcquire_Err_UnableToCreateSourceFolder", "Unable to provide source storage."),
                     errortitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
@@ -588,7 +588,7 @@ namespace DbAcquire
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            DialogResult result = MessageBox.Show(ZALBEREN.Globalization.MessageFactory.GetString("DbAcquire_DeleteSourceConfirm", "Are you sure you want to delete scan source?"),
+            DialogResult result = MessageBox.Show(COA.Globalization.MessageFactory.GetString("DbAcquire_DeleteSourceConfirm", "Are you sure you want to delete scan source?"),
                 errortitle, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
             // Any answer other than Yes leaves the source and the list untouched.
             if (result == DialogResult.Yes)

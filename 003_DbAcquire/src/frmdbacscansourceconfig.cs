@@ -312,7 +312,7 @@ namespace DbAcquire
 
             // An empty or unknown value matches none of the branches below and leaves the source's
             // type as it was passed in.
-            strmode = DbAcqCommon.RegEdit.GetSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "AquireMode", "");
+            strmode = SyriRia.RegEdit.GetSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "AquireMode", "");
 
             if(strmode.ToUpper() == "Kofax".ToUpper())
             {
@@ -333,7 +333,7 @@ namespace DbAcquire
                 m_acqsource.AcquistionType = DbAcqCommon.Types.AcquisitionType.DbFileImport;
             }
            
-            strchannel = DbAcqCommon.RegEdit.GetSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "KofaxChannel", "");
+            strchannel = SyriRia.RegEdit.GetSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "KofaxChannel", "");
 
             if(!string.IsNullOrEmpty(strchannel))
             {
@@ -355,21 +355,21 @@ namespace DbAcquire
 
             if (m_acqsource.AcquistionType == DbAcqCommon.Types.AcquisitionType.Kofax)
             {
-                DbAcqCommon.RegEdit.SaveSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "AquireMode", "Kofax");
-                DbAcqCommon.RegEdit.SaveSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "KofaxChannel", m_acqsource.KofaxChannelName);
+                SyriRia.RegEdit.SaveSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "AquireMode", "Kofax");
+                SyriRia.RegEdit.SaveSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "KofaxChannel", m_acqsource.KofaxChannelName);
             }
 
             if (m_acqsource.AcquistionType == DbAcqCommon.Types.AcquisitionType.DbTWAIN)
             {
-                DbAcqCommon.RegEdit.SaveSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "AquireMode", "DbTWAIN");
+                SyriRia.RegEdit.SaveSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "AquireMode", "DbTWAIN");
                 // cmdOK_Click has just refreshed m_twainprops.DeviceDriverName from the combo
                 // through RecordTWAINDriverName.
-                DbAcqCommon.RegEdit.SaveSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "TWAINSource", m_twainprops.DeviceDriverName);
+                SyriRia.RegEdit.SaveSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "TWAINSource", m_twainprops.DeviceDriverName);
             }
 
             if (m_acqsource.AcquistionType == DbAcqCommon.Types.AcquisitionType.DbFileImport)
             {
-                DbAcqCommon.RegEdit.SaveSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "AquireMode", "DbFileImport");
+                SyriRia.RegEdit.SaveSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "AquireMode", "DbFileImport");
             }
         }
 
@@ -1339,7 +1339,7 @@ namespace DbAcquire
                     {
                         // A new source starts from the driver remembered in the registry. LoadXML
                         // runs after this and may set the name again.
-                        devicedrivername = DbAcqCommon.RegEdit.GetSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "TWAINSource", "");
+                        devicedrivername = SyriRia.RegEdit.GetSetting("HKEY_CURRENT_USER\\Software\\Version One\\DbAcquire\\Settings", "TWAINSource", "");
                         if (!string.IsNullOrEmpty(devicedrivername))
                         {
                             m_twainprops.DeviceDriverName = devicedrivername;

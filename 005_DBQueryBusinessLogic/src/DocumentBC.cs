@@ -4,7 +4,7 @@ using DBQuery.BusinessEntity;
 using System.Text;
 using System.Collections.Generic;
 using System;
-using ZALBEREN.Infrastructure.Common.Exceptions;
+using COA.Infrastructure.Common.Exceptions;
 
 namespace DBQuery.BusinessLogic
 {

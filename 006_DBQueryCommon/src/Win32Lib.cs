@@ -153,8 +153,16 @@ namespace DBQuery.Common
 		/// The return value is the path length, and a value larger than nBufferLength means the
 		/// buffer is too small.
 		/// </summary>
-		[DllImport(KERNEL_32_DLL, EntryPoint = "GetTempPathA")]
-		public static extern int GetTempPath(int nBufferLength, StringBuilder lpBuffer);
+		public static int GetTempPath(int nBufferLength, StringBuilder lpBuffer)
+		{
+			// Managed form of kernel32's GetTempPathA, so the temp folder helpers also run where
+			// kernel32 is absent.
+			string tempPath = System.IO.Path.GetTempPath();
+			if (tempPath.Length >= nBufferLength) return tempPath.Length + 1;
+			lpBuffer.Length = 0;
+			lpBuffer.Append(tempPath);
+			return tempPath.Length;
+		}
 
 		/// <summary>
 		/// When wUnique is zero, the function creates the file, so the caller must delete it later.

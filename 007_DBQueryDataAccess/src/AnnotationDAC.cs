@@ -1,7 +1,7 @@
 using DBQuery.BusinessEntity;
 using DBQuery.Common;
 using DbImageViewer;
-using ZALBEREN.Infrastructure.Common.Exceptions;
+using COA.Infrastructure.Common.Exceptions;
 using System;
 
 namespace DBQuery.DataAccess

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-using ZALBEREN.Infrastructure.Common.Exceptions;
+using COA.Infrastructure.Common.Exceptions;
 
 using DBQuery.Common;
 

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using ZALBEREN.Globalization;
+using COA.Globalization;
 
 using DBQuery.BusinessEntity;
 using DBQuery.Common;
 using DbImageViewer;
-using ZALBEREN.Infrastructure.Common.Exceptions;
+using COA.Infrastructure.Common.Exceptions;
 
 namespace DBQuery.DataAccess
 {

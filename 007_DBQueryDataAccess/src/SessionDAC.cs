@@ -1,6 +1,6 @@
 using DBQuery.BusinessEntity;
 using DBQuery.Common;
-using ZALBEREN.Infrastructure.Common.Exceptions;
+using COA.Infrastructure.Common.Exceptions;
 using System;
 using System.Text;
 

@@ -5,7 +5,6 @@ using DbScanner.BusinessEntities;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using DbCapAdmin;
-using ZALBEREN.Globalization;
 
 namespace DbScanner
 {

@@ -6,8 +6,8 @@ using System.Text;
 using System.Windows.Forms;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
-using ZALBEREN.Infrastructure.Common.MessageBoxEx;
-using ZALBEREN.Globalization;
+using COA.Infrastructure.Common.MessageBoxEx;
+using COA.Globalization;
 
 namespace DbScanner
 {

@@ -1,4 +1,4 @@
-using ZALBEREN.Globalization;
+using COA.Globalization;
 using DbScanner.BusinessEntities;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;

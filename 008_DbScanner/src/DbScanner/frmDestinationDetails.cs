@@ -7,7 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
-using ZALBEREN.Globalization;
+using COA.Globalization;
 using Infragistics.Win.UltraWinEditors;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using ZALBEREN.Globalization;
+using COA.Globalization;
 
 using DbScanner.Helpers;
 

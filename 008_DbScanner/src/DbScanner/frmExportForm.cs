@@ -7,8 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using ZALBEREN.Globalization;
-using ZALBEREN.Infrastructure.Common;
+using COA.Globalization;
 using DbAuditDLL;
 using DbAcquire;
 using DbScanner.Helpers;

@@ -1,8 +1,8 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using ZALBEREN.Globalization;
-using ZALBEREN.Infrastructure.Common.MessageBoxEx;
+using COA.Globalization;
+using COA.Infrastructure.Common.MessageBoxEx;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
 

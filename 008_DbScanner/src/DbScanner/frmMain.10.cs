@@ -18,7 +18,7 @@ using Infragistics.Win.UltraWinGrid;
 
 using DbCapRemote;
 using DbCapAdmin;
-using ZALBEREN.Globalization;
+using COA.Globalization;
 
 #endregion
 

@@ -9,9 +9,7 @@ using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinGrid;
 
-using COA.Infrastructure.Common;
 using COA.Globalization;
-using COA.ProfileUtilities;
 
 using DbScanner.Helpers;
 using DbScanner.Helpers.AuditLogHelpers;

@@ -26,8 +26,6 @@ using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinDock;
 using COA.Infrastructure.Common.MessageBoxEx;
-using COA.Infrastructure.Common.GridLayout;
-using COA.Infrastructure.Common.CoaLayout;
 using COA.Globalization;
 using DBQuery.BusinessLogic;
 using DBQuery.BusinessLogic.Query;
@@ -41,8 +39,6 @@ using DBQuery.Common.Exceptions;
 using DBQuery.Common.Utilities;
 using DbAcquire;
 
-using COA.ProfileUtilities.Interfaces;
-using COA.ProfileUtilities;
 
 using DbCapRemote;
 using DbScanner.BusinessEntities;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Infragistics.Win.UltraWinGrid;
 using COA.Infrastructure.Common.MessageBoxEx;
-using COA.Infrastructure.Common;
 using COA.Globalization;
 using DBQuery.BusinessEntity;
 using DbScanner.Helpers;

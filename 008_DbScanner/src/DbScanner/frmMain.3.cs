@@ -25,7 +25,6 @@ using DbAcquire;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
 using DbImageViewer;
-using COA.ProfileUtilities;
 using COA.Globalization;
 using COA.Infrastructure.Common.MessageBoxEx;
 

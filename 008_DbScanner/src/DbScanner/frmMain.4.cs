@@ -19,10 +19,7 @@ using Infragistics.Win.UltraWinDock;
 using Microsoft.VisualBasic;
 using UpdaterWinDialog;
 
-using ZALBEREN.BusinessEntities;
-using ZALBEREN.ProfileUtilities;
-using ZALBEREN.Globalization;
-using ZALBEREN.Infrastructure.Common;
+using COA.Globalization;
 
 using DbScanner.ClassFunctions;
 using DbScanner.CommonObjects;

@@ -10,8 +10,8 @@ using Infragistics.Win.UltraWinToolbars;
 
 using DbScanner.Helpers;
 using DbScanner.BusinessEntities;
-using ZALBEREN.Globalization;
-using ZALBEREN.Infrastructure.Common.MessageBoxEx;
+using COA.Globalization;
+using COA.Infrastructure.Common.MessageBoxEx;
 using System.Drawing.Imaging;
 using DbImageViewer;
 using Infragistics.Win.UltraWinDock;

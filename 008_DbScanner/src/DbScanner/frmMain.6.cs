@@ -16,10 +16,8 @@ using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinDock;
 
-using ZALBEREN.Audit.DLL;
-using ZALBEREN.ProfileUtilities; //Included for access to SyriRia.RegEdit class
-using ZALBEREN.Globalization;
-using ZALBEREN.Infrastructure.Common.MessageBoxEx;
+using COA.Globalization;
+using COA.Infrastructure.Common.MessageBoxEx;
 
 using DBQuery.BusinessLogic;
 using DBQuery.BusinessEntity;
@@ -37,7 +35,6 @@ using DbImageViewer;
 using System.Text;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
-using ZALBEREN.Infrastructure.Common;
 using System.Security.Cryptography;
 using DbArchMasterCmnDbLib;
 using DbScanner.DocumentSets;

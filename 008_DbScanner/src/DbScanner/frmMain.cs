@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using COA.Infrastructure.Common.Extensions;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Text;
@@ -19,9 +18,7 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinListView;
 using DbConfiguration;
-using ProfileLib = COA.ProfileUtilities.ProfileLibrary;
 using COA.Infrastructure.Common.MessageBoxEx;
-using COA.Infrastructure.Common.FormsAndControls.UltraMessageBoxEx;
 using TwainLib;
 using Twain32;
 using DbScanner.Dialogs;

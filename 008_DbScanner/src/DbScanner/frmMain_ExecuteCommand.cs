@@ -13,12 +13,10 @@ using DbAuditDLL.AuditClient;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
 using BatchStatus = DBQuery.BusinessEntity.BatchStatus;
-using COA.ProfileUtilities;
 using Infragistics.Win.UltraWinToolbars;
 using UltraWinToolbars = Infragistics.Win.UltraWinToolbars;
 using COA.Infrastructure.Common.MessageBoxEx;
 using COA.Globalization;
-using COA.Infrastructure.Common.ConfigurationManagement;
 
 namespace DbScanner
 {

@@ -27,7 +27,7 @@ namespace DbScanner
 
         private void frmScanProfileSelection_Load(object sender, EventArgs e)
         {
-            ZALBEREN.Globalization.UIFactory.Instance.AddForm(this);
+            COA.Globalization.UIFactory.Instance.AddForm(this);
 
             this.BuildScanProfiles();
             this.BuildScanSources();

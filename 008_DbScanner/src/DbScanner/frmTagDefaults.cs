@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using ZALBEREN.Globalization;
+using COA.Globalization;
 using DBQuery.BusinessEntity;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
@@ -9,7 +9,6 @@ using DbScanner.Properties;
 
 using SyriRia;
 
-using ZALBEREN.Infrastructure.Common.MessageBoxEx;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;

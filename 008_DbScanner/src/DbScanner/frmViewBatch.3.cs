@@ -6,10 +6,9 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using ZALBEREN.Globalization;
-using ZALBEREN.Infrastructure.Common.Configuration;
-using ZALBEREN.Infrastructure.Common.Exceptions;
-using ZALBEREN.Infrastructure.Common.MessageBoxEx;
+using COA.Globalization;
+using COA.Infrastructure.Common.Exceptions;
+using COA.Infrastructure.Common.MessageBoxEx;
 using DBQuery.Common;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
@@ -95,7 +94,7 @@ namespace DbScanner
 			batch = new Batch();
 			document = new Document(batch);
 
-			ZALBEREN.Globalization.UIFactory.Instance.AddForm(this);
+			COA.Globalization.UIFactory.Instance.AddForm(this);
 		}
 
 		#endregion
@@ -410,7 +409,7 @@ namespace DbScanner
 			#region UpdateStatusBar
 			if (this.document != null)
 			{
-				stbMain.Panels[1].Text = ZALBEREN.Globalization.MessageFactory.GetString("TreeView_DocumentName") + ":" + document.Name + " "+ ZALBEREN.Globalization.MessageFactory.GetString("Status") + ":" + document.GetDocVerificationCode();
+				stbMain.Panels[1].Text = COA.Globalization.MessageFactory.GetString("TreeView_DocumentName") + ":" + document.Name + " "+ COA.Globalization.MessageFactory.GetString("Status") + ":" + document.GetDocVerificationCode();
 			}
 			else
 			{
@@ -491,21 +490,21 @@ namespace DbScanner
 		{
 			if(this.toolName == "tbiImageReview")
 			{
-				return ZALBEREN.Globalization.MessageFactory.GetString("IR_Mode_Image_Review","Image Review");
+				return COA.Globalization.MessageFactory.GetString("IR_Mode_Image_Review","Image Review");
 
 			}
 			else if( this.toolName == "tbiViewImage")
 			{
-				return ZALBEREN.Globalization.MessageFactory.GetString("IR_Mode_View","View");
+				return COA.Globalization.MessageFactory.GetString("IR_Mode_View","View");
 			}
 			else if(this.ToolbarName == "tbiTagValidation")
 			{
-				return ZALBEREN.Globalization.MessageFactory.GetString("IR_Mode_Tag_Validation","Tag Validation");
+				return COA.Globalization.MessageFactory.GetString("IR_Mode_Tag_Validation","Tag Validation");
 			}
 
 			else if( this.ToolbarName == "tbiAdjustDocumentPageCount")
 			{
-				return ZALBEREN.Globalization.MessageFactory.GetString("IR_Mode_Adjust_DPC","Adjust Page Count");
+				return COA.Globalization.MessageFactory.GetString("IR_Mode_Adjust_DPC","Adjust Page Count");
 			}
 			else
 			{
@@ -531,7 +530,7 @@ namespace DbScanner
 			// before the front/back state.
 			if (this.batches.Count == 1 && this.batches[0].Documents.Count == 1 && this.batches[0].Documents[0].Pages.Count == 1)
 			{
-				this.Text = string.Format(ZALBEREN.Globalization.MessageFactory.GetString("DisplayForm_Document_View_Page_Single"),
+				this.Text = string.Format(COA.Globalization.MessageFactory.GetString("DisplayForm_Document_View_Page_Single"),
 							this.batch.Name,
 							this.document.Name,
 							this._pageIndex,
@@ -548,7 +547,7 @@ namespace DbScanner
 						// because ProcessImageViewer may have collapsed it.
 						this.splitContainer1.Panel2Collapsed = false;
 						this.imvBack.Visible = true;
-						this.Text = string.Format(ZALBEREN.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page_Front_Back"),
+						this.Text = string.Format(COA.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page_Front_Back"),
                            this.batch.Name,
 							this.document.Name,
 							this._pageIndex,
@@ -557,7 +556,7 @@ namespace DbScanner
 					}
 					else
 					{
-						this.Text = string.Format(ZALBEREN.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page"),
+						this.Text = string.Format(COA.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page"),
 							this.batch.Name,
 							this.document.Name,
 							this._pageIndex,
@@ -571,7 +570,7 @@ namespace DbScanner
 					{
 						if (subButton.Checked)
 						{
-							this.Text = string.Format(ZALBEREN.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page_Back"),
+							this.Text = string.Format(COA.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page_Back"),
 							this.batch.Name,
 							this.document.Name,
 							this._pageIndex,
@@ -580,7 +579,7 @@ namespace DbScanner
 						}
 						else
 						{
-							this.Text = string.Format(ZALBEREN.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page_Front"),
+							this.Text = string.Format(COA.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page_Front"),
 							this.batch.Name,
 							this.document.Name,
 							this._pageIndex,
@@ -591,7 +590,7 @@ namespace DbScanner
 					}
 					else
 					{
-						this.Text = string.Format(ZALBEREN.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page"),
+						this.Text = string.Format(COA.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page"),
 							this.batch.Name,
 							this.document.Name,
 							this._pageIndex,
@@ -604,14 +603,14 @@ namespace DbScanner
 			}
 			else if (this.document != null)
 			{
-				this.Text = string.Format(ZALBEREN.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page"), this.batch.Name, this.document.Name, 0, 0, this.GetViewModeText());
+				this.Text = string.Format(COA.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page"), this.batch.Name, this.document.Name, 0, 0, this.GetViewModeText());
 				subButton.SharedProps.Enabled = false;
 			}
 			else
 			{
 				// When document is null, the document name is empty and the page numbers are shown
 				// as 0.
-				this.Text = string.Format(ZALBEREN.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page"), batch.Name, "", 0, 0, this.GetViewModeText());
+				this.Text = string.Format(COA.Globalization.MessageFactory.GetString("DisplayForm_Document_Viewer_Page"), batch.Name, "", 0, 0, this.GetViewModeText());
 			}
 			#endregion
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using COA.Infrastructure.Common.Shared;
 using COA.Infrastructure.Common.MessageBoxEx;
 using Infragistics.Win.UltraWinGrid;
 using DbScanner.BusinessLogic;

@@ -12,7 +12,6 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinEditors;
 
 using DBQuery.BusinessEntity;
-using COA.ProfileUtilities;
 using System.Text;
 using System.Web;
 using System.Windows.Forms.Design;
@@ -22,9 +21,6 @@ using Infragistics.Win.UltraWinTabControl;
 using DbScanner.Helpers;
 using DbScanner.BusinessEntities;
 using DbAcquireClient;
-using COA.Infrastructure.Common;
-using COA.Infrastructure.Common.FileUtility;
-using COA.Infrastructure.Common.SecurityUtility;
 using DbPlugInIndexRT;
 using DbConstants;
 using DbCapDBAccess;

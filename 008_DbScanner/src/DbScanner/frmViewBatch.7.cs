@@ -6,8 +6,7 @@ using System.IO;
 using System.Data;
 using System.Text;
 using System.Collections.Generic;
-using ZALBEREN.Globalization;
-using ZALBEREN.ProfileUtilities.Business;
+using COA.Globalization;
 using DbScanner.BusinessEntities;
 using DbImageViewer;
 using DBQuery.BusinessEntity;
@@ -15,11 +14,8 @@ using DBQuery.BusinessLogic;
 using DBQuery.Common.BusinessEntity;
 using DBQuery.Common.BusinessLogic;
 using DbScanner.Helpers;
-using ZALBEREN.Infrastructure.Common.ExceptionHandling;
-using ZALBEREN.Infrastructure.Common.WinForms;
 using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
-using ZALBEREN.Infrastructure.Common.MessageBoxEx;
-using ZALBEREN.Infrastructure.Common.BaseClasses;
+using COA.Infrastructure.Common.MessageBoxEx;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
 using Common = SyriRia;
@@ -91,7 +87,7 @@ namespace DbScanner
                         }
                         else
                         {
-                            fieldValue =ZALBEREN.Globalization.UIFactory.GetCorrectValue(GetFieldType(objField.FieldType).ToLower(), row.Cells["DefaultValue"].Text);
+                            fieldValue =COA.Globalization.UIFactory.GetCorrectValue(GetFieldType(objField.FieldType).ToLower(), row.Cells["DefaultValue"].Text);
                         }
 
                     }
@@ -537,7 +533,7 @@ namespace DbScanner
                                 }
                                 else
                                 {
-                                    fieldValue = ZALBEREN.Globalization.UIFactory.GetCorrectValue(GetFieldType(objField.FieldType).ToLower(), oRow.Cells["DefaultValue"].Text);
+                                    fieldValue = COA.Globalization.UIFactory.GetCorrectValue(GetFieldType(objField.FieldType).ToLower(), oRow.Cells["DefaultValue"].Text);
                                 }
                             }
                             catch (Exception exception)

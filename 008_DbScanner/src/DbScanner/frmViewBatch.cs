@@ -14,8 +14,6 @@ using MessageUtils;
 using ProfileUtilities;
 using LogUtilities;
 using DbScanner.Helpers.Ultils;
-using ZALBEREN.ProfileUtilities;
-using ZALBEREN.Globalization;
 using DbCapCommon;
 
 namespace DbScanner

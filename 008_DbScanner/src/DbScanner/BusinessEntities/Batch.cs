@@ -21,10 +21,9 @@ using DbCapRemote;
 using DBQuery.Common.DbSkinManager;
 
 
-using ZALBEREN.Infrastructure.Common.MessageBoxEx;
-using ZALBEREN.Infrastructure.Common.MessageBoxEx.FormEx;
+using COA.Infrastructure.Common.MessageBoxEx;
 
-using ZALBEREN.Globalization;
+using COA.Globalization;
 
 using DbScanner.Helpers;
 

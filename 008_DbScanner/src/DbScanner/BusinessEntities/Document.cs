@@ -7,7 +7,7 @@ using DbScanner.BusinessEntities;
 using System.Drawing;
 using System.Drawing.Imaging;
 using DBQuery.BusinessLogic;
-using ZALBEREN.Globalization;
+using COA.Globalization;
 
 namespace DbScanner.BusinessEntities
 {
@@ -526,9 +526,9 @@ namespace DbScanner.BusinessEntities
                     // returns false.
                     if (tableName == "")
                     {
-                        ZALBEREN.Infrastructure.Common.MessageBoxEx.MessageBoxEx.ShowErrorMessage(
-                            string.Format(ZALBEREN.Globalization.MessageFactory.GetString("Msg_Profile_Not_Found"), DestinationName),
-                            ZALBEREN.Globalization.MessageFactory.GetString("Export"));
+                        COA.Infrastructure.Common.MessageBoxEx.MessageBoxEx.ShowErrorMessage(
+                            string.Format(COA.Globalization.MessageFactory.GetString("Msg_Profile_Not_Found"), DestinationName),
+                            COA.Globalization.MessageFactory.GetString("Export"));
                         return false;
                     }
                     DbCapAdmin.ProfileData data = DbScannerHelper.SelectProfileByName(tableName);
@@ -626,7 +626,7 @@ namespace DbScanner.BusinessEntities
                 // bRv is never set false in the code shown, so this branch does not run.
                 if (bRv == false)
                 {
-                    ZALBEREN.Infrastructure.Common.MessageBoxEx.MessageBoxEx.ShowErrorMessage(this.ParentBatch.Name + ": " + MessageFactory.GetString("NoTagsDetected") + " " + filePath, MessageFactory.GetString("Export"));
+                    COA.Infrastructure.Common.MessageBoxEx.MessageBoxEx.ShowErrorMessage(this.ParentBatch.Name + ": " + MessageFactory.GetString("NoTagsDetected") + " " + filePath, MessageFactory.GetString("Export"));
                     return false;
                 }
 
@@ -634,7 +634,7 @@ namespace DbScanner.BusinessEntities
             }
             catch
             {
-                ZALBEREN.Infrastructure.Common.MessageBoxEx.MessageBoxEx.ShowErrorMessage(this.ParentBatch.Name + ":" + this.DisplayName + ": " + MessageFactory.GetString("UnableCreateTagFile"), MessageFactory.GetString("Export"));
+                COA.Infrastructure.Common.MessageBoxEx.MessageBoxEx.ShowErrorMessage(this.ParentBatch.Name + ":" + this.DisplayName + ": " + MessageFactory.GetString("UnableCreateTagFile"), MessageFactory.GetString("Export"));
                 return false;
             }
         }

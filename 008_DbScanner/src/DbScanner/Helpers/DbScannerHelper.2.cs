@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Xml;
 
-using COA.ProfileUtilities;
 using COA.Globalization;
 using DBQuery.Common;
 using DBQuery.BusinessEntity;

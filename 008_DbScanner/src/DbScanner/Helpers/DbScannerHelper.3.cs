@@ -12,7 +12,6 @@ using DbShared;
 using DbShared.DataEntities;
 using DbShared.SecurityEntities;
 using COA.Globalization;
-using COA.Infrastructure.Common.UI;
 using COA.Infrastructure.Common.MessageBoxEx;
 using DbLoginLib;
 using SyriRia;

@@ -1,7 +1,7 @@
 namespace DbScanner.Helpers
 {
-    using ZALBEREN.Globalization;
-    using ZALBEREN.Infrastructure.Common.MessageBoxEx;
+    using COA.Globalization;
+    using COA.Infrastructure.Common.MessageBoxEx;
     using DbAcquire;
     using DbImageViewer;
     using DbScanner.BusinessEntities;

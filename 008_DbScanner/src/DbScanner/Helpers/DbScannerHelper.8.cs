@@ -8,8 +8,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using COA.Infrastructure.Common;
-using COA.Infrastructure.Common.MessageBoxEx;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -28,7 +26,6 @@ using DbLoginLib;
 using DBQuery;
 using DBQuery.Common;
 using DBQuery.BusinessLogic;
-using COA.ProfileUtilities;
 using COA.Globalization;
 
 #endregion

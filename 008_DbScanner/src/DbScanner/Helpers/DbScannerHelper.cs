@@ -17,8 +17,7 @@ using DbScanner.BusinessEntities;
 using ProfileLog = DbScanner.BusinessEntities.ProfileLog;
 
 using DbArchiveExport;
-using ZALBEREN.Infrastructure.Common;
-using ZALBEREN.Globalization;
+using COA.Globalization;
 using System.IO;
 using System.Drawing.Imaging;
 using SyriRia;
