@@ -13,7 +13,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Newtonsoft.Json.Linq;
-using Util;
+using static DbLoginLib.Util;
 using SyriRia;
 
 namespace DbLoginLib
@@ -25,7 +25,9 @@ namespace DbLoginLib
 			UNKNOWN = 0,
 			WINDOWS = 1,
 			INTERNAL = 2,
-			CURRENTWINDOWSUSER = 4
+			CURRENTWINDOWSUSER = 4,
+			DBQuery = 8,
+			AD = 16
 		}
 
 		private string m_server = "";

@@ -164,9 +164,9 @@ namespace DbLoginLib
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
-            TTMStringsLib.UIStrings.Instance.AddForm(this);
-            TTMStringsLib.MessageStrings.Instance.ApplyCulture(new CultureInfo(hasParam["CurrLanguage"].ToString()));
-            TTMStringsLib.UIStrings.Instance.ApplyCulture(new CultureInfo(hasParam["CurrLanguage"].ToString()));
+            DbLoginLib.UIStrings.Instance.AddForm(this);
+            DbLoginLib.MessageStrings.Instance.ApplyCulture(new CultureInfo(hasParam["CurrLanguage"].ToString()));
+            DbLoginLib.UIStrings.Instance.ApplyCulture(new CultureInfo(hasParam["CurrLanguage"].ToString()));
             // GetEntryAssembly is null when the process was started from unmanaged code, so the
             // form keeps its default icon.
             var appAssembly = System.Reflection.Assembly.GetEntryAssembly();
@@ -182,8 +182,8 @@ namespace DbLoginLib
 			lblCurrEnv.Text += " " + hasParam["CurEnvName"].ToString();
 			lblDefaultEnv.Text += " " + hasParam["DefaultEnvName"].ToString();
             // The language code itself is the resource key for its display name.
-            lblCurrLanguage.Text += " " + (hasParam["CurrLanguage"].ToString() == "" ? TTMStringsLib.MessageStrings.GetString("UseWindowsDefault") : TTMStringsLib.MessageStrings.GetString(hasParam["CurrLanguage"].ToString()));
-            lblDefaultLanguage.Text += " " + (hasParam["DefaultLanguage"].ToString() == "" ? TTMStringsLib.MessageStrings.GetString("UseWindowsDefault") : TTMStringsLib.MessageStrings.GetString(hasParam["DefaultLanguage"].ToString()));
+            lblCurrLanguage.Text += " " + (hasParam["CurrLanguage"].ToString() == "" ? DbLoginLib.MessageStrings.GetString("UseWindowsDefault") : DbLoginLib.MessageStrings.GetString(hasParam["CurrLanguage"].ToString()));
+            lblDefaultLanguage.Text += " " + (hasParam["DefaultLanguage"].ToString() == "" ? DbLoginLib.MessageStrings.GetString("UseWindowsDefault") : DbLoginLib.MessageStrings.GetString(hasParam["DefaultLanguage"].ToString()));
 		}
 
 	
