@@ -102,14 +102,11 @@ namespace Infragistics.Win.UltraWinGrid
 
         public UltraGridBand(string key, int parentIndex)
         {
-            Key = key;
             Columns = new ColumnsCollection(this);
             Override = new UltraGridOverride();
             SortedColumns = new SortedColumnsCollection(this);
             ChildBands = new List<UltraGridBand>();
         }
-
-        internal string Key { get; private set; }
 
         internal UltraGridLayout Layout { get; set; }
 

@@ -365,7 +365,7 @@ namespace Infragistics.Win.UltraWinGrid
             EnsureView();
             int index;
             if (row != null && shownIndex.TryGetValue(row, out index) && !view.Rows[index].Displayed)
-                view.FirstDisplayedScrollingRowIndex = index;
+                ScrollTo(index);
         }
 
         // The row under a point of the grid, or null.
@@ -387,8 +387,7 @@ namespace Infragistics.Win.UltraWinGrid
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            if (viewDirty)
-                LayoutChanged();
+            LayoutChanged();
         }
 
         protected override void OnLeave(EventArgs e)
@@ -420,6 +419,8 @@ namespace Infragistics.Win.UltraWinGrid
         {
             if (edit != null && !ExitEditMode(true))
                 CloseEditor();
+            int firstIndex = view.FirstDisplayedScrollingRowIndex;
+            UltraGridRow first = firstIndex >= 0 && firstIndex < shown.Count ? shown[firstIndex] : null;
             shown.Clear();
             shownIndex.Clear();
             slots.Clear();
@@ -461,7 +462,22 @@ namespace Infragistics.Win.UltraWinGrid
             int height = shown.Count > 0 ? shown.Max(r => r.Height) : 0;
             view.RowTemplate.Height = height > 0 ? height : Font.Height + 7;
             view.RowCount = shown.Count;
+            if (first != null && shownIndex.TryGetValue(first, out firstIndex))
+                ScrollTo(firstIndex);
             view.Invalidate();
+        }
+
+        // Makes the row the first one shown (as far as the grid can scroll).
+        private void ScrollTo(int index)
+        {
+            try
+            {
+                view.FirstDisplayedScrollingRowIndex = index;
+            }
+            catch (InvalidOperationException)
+            {
+                // The grid has no room to show rows yet.
+            }
         }
 
         private void AddShown(RowsCollection rows)
@@ -821,7 +837,7 @@ namespace Infragistics.Win.UltraWinGrid
             Keys code = keyData & Keys.KeyCode;
             if (edit != null || !view.Focused)
                 return false;
-            if (code != Keys.Up && code != Keys.Down && code != Keys.Left && code != Keys.Right && code != Keys.Tab
+            if (code != Keys.Up && code != Keys.Down && code != Keys.Left && code != Keys.Right && code != Keys.Tab && code != Keys.Enter
                 && code != Keys.F2 && code != Keys.Space && code != Keys.Add && code != Keys.Subtract)
                 return false;
             KeyEventArgs e = new KeyEventArgs(keyData);
@@ -1130,6 +1146,9 @@ namespace Infragistics.Win.UltraWinGrid
         private void Editor_KeyDown(object sender, KeyEventArgs e)
         {
             OnKeyDown(e);
+            // A key the code handled types nothing (its Enter must not reach the next cell's editor).
+            if (e.Handled)
+                e.SuppressKeyPress = true;
             if (e.Handled || edit == null)
                 return;
             switch (e.KeyCode)

@@ -80,14 +80,12 @@ namespace Infragistics.Win.UltraWinToolbars
         public DefaultableBoolean UseLargeImages { get; set; }
     }
 
+    // A group of state buttons of which one is checked; the code's state buttons use none, so it only exists.
     public partial class OptionSet
     {
         public OptionSet(string key)
         {
-            Key = key;
         }
-
-        internal string Key { get; private set; }
     }
 
     public partial class OptionSetsCollection
