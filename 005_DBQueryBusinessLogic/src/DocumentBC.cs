@@ -37,7 +37,7 @@ namespace DBQuery.BusinessLogic
 		{
 			// Any non-zero deleted-row count skips the row entirely; no field values are read for
 			// it.
-			if (_documentDac.GetRowsDeleted(docTypeHandle, docIndex, numDocumentSearch) != 0) return null;
+			if (_documentDac.GetRowsDeleted(docTypeHandle, numDocumentSearch, docIndex) != 0) return null;
 
 			Document document = new Document();
 			document.FieldValues = new List<FieldValue>();
@@ -98,7 +98,7 @@ namespace DBQuery.BusinessLogic
 
             // The non-zero return is used both as the success flag and as the row buffer passed to
             // GetDocument and freed afterwards.
-            int errFlag = _documentDac.GetSearchRows(_server, searchHandle, docIndex, docCounter);
+            int errFlag = _documentDac.GetSearchRows(_server, searchHandle, docIndex, docCounter - 1);
 
             if (errFlag == 0)
             {
