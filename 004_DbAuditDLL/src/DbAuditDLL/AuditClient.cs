@@ -207,6 +207,21 @@ namespace DbAuditDLL
 
 			// Scan-actions
 			ScanScanned = 1001,
+			Scan = ScanScanned,
+
+			// Scanner actions
+			ActivityStart = 1002,
+			UserAction = 1003,
+			Relegate = 1004,
+			LoadTag = 1005,
+			ScannerChangeUser = 1006,
+			ExportBatches = 1007,
+			ExportSuccess = 1008,
+			ExportFailure = 1009,
+			CLOSING_DBSCANNER = 1010,
+			ModuleStop = LogStop,
+			Deletion = Delete,
+			Modification = Modify,
 
 			// Enrichment-actions
 			CapOCR = 2001,		// OCR-engine run on an image

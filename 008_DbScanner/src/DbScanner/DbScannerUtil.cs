@@ -104,7 +104,9 @@ namespace DbScanner.Helpers
         [XmlEnum("0")]
         Barcode = 0,
         [XmlEnum("1")]
-        PageNum = 1
+        PageNum = 1,
+        [XmlEnum("2")]
+        None = 2
     }
 
     /// <summary>

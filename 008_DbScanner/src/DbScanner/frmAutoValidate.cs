@@ -58,7 +58,7 @@ namespace DbScanner
                 {
                     if (((tmpPage.ParentDocument.ParentBatch.Profile.TagValidation == TagValidationType.Auto)
                         || (tmpPage.ParentDocument.ParentBatch.Profile.TagValidation == TagValidationType.Both))
-                        && tmpPage.ParentDocument.lDocVerified == (int)StatusCode.UNVERIFIED)
+                        && tmpPage.ParentDocument.lDocVerified == (int)StatusCode.NOT_VERIFIED)
                     {
                         autoValidateDocs.Add(tmpPage.ParentDocument);
                     }
@@ -67,7 +67,7 @@ namespace DbScanner
                 {
                     if ((tmpDoc.ParentBatch.Profile.TagValidation == TagValidationType.Auto
                         || (tmpDoc.ParentBatch.Profile.TagValidation == TagValidationType.Both))
-                        && tmpDoc.lDocVerified == (int)StatusCode.UNVERIFIED)
+                        && tmpDoc.lDocVerified == (int)StatusCode.NOT_VERIFIED)
                     {
                         autoValidateDocs.Add(tmpDoc);
                     }
@@ -81,7 +81,7 @@ namespace DbScanner
                         // and its page or batch.
                         foreach (Document doc in tmpBatch.Documents)
                         {
-                            if (doc.lDocVerified == (int)StatusCode.UNVERIFIED)
+                            if (doc.lDocVerified == (int)StatusCode.NOT_VERIFIED)
                                 autoValidateDocs.Add(doc);
                         }
                     }
@@ -312,7 +312,7 @@ namespace DbScanner
 
         /// <summary>
         /// Returns true when the document has already passed, or when a new lookup passes and marks
-        /// it CHECKPOINT_TEST_PASSED.
+        /// it VERIFIED_AUTO.
         /// </summary>
         private bool ValidateAuto(Document doc)
         {
@@ -320,12 +320,12 @@ namespace DbScanner
             //if in a batch there are some docs invalid then this batch cannot be auto valid.
             if (doc.ParentBatch.State == BatchState.Invalid)
                 return false;
-            if (doc.lDocVerified != (int)StatusCode.CHECKPOINT_TEST_PASSED)
+            if (doc.lDocVerified != (int)StatusCode.VERIFIED_AUTO)
                 if (ExecuteLookup(doc))
                 {
-                    doc.lDocVerified = (int)StatusCode.CHECKPOINT_TEST_PASSED;
+                    doc.lDocVerified = (int)StatusCode.VERIFIED_AUTO;
                 }
-            if (doc.lDocVerified != (int)StatusCode.CHECKPOINT_TEST_PASSED)
+            if (doc.lDocVerified != (int)StatusCode.VERIFIED_AUTO)
             {
                 return false;
             }

@@ -109,10 +109,10 @@ namespace DbScanner
 						{
 							if (this.IsDFHidden(dfl, subSubItem.FieldName) == false)
 							{
-								// The right-hand operand runs only for Department destinations,
+								// The right-hand operand runs only for DbArchive destinations,
 								// and it indexes docType.Fields by the field name, so docType must
 								// hold the type set by SetDocProfileVars for this document.
-								if (subItem.DestinationType == DbCapAdmin.PreAdminType.Department && docType.Fields[subSubItem.FieldName].FieldType == FieldType.DateTime)
+								if (subItem.DestinationType == DbScanner.Helpers.DestinationType.DbArchive && docType.Fields[subSubItem.FieldName].FieldType == (int)FieldType.DATE)
 								{
 									//Default value is DateTime
 									item = new Infragistics.Win.UltraWinListView.UltraListViewItem(nIndenDocument + GetFieldDisplayName(subSubItem.FieldName, subSubItem.DisplayName, profileData, docType), new object[] { subSubItem.DefaultValue });
@@ -158,7 +158,7 @@ namespace DbScanner
 					{
 						if (this.IsDFHidden(dfl, subItem.FieldName) == false)
 						{
-							if (doc.DestinationType == DbCapAdmin.PreAdminType.Department && docType.Fields[subItem.FieldName].FieldType == FieldType.DateTime)
+							if (doc.DestinationType == DbScanner.Helpers.DestinationType.DbArchive && docType.Fields[subItem.FieldName].FieldType == (int)FieldType.DATE)
 							{
 								//Default value is DateTime
 								item = new Infragistics.Win.UltraWinListView.UltraListViewItem(nIndenDocument + GetFieldDisplayName(subItem.FieldName, subItem.DisplayName, profileData, docType), new object[] { subItem.DefaultValue });
@@ -209,7 +209,7 @@ namespace DbScanner
 						{
 							if (this.IsDFHidden(dfl, subItem.FieldName) == false)
 							{
-								if (parentDoc.DestinationType == DbCapAdmin.PreAdminType.Department && docType.Fields[subItem.FieldName].FieldType == FieldType.DateTime)
+								if (parentDoc.DestinationType == DbScanner.Helpers.DestinationType.DbArchive && docType.Fields[subItem.FieldName].FieldType == (int)FieldType.DATE)
 								{
 									//Default value is DateTime
 									item = new Infragistics.Win.UltraWinListView.UltraListViewItem(nIndenDocument + GetFieldDisplayName(subItem.FieldName, subItem.DisplayName, profileData, docType), new object[] { subItem.DefaultValue });

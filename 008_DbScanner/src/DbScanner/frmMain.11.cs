@@ -12,10 +12,8 @@ using Infragistics.Win.UltraWinGrid;
 using COA.Globalization;
 
 using DbScanner.Helpers;
-using DbScanner.Helpers.AuditLogHelpers;
 using DbScanner.Properties;
 using DbScanner.BusinessEntities;
-using DbScanner.BusinessEntities.ConfigurationEntity;
 
 namespace DbScanner
 {

@@ -28,15 +28,8 @@ using Infragistics.Win.UltraWinDock;
 using COA.Infrastructure.Common.MessageBoxEx;
 using COA.Globalization;
 using DBQuery.BusinessLogic;
-using DBQuery.BusinessLogic.Query;
-using DBQuery.BusinessLogic.Connection;
-using DBQuery.BusinessLogic.Security;
-using DBQuery.BusinessLogic.Utility;
 
 using DBQuery.BusinessEntity;
-using DBQuery.Common.Constants;
-using DBQuery.Common.Exceptions;
-using DBQuery.Common.Utilities;
 using DbAcquire;
 
 
@@ -93,7 +86,7 @@ namespace DbScanner
             if (b == null) return;
             foreach (DbScanner.BusinessEntities.Document doc in b.Documents)
             {
-                if (doc.DestinationType == DestinationFieldDefinitionType.Batch)
+                if (doc.DestinationType == DestinationType.DbArchive)
                 {
                     foreach (DestinationField df in doc.DestinationFields)
                     {
@@ -440,7 +433,7 @@ namespace DbScanner
                                         idocNum++;
                                     }
                                 }
-                                else if (docSetDetail.Separation == SeparationType.NotSeparated)
+                                else if (docSetDetail.Separation == SeparationType.Barcode)
                                 {
                                     // idocHeader counts every page handled in this branch. The
                                     // first qualifying page (idocHeader 1) creates the first

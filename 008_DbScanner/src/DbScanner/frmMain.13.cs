@@ -9,11 +9,8 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinDock;
 using DbScanner.Helpers;
-using DbScanner.FileManager;
 using System.Net.Mail;
-using DbScanner.Forms;
 using Infragistics.Win.UltraWinTabControl;
-using Departments.BaseEntity;
 using System.Linq;
 
 namespace DbScanner
@@ -132,9 +129,9 @@ namespace DbScanner
 
             }
 
-            // Image review is offered for Incomplete and Checked batches. If any selected batch's
+            // Image review is offered for Unchecked and Checked batches. If any selected batch's
             // profile requires review, tag validation stays off until that review is done.
-            if (batchStateList[0] == BatchState.Incomplete || batchStateList[0] == BatchState.Checked)
+            if (batchStateList[0] == BatchState.Unchecked || batchStateList[0] == BatchState.Checked)
             {
                 tbmMainToolbar.Toolbars["tbmScanWizardToolbar"].Tools["tbiImageReview"].SharedProps.Enabled = true;
                 foreach (Batch bTemp in batchList)
@@ -153,17 +150,17 @@ namespace DbScanner
 
             if (batchList.Count == 1 && tbmMainToolbar.Toolbars["tbmScanWizardToolbar"].Tools["tbiTagValidation"].SharedProps.Enabled == true)
             {
-                string destination = batchList[0].Profile.Destination;
+                string destination = batchList[0].Profile.Destination.ToString();
             }
 
             if (scanColorList.Count == 0 || scanImageTypeList.Count == 0)
             {
-                // Undo in Incomplete is enabled only if some document in the selected batches has
+                // Undo in Unchecked is enabled only if some document in the selected batches has
                 // a nonzero lDocVerified. Invalid leaves undo as earlier steps set it, and every
                 // other state enables it.
                 switch (batchStateList[0])
                 {
-                    case BatchState.Incomplete:
+                    case BatchState.Unchecked:
                         {
                             tbmMainToolbar.Toolbars["tbmScanWizardToolbar"].Tools["tbiUndo"].SharedProps.Enabled = false;
                             foreach (Batch b in batchList)

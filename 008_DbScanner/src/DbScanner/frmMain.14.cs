@@ -6,9 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using DbScanner.BusinessEntities;
-using DbScanner.BusinessLayer.Helpers;
-using DbScanner.BusinessLayer.Properties;
-using DbScanner.Controls;
 using DbScanner.Helpers;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
@@ -17,16 +14,9 @@ using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using BE = DbScanner.BusinessEntities;
-using BLL = DbScanner.BusinessLayer;
-using PO = DbScanner.BusinessEntities.Photometrics;
 using System.Data;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
 using COA.Globalization;
-using ExceptionManager;
-using DbScanner.BusinessLayer.Managers;
-using DBQuery.BusinessEntity.CommonEntities;
-using DbLogin;
-using MTATHREADLib;
 using Infragistics.Win.UltraWinDock.AutoHide;
 
 namespace DbScanner
@@ -479,7 +469,7 @@ namespace DbScanner
                             // Stays true unless a prompt below is answered No. When it is false,
                             // nothing is reordered.
                             bool IsPromay = true;
-                            System.Windows.Forms.IDataObject data = info.Data;
+                            data = info.Data;
 
                             if (data != null)
                             {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Infragistics.Win.UltraWinGrid;
 using COA.Infrastructure.Common.MessageBoxEx;
 using COA.Globalization;
-using DBQuery.BusinessEntity;
 using DbScanner.Helpers;
 using DbScanner.BusinessEntities;
 using SyriRia;

@@ -20,7 +20,6 @@ using Infragistics.Win.UltraWinTabControl;
 using VBIO = Microsoft.VisualBasic;
 using UltraWinEditorsEvents = Infragistics.Win.UltraWinEditors;
 
-using DBQuery.BusinessEntity;
 using DbAcquire;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;

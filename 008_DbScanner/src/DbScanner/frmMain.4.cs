@@ -17,19 +17,11 @@ using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinDock;
 using Microsoft.VisualBasic;
-using UpdaterWinDialog;
 
 using COA.Globalization;
 
-using DbScanner.ClassFunctions;
-using DbScanner.CommonObjects;
 using DbScanner.BusinessEntities;
 
-using DbAuditAccess.BusinessLogic;
-using DbLoginManagement.BusinessLogic;
-using DbCapture.Common;
-using DbCapture.Remote.BusinessLogic;
-using DbAcquire;
 using DbImageViewer;
 
 using DbScanner.Helpers;

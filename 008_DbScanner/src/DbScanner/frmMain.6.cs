@@ -25,19 +25,13 @@ using DBQuery.Common;
 
 using DbAcquire;
 using DbLoginLib;
-using DbCapture;
 using DbCapCommon;
-using DbArchMasterDbLib;
-using DbArchCmnDbLib;
 using DbCapRemote;
-using DbCapExportCommunication;
 using DbImageViewer;
 using System.Text;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
 using System.Security.Cryptography;
-using DbArchMasterCmnDbLib;
-using DbScanner.DocumentSets;
 
 namespace DbScanner
 {

@@ -23,10 +23,6 @@ using Infragistics.Win.UltraWinToolbars;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
 using DbScanner.Properties;
-using DbScanner.Commands;
-using DbScanner.ComponentParts;
-using DbScanner.ComponentParts.StateLists;
-using DbScanner.Extensions;
 
 using COA.Globalization;
 using UltraGrid = Infragistics.Win.UltraWinGrid.UltraGrid;
@@ -36,18 +32,8 @@ using UltraGridRow = Infragistics.Win.UltraWinGrid.UltraGridRow;
 using UltraCalendar = Infragistics.Win.UltraWinSchedule.UltraCalendar;
 using UltraTab = Infragistics.Win.UltraWinTabControl.UltraTab;
 using System.Linq;
-using DbScanner.DbLockDialogs;
-using DbScanner.Models;
 
 using CalendarView = Infragistics.Win.UltraWinSchedule.CalendarView;
-using DbScanner.Enums;
-using OrgCode = DbScanner.BusinessEntities.OrgCode;
-using DbLoginLib.DataAccess;
-using DbLoginLib.Models.Batches.Request;
-using DbLoginLib.Models.Batches.Response;
-using DbLoginLib.CacheProviders;
-using DbLoginLib.FileUtilities;
-using DbLoginLib.Models;
 
 namespace DbScanner
 {
@@ -82,7 +68,7 @@ namespace DbScanner
 
 			// The same rule is applied one level down: a page is locked once it is Validated or
 			// its batch is Checked.
-			bool bIsPageNameUpdateable = (page != null ? !(page.Status == PageStatus.Validated) : false);
+			bool bIsPageNameUpdateable = (page != null ? !(page.Status == (int)BatchState.Validated) : false);
 			if (page != null && page.ParentDocument.ParentBatch.State == BatchState.Checked)
 			{
 				bIsPageNameUpdateable = false;

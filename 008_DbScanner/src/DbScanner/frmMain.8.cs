@@ -6,15 +6,8 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Windows;
 using COA.Globalization;
-using DbAcquire;
-using DbAudit.BusinessLogic;
-using DbCap.Remote;
 using DbCapCommon;
 using DbImageViewer;
-using DbLogin;
-using DbQuery.BusinessEntities;
-using DbQuery.BusinessLogic;
-using DbQuery.Common;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
 using DbScanner.Properties;
@@ -28,7 +21,6 @@ using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Win.UltraWinToolbars;
 using Microsoft.VisualBasic;
 using SkinSoft.VisualStyler;
-using PrintPreviewEngine;
 
 namespace DbScanner
 {
@@ -466,7 +458,7 @@ namespace DbScanner
             // Rename, delete and append are enabled only for a single selected row whose batch is
             // new, invalid or reviewed. Viewing the report only needs a single selected row.
             bool enableContextMenu = (gridMain.Selected.Rows.Count == 1)
-                                     && ((b.State == BatchState.NewState)
+                                     && ((b.State == BatchState.Unchecked)
                                          || (b.State == BatchState.Invalid)
                                          || (b.State == BatchState.Reviewed));
 

@@ -93,9 +93,9 @@ namespace DbScanner
 
             #region Invalidate Document
 
-            // Invalidate is offered only while the document is Ok or Pending. It is enabled
+            // Invalidate is offered only while the document is Validated or Unchecked. It is enabled
             // regardless of verification, batch state or selection count.
-            if (doc.Status == (int)BatchNodeState.Ok || doc.Status == (int)BatchNodeState.Pending)
+            if (doc.Status == (int)BatchState.Validated || doc.Status == (int)BatchState.Unchecked)
             {
                 MenuItem cmiInvlaidateDocument = new IGMenuItem();
                 cmiInvlaidateDocument.Text = MessageFactory.GetString("ContextMenu_InvalidateDocument", "Invalidate document");
@@ -163,7 +163,7 @@ namespace DbScanner
             Page page = m_SelectedObject as Page;
             // Pages, unlike documents, are locked once their status is Ok rather than by a
             // verification flag.
-            bool isEnabled = page != null && page.Status != (int)BatchNodeState.Ok;
+            bool isEnabled = page != null && page.Status != (int)BatchState.Validated;
 
             if (page != null && page.ParentDocument.ParentBatch.State == BatchState.Checked)
             {

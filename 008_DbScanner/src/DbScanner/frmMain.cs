@@ -11,23 +11,18 @@ using DBQuery.BusinessEntity;
 using DBQuery.Common;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
-using DbScanner.GlobalizationClass;
 using Microsoft.VisualBasic;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinListView;
-using DbConfiguration;
 using COA.Infrastructure.Common.MessageBoxEx;
-using TwainLib;
-using Twain32;
-using DbScanner.Dialogs;
 
 namespace DbScanner
 {
     public partial class frmMain : BaseForm
     {
-        private readonly List<object> m_SelectedObjects = new List<object>();
+        private List<object> m_SelectedObjects = new List<object>();
         private DataSet m_BatchesDataSet = new DataSet();
         private Page m_CutPage;
         private bool bAutoValidateInProgress;
@@ -134,36 +129,6 @@ namespace DbScanner
         public string initProfile = "";
         private string oneClickKey = "";
 
-        private System.ComponentModel.IContainer components;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager tbmMainToolbar;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _DocumentTypeForm_Toolbars_Dock_Area_Left;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _DocumentTypeForm_Toolbars_Dock_Area_Right;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _DocumentTypeForm_Toolbars_Dock_Area_Top;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _DocumentTypeForm_Toolbars_Dock_Area_Bottom;
-        private Infragistics.Win.UltraWinStatusBar.UltraStatusBar statusBar;
-        internal Infragistics.Win.UltraWinGrid.UltraGrid gridMain;
-        private Infragistics.Win.UltraWinListView.UltraListView lvwDetail;
-        private Infragistics.Win.IGControls.IGContextMenu ctxThumbnailImages;
-        private Infragistics.Win.IGControls.IGContextMenu ctxGrid;
-        private Infragistics.Win.UltraWinDock.AutoHideControl _frmMainAutoHideControl;
-        private Infragistics.Win.UltraWinDock.UltraDockManager ultraDockManager1;
-        private Infragistics.Win.UltraWinDock.UnpinnedTabArea _frmMainUnpinnedTabAreaLeft;
-        private Infragistics.Win.UltraWinDock.UnpinnedTabArea _frmMainUnpinnedTabAreaTop;
-        private Infragistics.Win.UltraWinDock.UnpinnedTabArea _frmMainUnpinnedTabAreaBottom;
-        private Infragistics.Win.UltraWinDock.UnpinnedTabArea _frmMainUnpinnedTabAreaRight;
-        private Infragistics.Win.Misc.UltraPanel panelDocuments;
-        private Infragistics.Win.Misc.UltraPanel panelTagData;
-        private Infragistics.Win.Misc.UltraPanel panelThumbnails;
-        private Infragistics.Win.UltraWinDock.WindowDockingArea windowDockingArea4;
-        private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow2;
-        private Infragistics.Win.UltraWinDock.WindowDockingArea windowDockingArea3;
-        private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow1;
-        private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow3;
-        private Infragistics.Win.UltraWinDock.WindowDockingArea windowDockingArea2;
-        private Infragistics.Win.UltraWinDock.WindowDockingArea windowDockingArea6;
-        private Infragistics.Win.UltraWinDock.WindowDockingArea windowDockingArea1;
-        private Infragistics.Win.UltraWinListView.UltraListView lvTagData;
-        private DbAcquire.DbImageAcquire dbImageAcquire1;
 
         public frmMain()
         {
@@ -493,7 +458,7 @@ namespace DbScanner
                 {
                     return false;
                 }
-                if (m_scanProfile.Destination != Destination.Document)
+                if (m_scanProfile.Destination != DestinationType.DbArchive)
                 {
                     return true;
                 }

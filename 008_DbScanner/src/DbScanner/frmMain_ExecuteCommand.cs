@@ -7,12 +7,10 @@ using System.Text;
 using System.Windows.Forms;
 using DbAcquire;
 using DbLoginLib;
-using DbLoginLib.Util;
-using DbLoginLib.Util.Validator;
-using DbAuditDLL.AuditClient;
+using static DbLoginLib.Util;
+using static DbAuditDLL.AuditClient;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
-using BatchStatus = DBQuery.BusinessEntity.BatchStatus;
 using Infragistics.Win.UltraWinToolbars;
 using UltraWinToolbars = Infragistics.Win.UltraWinToolbars;
 using COA.Infrastructure.Common.MessageBoxEx;
@@ -193,7 +191,7 @@ namespace DbScanner
                         }
                         // This runs after the loop whether it ended through OK or through cancel.
                         // Profiles are reloaded and toolbars re-enabled in both cases.
-                        m_ProfileList = DbScannerHelper.LoadScanProfiles();
+                        m_ProfileList = DbScannerHelper.LoadScanProfiles(false);
                         EnableAllToolbars(true);
                         this.ReloadScanScanWizard(this.m_ProfileList);
                     }
@@ -204,10 +202,10 @@ namespace DbScanner
                         frmConfigureFileLocations frmFileLocations = new frmConfigureFileLocations();
                         // Work on the batch is stopped before folders can change underneath it.
                         DbScannerHelper.StopWorkOnBatch();
-                        frmFileLocations.m_adminLevel = base.m_adminLevel;
+                        frmFileLocations.m_adminLevel = this.m_adminLevel;
                         if (frmFileLocations.ShowDialog(this) == DialogResult.OK)
                         {
-                            this.RefreshScanBatches();
+                            this.RefreshScanBatches(true);
                             this.UpdateToolbarControls();
                             // The active-source toolbar is hidden on a validation station, and
                             // this is re-evaluated because the dialog may change that setting.
@@ -239,7 +237,7 @@ namespace DbScanner
                         // only in this flag.
                         frmConfigProfile.IsGlobal = false;
                         frmConfigProfile.IsEdited = false;
-                        frmConfigProfile.m_adminLevel = base.m_adminLevel;
+                        frmConfigProfile.m_adminLevel = this.m_adminLevel;
                         // Each dialog instance gets its own subscription, so profile edits made
                         // inside it can rebuild the scan wizard straight away.
                         frmConfigProfile.OnReloadScanScanWizard += ReloadScanScanWizard;
@@ -257,7 +255,7 @@ namespace DbScanner
                         frmConfigProfile.IsGlobal = true;
                         frmConfigProfile.IsEdited = false;
                         frmConfigProfile.OnReloadScanScanWizard += ReloadScanScanWizard;
-                        frmConfigProfile.m_adminLevel = base.m_adminLevel;
+                        frmConfigProfile.m_adminLevel = this.m_adminLevel;
                         frmConfigProfile.ShowDialog(this);
                     }
                     break;
@@ -499,7 +497,7 @@ namespace DbScanner
                     changeEnv.ShowDialog(this);
                     if (changeEnv.DialogResult == DialogResult.OK)
                     {
-                        DbScannerHelper.AuditMessage(string.Format(MessageFactory.GetString("AUDIT_CHANGE_ENV", "Changed environment to {0}"), m_runningEvn));
+                        DbScannerHelper.AuditMessage(string.Format(MessageFactory.GetString("AUDIT_CHANGE_ENV", "Changed environment to {0}"), m_runningEvn), null);
                         this.UpdateStatus(MessageFactory.GetString("NewEnvironment") + " " + m_runningEvn);
                     }
                     else
@@ -522,14 +520,14 @@ namespace DbScanner
                         string msg = string.Format(MessageFactory.GetString("AUDIT_CHANGE_USER_PRE", "About to change user, current user is {0}"), prevUser);
                         // The pre-event is audited before the logon dialog, so an aborted change
                         // still has a matching post-event.
-                        DbScannerHelper.AuditPreEvent(msg, null, ActionTypes.ScannerChangeUser);
+                        DbScannerHelper.AuditPreEvent(msg, null, ActionTypes.ScannerChangeUser, null);
 
                         LogbackInSelection();
                         // The form being hidden after the logon dialog means the user logged off
                         // or cancelled. The application then exits.
                         if (!Visible)
                         {
-                            DbScannerHelper.AuditPostEvent(MessageFactory.GetString("AUDIT_CHANGE_USER_ABORT", "Change user was aborted"), null, ActionTypes.ScannerChangeUser);
+                            DbScannerHelper.AuditPostEvent(MessageFactory.GetString("AUDIT_CHANGE_USER_ABORT", "Change user was aborted"), null, ActionTypes.ScannerChangeUser, null);
 
                             //Perform EXIT, will shutdown the app after LogBackinSelection Dialog box is popup and logoff or Pressed Cancel button.
                             Application.Exit();
@@ -543,7 +541,7 @@ namespace DbScanner
                         //If performed Change User then do Post Login setup;
                         string newUser = DbScannerHelper.m_dblilogon.GetUserName();
                         msg = string.Format(MessageFactory.GetString("AUDIT_CHANGE_USER_POST_OK", "Changed user from {0} to {1}"), prevUser, newUser);
-                        DbScannerHelper.AuditPostEvent(msg, null, ActionTypes.ScannerChangeUser);
+                        DbScannerHelper.AuditPostEvent(msg, null, ActionTypes.ScannerChangeUser, null);
 
                         // Logging back on as the same user keeps the current setup and only
                         // reports no change.
@@ -852,7 +850,7 @@ namespace DbScanner
 
                 case "tbiScanImage":
                     {
-                        ExecuteScanImage();
+                        ExecuteScanImage(false);
                     }
                     break;
 

@@ -17,15 +17,11 @@ using DbScanner.BusinessEntities;
 using SyriRia;
 using COA.Infrastructure.Common.MessageBoxEx;
 using COA.Globalization;
-using DBQuery.Common.Securities;
 using DBQuery.BusinessEntity;
-using DBQuery.Common.AuditTrail;
 using Infragistics.Win.UltraWinSchedule;
 
 namespace DbScanner
 {
-    public delegate void ReloadScanProfiles(ScanProfiles profiles);
-
     public partial class frmScanProfileDetails : BaseForm
     {        
         

@@ -4,7 +4,6 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.Misc;
 using DbScanner;
 using System.Collections;
-using DbScanner.Helpers.Ultils;
 
 namespace DbScanner
 {

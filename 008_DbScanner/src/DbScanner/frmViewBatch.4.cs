@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using COA.Infrastructure.Common.MessageBoxEx;
 using Infragistics.Win.UltraWinGrid;
-using DbScanner.BusinessLogic;
 using DbScanner.Helpers;
 using DbScanner.BusinessEntities;
 namespace DbScanner
@@ -684,7 +683,7 @@ namespace DbScanner
                 {
                     isEnableExecuteLookupButton = true;
                 }
-                else if (batch.Profile.TagValidation == TagValidationType.None && document.DestinationType == DestinationType.ArchiveDB && DbScannerHelper.ArchiveDefExists(DbScannerHelper.m_handleServer, document.DestinationName))
+                else if (batch.Profile.TagValidation == TagValidationType.None && document.DestinationType == DestinationType.DbArchive && DbScannerHelper.ArchiveDefExists(DbScannerHelper.m_handleServer, document.DestinationName))
                 {
                     isEnableExecuteLookupButton = true;
                 }
@@ -695,7 +694,7 @@ namespace DbScanner
             {
                 isEnableExecuteLookupButton = true;
             }
-            else if (batch.Profile.TagValidation == TagValidationType.None && document.DestinationType == DestinationType.ArchiveDB && DbScannerHelper.ArchiveDefExists(DbScannerHelper.m_handleServer, document.DestinationName))
+            else if (batch.Profile.TagValidation == TagValidationType.None && document.DestinationType == DestinationType.DbArchive && DbScannerHelper.ArchiveDefExists(DbScannerHelper.m_handleServer, document.DestinationName))
             {
                 isEnableExecuteLookupButton = true;
             }

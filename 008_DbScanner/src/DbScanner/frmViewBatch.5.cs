@@ -1,10 +1,7 @@
 namespace DbScanner
 {
     using DbScanner.BusinessEntities;
-    using DbScanner.Extensions;
     using DbScanner.Helpers;
-    using DbScanner.Localization;
-    using DbScanner.Tools;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -529,7 +526,7 @@ namespace DbScanner
             }
             DbScanner.BusinessEntities.Document lastDoc = lastBatch.Documents.Find(item => item.Name == page.ParentDocument.Name);
             DocumentType docType = null;
-            if (lastDoc.DestinationType == DestinationType.DOCUMENT)
+            if (lastDoc.DestinationType == DestinationType.DbArchive)
             {
                 docType = DbScannerHelper.BuildDocumentTypeField(lastDoc.DestinationName);
             }
@@ -667,7 +664,7 @@ namespace DbScanner
                 myParams.Add("ViewEnteredValues", 1);
                 frmPageCountChecking frmPc = new frmPageCountChecking(myParams);
                 frmPc.ToolbarName = "tbiAdjustDocumentPageCount";
-                frmPc.lstSelectedBatch = DbScannerHelper.CopyList(batches);
+                frmPc.lstSelectedBatch = (List<Batch>)DbScannerHelper.CopyList(batches);
                 frmPc.scanMode = ScanMode.AppendToBatch;
                 frmPc.ShowDialog(this);
                 if (frmPc.DialogResult == DialogResult.OK)

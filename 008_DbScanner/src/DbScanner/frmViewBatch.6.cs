@@ -8,6 +8,7 @@ using COA.Infrastructure.Common.MessageBoxEx;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinEditors;
 
@@ -16,14 +17,9 @@ using System.Text;
 using System.Web;
 using System.Windows.Forms.Design;
 
-using DbAudit;
 using Infragistics.Win.UltraWinTabControl;
 using DbScanner.Helpers;
 using DbScanner.BusinessEntities;
-using DbAcquireClient;
-using DbPlugInIndexRT;
-using DbConstants;
-using DbCapDBAccess;
 using DbCapAdmin;
 using System.IO;
 

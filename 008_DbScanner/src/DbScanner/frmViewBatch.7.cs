@@ -8,15 +8,15 @@ using System.Text;
 using System.Collections.Generic;
 using COA.Globalization;
 using DbScanner.BusinessEntities;
+using Document = DbScanner.BusinessEntities.Document;
 using DbImageViewer;
 using DBQuery.BusinessEntity;
 using DBQuery.BusinessLogic;
-using DBQuery.Common.BusinessEntity;
-using DBQuery.Common.BusinessLogic;
 using DbScanner.Helpers;
 using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
 using COA.Infrastructure.Common.MessageBoxEx;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using Infragistics.Win.UltraWinToolbars;
 using Common = SyriRia;
 
@@ -484,7 +484,7 @@ namespace DbScanner
             // save throws here.
             Batch originalBatch = GetOriginalBatch(document.ParentBatch);
             Document doc = originalBatch.Documents.Find(item => item.Name == document.Name);
-            if (doc.DestinationType == DestinationTypeEnum.DbBlob)
+            if (doc.DestinationType == DestinationType.DbArchive)
             {
                 m_docType = DbScannerHelper.BuildDocumentTypeField(doc.DestinationName);
             }
@@ -519,7 +519,7 @@ namespace DbScanner
                     else
                     {
                         string fieldValue;
-                        if (doc.DestinationType == DestinationTypeEnum.DbBlob)
+                        if (doc.DestinationType == DestinationType.DbArchive)
                         {
                             Field objField = m_docType.Fields[oRow.Cells["Name"].Value.ToString()];
                             try

@@ -9,11 +9,6 @@ using DBQuery.BusinessEntity;
 using DBQuery.BusinessLogic;
 using DbImageViewer;
 using DbAcquire;
-using IniFileUtils;
-using MessageUtils;
-using ProfileUtilities;
-using LogUtilities;
-using DbScanner.Helpers.Ultils;
 using DbCapCommon;
 
 namespace DbScanner

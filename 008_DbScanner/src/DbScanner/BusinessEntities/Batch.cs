@@ -18,7 +18,6 @@ using Infragistics.Win.UltraWinToolbars;
 
 using DbCapRemote;
 
-using DBQuery.Common.DbSkinManager;
 
 
 using COA.Infrastructure.Common.MessageBoxEx;

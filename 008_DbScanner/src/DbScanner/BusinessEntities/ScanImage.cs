@@ -92,8 +92,8 @@ namespace DbScanner.BusinessEntities
         /// </summary>
         public void WriteFile(ref StringBuilder sb)
         {
-            sb.AppendLine(FrontFileName.BuildStringValue());
-            sb.AppendLine(BackFileName.BuildStringValue());
+            sb.AppendLine(Ultils.BuildStringValue(FrontFileName));
+            sb.AppendLine(Ultils.BuildStringValue(BackFileName));
             sb.AppendLine(FrontRotation.ToString());
             sb.AppendLine(BackRotation.ToString());
             sb.AppendLine((FrontImageOk) ? "#TRUE#" : "#FALSE#");

@@ -9,7 +9,6 @@ using COA.Globalization;
 using DBQuery.Common;
 using DBQuery.BusinessEntity;
 using COA.Infrastructure.Common.MessageBoxEx;
-using DbScanner.UserSource;
 using DbAcquire;
 using SyriRia;
 using DbCapRemote;

@@ -2,7 +2,6 @@ namespace DbScanner.Helpers
 {
     using COA.Globalization;
     using COA.Infrastructure.Common.MessageBoxEx;
-    using DbAcquire;
     using DbImageViewer;
     using DbScanner.BusinessEntities;
     using DBQuery.Common;

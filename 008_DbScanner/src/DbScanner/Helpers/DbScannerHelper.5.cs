@@ -10,16 +10,11 @@ using Config = System.Configuration;
 
 using COA.Globalization;
 using COA.Infrastructure.Common.MessageBoxEx;
-using v1Data;
-using v1Data.SqlAdo;
-using V1Profile;
 using SyriRia;
 
 using BusinessEntities = DbScanner.BusinessEntities;
 using DBQuery.BusinessEntity;
 using DBQuery.BusinessLogic;
-using DBQuery.Common.Constants;
-using DBQuery.Common.Globalization;
 using DbImageViewer;
 
 namespace DbScanner.Helpers

@@ -8,11 +8,7 @@ using System.Xml.Serialization;
 using COA.Globalization;
 using COA.Infrastructure.Common.MessageBoxEx;
 using DbScanner.BusinessEntities;
-using DbScanner.SDK.Common;
-using DbScanner.SDK.Common.RC4;
-using DbScanner.Batch;
 using System.Linq;
-using DbScanner.BusinessLogic;
 
 namespace DbScanner.Helpers
 {

@@ -14,11 +14,6 @@ using COA.Infrastructure.Common.MessageBoxEx;
 using COA.Globalization;
 using Infragistics.Win.UltraWinGrid;
 using DbScanner.BusinessEntities;
-using DBQuery.BusinessLogic.UDClasses;
-using DBQuery.BusinessLogic.Profile.Field;
-using DBQuery.BusinessLogic.Operations;
-using DBQuery.BusinessEntity.Operation;
-using DbAudit;
 
 
 namespace DbScanner.Helpers

@@ -11,8 +11,6 @@ using System.Xml.Linq;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Text;
-using DBQuery.BusinessEntity;
-using Database = DBQuery.BusinessEntity.Database;
 using MessageBox = COA.Infrastructure.Common.MessageBoxEx.MessageBoxEx;
 using Page = DbScanner.BusinessEntities.Page;
 
@@ -35,16 +33,6 @@ namespace DbScanner.Helpers
 {
     public static partial class DbScannerHelper
     {
-        #region Variables
-
-        [DllImport("DbCSArchive.dll")]
-        public static extern int DbCSLookup(int connection, 
-                                            string resultFileName, 
-                                            string tagBuffer, 
-                                            int cmd);
-
-        #endregion
-
         /// <summary>
         /// MakeCopyFile
         /// </summary>

@@ -4,7 +4,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Helpers;
 using DbAuditDLL;
 
 using System.Xml.Linq;
@@ -101,8 +100,8 @@ namespace DbScanner.Helpers
 
         
         public static DbLoginLib.Session m_dblilogon = new DbLoginLib.Session();
-        static DBQuery.BusinessLogic.ServerBC _serverBC = new DBQuery.BusinessLogic.ServerBC();
-        static DBQuery.BusinessLogic.SessionBC _sessionBC = new DBQuery.BusinessLogic.SessionBC();
+        static DBQuery.DataAccess.ServerDAC _serverBC = new DBQuery.DataAccess.ServerDAC();
+        static DBQuery.DataAccess.SessionDAC _sessionBC = new DBQuery.DataAccess.SessionDAC();
 
 
         static DBQuery.BusinessLogic.DocumentTypeBC _documentTypeBC = new DBQuery.BusinessLogic.DocumentTypeBC();
@@ -188,7 +187,7 @@ namespace DbScanner.Helpers
             // and is returned as is.
             switch(currentState)
             {
-                case BatchState.Created: //BatchState.Unchecked OR BatchState.Created	
+                case BatchState.Unchecked: //BatchState.Unchecked OR BatchState.Created	
                     curIndex = oneClickToolbars.FindIndex(delegate(OneClickToolbar item) { return item.Name == "tbiScanImage"; });
                     break;
                 case BatchState.Reviewed:

@@ -9,11 +9,11 @@ using DBQuery.BusinessLogic;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using DbPost;
 using DbCapRemote;
 using DbCapCommon;
 using DbAcquire;
 using DbScanner.BusinessEntities;
+using Document = DbScanner.BusinessEntities.Document;
 using ProfileLog = DbScanner.BusinessEntities.ProfileLog;
 
 using DbArchiveExport;
@@ -21,7 +21,6 @@ using COA.Globalization;
 using System.IO;
 using System.Drawing.Imaging;
 using SyriRia;
-using V1Constants;
 using DBQuery.Common;
 
 namespace DbScanner.Helpers
