@@ -364,6 +364,7 @@ namespace BlackIceBarcodes {
 			// Constructing an IntPtr from a long throws OverflowException in a 32-bit process if
 			// the value is outside the int range.
 			hk = new IntPtr(hdib);
+			if (Environment.OSVersion.Platform == PlatformID.Unix) { Marshal.FreeHGlobal(hk); return; } // no kernel32 off Windows: the DIB is Marshal.AllocHGlobal memory
 			GlobalLock(hk);
 			GlobalFree(hk);
 			GlobalUnlock(hk);

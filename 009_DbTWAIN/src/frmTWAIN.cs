@@ -800,6 +800,24 @@ namespace DbTWAIN
         {
             try
             {
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    // No kernel32 or GdipCreateBitmapFromGdiDib off Windows: the DIB (Marshal.AllocHGlobal
+                    // memory) is read as a BMP file, its header and palette followed by the pixels.
+                    BITMAPINFOHEADER bmi = new BITMAPINFOHEADER();
+                    Marshal.PtrToStructure(dibhand, bmi);
+                    int offset = (int)(GetPixelInfo(dibhand).ToInt64() - dibhand.ToInt64());
+                    byte[] bmp = new byte[14 + offset + ((((bmi.biWidth * bmi.biBitCount) + 31) & ~31) >> 3) * Math.Abs(bmi.biHeight)];
+                    bmp[0] = (byte)'B';
+                    bmp[1] = (byte)'M';
+                    BitConverter.GetBytes(bmp.Length).CopyTo(bmp, 2);
+                    BitConverter.GetBytes(14 + offset).CopyTo(bmp, 10);
+                    Marshal.Copy(dibhand, bmp, 14, bmp.Length - 14);
+                    Bitmap bu = new Bitmap(new Bitmap(new System.IO.MemoryStream(bmp)));
+                    bu.SetResolution((float)resx, (float)resy);
+                    Marshal.FreeHGlobal(dibhand);
+                    return bu;
+                }
                 // The handle is a global memory DIB from the driver. It is locked to get the
                 // header address, which GDI+ then reads along with the pixel pointer.
                 IntPtr bmpptr = GlobalLock(dibhand);
