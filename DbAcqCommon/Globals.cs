@@ -41,5 +41,57 @@ namespace DbAcqCommon
             LogEventMessage("Blank page deleted: " + filename);
             return true;
         }
+
+        /// <summary>Ends a non-empty folder path with a directory separator, so file names can be appended to it.</summary>
+        public static void AppendTrailingDirSeparators(ref string folder)
+        {
+            if (!string.IsNullOrEmpty(folder) && folder[folder.Length - 1] != Path.DirectorySeparatorChar
+                && folder[folder.Length - 1] != Path.AltDirectorySeparatorChar)
+            {
+                folder += Path.DirectorySeparatorChar;
+            }
+        }
+
+        /// <summary>Deletes the folder with everything in it; a failure is only logged.</summary>
+        public static void PurgeFolder(string folder)
+        {
+            try
+            {
+                if (Directory.Exists(folder))
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogErrorMessage(ex.ToString());
+            }
+        }
+
+        /// <summary>Copies the folder's files and subfolders into another folder, creating it; false on failure.</summary>
+        public static bool CopyFolder(string from, string to)
+        {
+            try
+            {
+                Directory.CreateDirectory(to);
+                foreach (string file in Directory.GetFiles(from))
+                {
+                    File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+                }
+                foreach (string dir in Directory.GetDirectories(from))
+                {
+                    if (!CopyFolder(dir, Path.Combine(to, Path.GetFileName(dir))))
+                    {
+                        return false;
+                    }
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LogErrorMessage(ex.ToString());
+                return false;
+            }
+        }
     }
 }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Runtime.InteropServices;
 using BitMiracle.LibTiff.Classic;
 
@@ -83,6 +85,71 @@ namespace DbAcqCommon
         private static ImageCodecInfo Codec(ImageFormat format)
         {
             return Array.Find(ImageCodecInfo.GetImageEncoders(), c => c.FormatID == format.Guid);
+        }
+
+        private readonly List<string> m_filenames = new List<string>();
+
+        /// <summary>The full names of the files the last CopyImage wrote, in page order.</summary>
+        public List<string> FileNames
+        {
+            get { return m_filenames; }
+        }
+
+        /// <summary>
+        /// Copies an image into the target folder (which ends in a separator) as prefix + index in
+        /// four digits + extension (.TIF for TIFF files, else the file's own), one file per page:
+        /// page pageindex only (1-based), or every page when pageindex is -1. Pages are numbered
+        /// from firstindex. A single page is copied as it is; the pages of a multi-page TIFF are
+        /// written as bitonal CCITT G4 TIFFs. False when the file cannot be read or written.
+        /// </summary>
+        public bool CopyImage(string source, string targetfolder, string prefix, int firstindex, int pageindex)
+        {
+            m_filenames.Clear();
+            try
+            {
+                string extension = Path.GetExtension(source).ToUpperInvariant();
+                if (extension == ".TIFF")
+                {
+                    extension = ".TIF";
+                }
+                using (Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(source))))
+                {
+                    int pages = extension == ".TIF" ? image.GetFrameCount(FrameDimension.Page) : 1;
+                    int first = pageindex == -1 ? 1 : pageindex;
+                    int last = pageindex == -1 ? pages : pageindex;
+                    if (first < 1 || last > pages)
+                    {
+                        throw new ArgumentOutOfRangeException("pageindex", "No page " + pageindex + " in " + source);
+                    }
+                    for (int page = first; page <= last; page++)
+                    {
+                        string target = targetfolder + prefix + Globals.PaddedFileIndexTo4(firstindex++) + extension;
+                        if (pages == 1)
+                        {
+                            File.Copy(source, target, true);
+                        }
+                        else
+                        {
+                            image.SelectActiveFrame(FrameDimension.Page, page - 1);
+                            using (Bitmap bmp = new Bitmap(image))
+                            {
+                                if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
+                                {
+                                    bmp.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                                }
+                                SaveTIFF(bmp, target, EncoderValue.CompressionCCITT4);
+                            }
+                        }
+                        m_filenames.Add(target);
+                    }
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Globals.LogErrorMessage(ex.ToString());
+                return false;
+            }
         }
     }
 }

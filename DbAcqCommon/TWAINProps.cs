@@ -30,5 +30,10 @@ namespace DbAcqCommon
         {
             return XmlProps.Load(this, filename, ref errormessage);
         }
+
+        public bool SaveXML(string filename, ref string errormessage)
+        {
+            return XmlProps.Save(this, filename, ref errormessage);
+        }
     }
 }

@@ -1,17 +1,13 @@
 namespace DbAcqCommon.Types
 {
     /// <summary>
-    /// TWAIN pixel types (ICAP_PIXELTYPE). The parts name each under more than one name.
+    /// TWAIN pixel types (ICAP_PIXELTYPE).
     /// </summary>
     public enum twnPixelType
     {
-        BW = 0,
         BITONAL = 0,
-        twnpxBW = 0,
         GRAY = 1,
-        twnpxGray = 1,
-        RGB = 2,
-        twnpxColor = 2
+        RGB = 2
     }
 
     /// <summary>

@@ -18,6 +18,7 @@ using KimgpLib;
 using BlackIceBarcodes;
 using DbAcqCommon;
 using DbAcqCommon.Types;
+using static DbAcquire.PrivateProfile;
  
 namespace DbAcquire
 {
@@ -63,14 +64,6 @@ namespace DbAcquire
         private bool m_ignorepaperout = false;
         private string errortitle = COA.Globalization.MessageFactory.GetString("DbAcquire_Title", "DbAcquire");
  
-        // P/Invoke
-        [DllImport("kernel32")]
-        private static extern long WritePrivateProfileString(string section,
-            string key,string val, string filePath);
-        [DllImport("kernel32")]
-        private static extern int GetPrivateProfileString(string section, string key, 
-             string def, StringBuilder retVal, int size, string filePath);
-
         private void backgroundWorker1_RunWorkerCompleted(
             object sender, RunWorkerCompletedEventArgs e)
         {
@@ -177,7 +170,7 @@ namespace DbAcquire
 
                 foreach (string dir in dirs)
                 {
-                    j = dir.LastIndexOf("\\");
+                    j = dir.LastIndexOf(Path.DirectorySeparatorChar);
                     if (j > -1)
                     {
                         if (j < dir.Length - 1)
@@ -252,7 +245,7 @@ namespace DbAcquire
 
                 foreach (string dir in dirs)
                 {
-                    strpathtoini = dir + "\\ScanSource.xml";
+                    strpathtoini = Path.Combine(dir, "ScanSource.xml");
                     if (File.Exists(strpathtoini))
                     {
                         acqconfig = new DbAcqCommon.AcqSource();
@@ -303,7 +296,7 @@ namespace DbAcquire
 
                 foreach (string dir in dirs)
                 {
-                    strpathtoini = dir + "\\ScanSource.xml";
+                    strpathtoini = Path.Combine(dir, "ScanSource.xml");
                     if (File.Exists(strpathtoini))
                     {
                         acqconfig = new DbAcqCommon.AcqSource();
@@ -514,7 +507,7 @@ namespace DbAcquire
             string strerrmsg = "";
             int channelidx = 0;
 
-            if (acqsource.AcquistionType == DbAcqCommon.Types.AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType == DbAcqCommon.Types.AcquisitionType.Kofax)
             {
                 channelidx = kfxConnectToChannel(acqsource);
 
@@ -528,7 +521,7 @@ namespace DbAcquire
                 return;
             }
 
-            if (acqsource.AcquistionType == DbAcqCommon.Types.AcquisitionType.TWAIN)
+            if (acqsource.AcquistionType == DbAcqCommon.Types.AcquisitionType.DbTWAIN)
             {
                 if (m_twainprops == null)
                 {
@@ -579,11 +572,11 @@ namespace DbAcquire
             bool isok = false;
 
             // Scan source - acqsource
-            if (acqsource.AcquistionType == DbAcqCommon.Types.AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType == DbAcqCommon.Types.AcquisitionType.Kofax)
             {
                 isok = kfxSaveSettings(acqsource);
             }
-            else if (acqsource.AcquistionType == DbAcqCommon.Types.AcquisitionType.TWAIN)
+            else if (acqsource.AcquistionType == DbAcqCommon.Types.AcquisitionType.DbTWAIN)
             {
                 if (twainprops != null)
                 {
@@ -704,7 +697,7 @@ namespace DbAcquire
         {
             int nchannel = 0;
 
-            if (acqsource.AcquistionType == AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType == AcquisitionType.Kofax)
             {
                 nchannel = kfxConnectToChannel(acqsource);
 
@@ -870,7 +863,7 @@ namespace DbAcquire
 
             // Check if the acquisition source supports the required operation
 
-            if (acqsource.AcquistionType != AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType != AcquisitionType.Kofax)
             {
                 MessageBox.Show(
                     COA.Globalization.MessageFactory.GetString(
@@ -901,7 +894,7 @@ namespace DbAcquire
 
             // Check if the acquisition source supports the required operation
 
-            if (acqsource.AcquistionType != AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType != AcquisitionType.Kofax)
             {
                 MessageBox.Show(
                     COA.Globalization.MessageFactory.GetString(
@@ -931,7 +924,7 @@ namespace DbAcquire
 
             // Check if the acquisition source supports the required operation
 
-            if (acqsource.AcquistionType != AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType != AcquisitionType.Kofax)
             {
                 MessageBox.Show(
                     COA.Globalization.MessageFactory.GetString(
@@ -962,7 +955,7 @@ namespace DbAcquire
 
             // Check if the acquisition source supports the required operation
 
-            if (acqsource.AcquistionType != AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType != AcquisitionType.Kofax)
             {
                 MessageBox.Show(
                     COA.Globalization.MessageFactory.GetString(
@@ -993,7 +986,7 @@ namespace DbAcquire
 
             // Check if the acquisition source supports the required operation
 
-            if (acqsource.AcquistionType != AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType != AcquisitionType.Kofax)
             {
                 MessageBox.Show(
                     COA.Globalization.MessageFactory.GetString(
@@ -1024,7 +1017,7 @@ namespace DbAcquire
 
             // Check if the acquisition source supports the required operation
 
-            if (acqsource.AcquistionType != AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType != AcquisitionType.Kofax)
             {
                 MessageBox.Show(
                     COA.Globalization.MessageFactory.GetString(
@@ -1055,7 +1048,7 @@ namespace DbAcquire
 
             // Check if the acquisition source supports the required operation
 
-            if (acqsource.AcquistionType != AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType != AcquisitionType.Kofax)
             {
                 MessageBox.Show(
                     COA.Globalization.MessageFactory.GetString(
@@ -1445,7 +1438,7 @@ namespace DbAcquire
 
             // If the scanning source is set to Kofax request Kofax to procure the images.
 
-            if (acqsource.AcquistionType == AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType == AcquisitionType.Kofax)
             {
 
                 kfxImageAcquire(acqsource, duplex, barcodes, singlepage,
@@ -1468,7 +1461,7 @@ namespace DbAcquire
 
             // if the scanning source is set to TWAIN then request TWAIN to acquire the images.
 
-            else if (acqsource.AcquistionType == AcquisitionType.TWAIN)
+            else if (acqsource.AcquistionType == AcquisitionType.DbTWAIN)
             {
 
                 // Barcode settings are loaded before TWAIN starts, because its page-end handler
@@ -1494,7 +1487,7 @@ namespace DbAcquire
             // if the scanning source is a file import then process the images as derived from the
             // import directory, to either acquired image or a barcode location
 
-            else if (acqsource.AcquistionType == AcquisitionType.FILEIMPORT)
+            else if (acqsource.AcquistionType == AcquisitionType.DbFileImport)
             {
                 acqsource.FileImport = true;
                 SepModuleLoadBarcodeProps(acqsource, cachemode);
@@ -1532,7 +1525,7 @@ namespace DbAcquire
 
             // Check if the acquisition source supports the required operation
 
-            if (acqsource.AcquistionType != AcquisitionType.KOFAX)
+            if (acqsource.AcquistionType != AcquisitionType.Kofax)
             {
                 MessageBox.Show(
                     COA.Globalization.MessageFactory.GetString(
@@ -1616,7 +1609,7 @@ namespace DbAcquire
 
 				foreach (string dir in dirs)
 				{
-					strpathtoini = dir + "\\ScanSource.xml";
+					strpathtoini = Path.Combine(dir, "ScanSource.xml");
 					if (File.Exists(strpathtoini))
 					{
 						acqconfig = new AcqSource();
@@ -1700,7 +1693,7 @@ namespace DbAcquire
 
 		        foreach (string dir in dirs)
 		        {
-			        strpathtoini = dir + "\\ScanSource.xml";
+			        strpathtoini = Path.Combine(dir, "ScanSource.xml");
 			        if (File.Exists (strpathtoini))
 			        {
 					    acqconfig = new AcqSource();
@@ -1794,7 +1787,7 @@ namespace DbAcquire
 			    string strdiff;
 			    int diff;
 
-			    i = filename.LastIndexOf("\\");
+			    i = filename.LastIndexOf(Path.DirectorySeparatorChar);
 			    if (i <= 0)
 			    {
 				    continue;
@@ -2148,7 +2141,7 @@ namespace DbAcquire
             initfilename = openFileDialog1.FileNames[0];
 
             // The folder of the first selected file is remembered for next time.
-            i = initfilename.LastIndexOf("\\");
+            i = initfilename.LastIndexOf(Path.DirectorySeparatorChar);
             initdir = "";
             if (i > 0)
             {
@@ -5066,7 +5059,7 @@ namespace DbAcquire
             try
             {
                 strfilename = Path.GetFileName(filename);
-                System.IO.File.Copy(filename, folderto + "\\" + strfilename, true);
+                System.IO.File.Copy(filename, Path.Combine(folderto, strfilename), true);
             }
             catch (System.Exception ex)
             {
@@ -6194,7 +6187,7 @@ namespace DbAcquire
             m_frmTWAIN.TargetFolder = targetfolder;
             m_frmTWAIN.ColorPermitted = colorpermitted;
             m_frmTWAIN.IndexStart = m_acquireoutfileidx;
-            m_frmTWAIN.AutoExecute = DbTWAIN.frmTWAIN.AutoExecuteType.BIRDIGE;
+            m_frmTWAIN.AutoExecute = DbTWAIN.frmTWAIN.AutoExecuteType.IMAGEACQUIRE;
 
             m_frmTWAIN.ShowDialog();
             if ((cachemode == false) && (m_frmTWAIN.PropsEdited))
@@ -6269,7 +6262,7 @@ namespace DbAcquire
 
             if (back == false)
             {
-                m_acquiredpage = new DbAcqCommon.Page();
+                m_acquiredpage = new Page();
                 m_pages.Add(m_acquiredpage);
 
                 if (deleted)

@@ -35,7 +35,7 @@ namespace DbAcquire
         /// </summary>
         private bool m_okclicked = false;
         private KScanLib.enumKGRotate m_rotation = enumKGRotate.kgRotateNoRotation;
-        private KScanLib.enumContants m_colormode = enumContants.kgped_GRAY;
+        private KScanLib.enumContants m_colormode = enumContants.KSSCANCOLORMODEBITONAL;
         /// <summary>
         /// Parallel to the combo items: entry i is the mode for cbColorMode item i, so both must be
         /// filled in the same order.
@@ -220,8 +220,8 @@ namespace DbAcquire
             // once per instance.
             cbColorMode.Items.Add(COA.Globalization.MessageFactory.GetString("DbAcquire_Black_and_White", "Black and White"));
             cbColorMode.Items.Add(COA.Globalization.MessageFactory.GetString("DbAcquire_Color", "Color"));
-            m_colormodes.Add(KScanLib.enumContants.kgped_GRAY);
-            m_colormodes.Add(KScanLib.enumContants.kgped_RGB);
+            m_colormodes.Add(KScanLib.enumContants.KSSCANCOLORMODEBITONAL);
+            m_colormodes.Add(KScanLib.enumContants.KSSCANCOLORMODE256COLOR);
             SetPixelTypeDisplay();
         }
         /// <summary>
@@ -287,9 +287,9 @@ namespace DbAcquire
         {
             m_okclicked = true;
             UpdateSettings();
-            // Hide rather than Close keeps the instance alive, so the caller can read the
-            // properties after the dialog returns.
-            this.Hide();
+            // Closing a dialog shown with ShowDialog keeps the instance alive, so the caller can read
+            // the properties after the dialog returns.
+            this.Close();
         }
         /// <summary>
         /// Orchestrates updates to settings for OK button
@@ -338,7 +338,7 @@ namespace DbAcquire
         {
             // Controls are not copied back, so the properties keep the values they had before the
             // dialog.
-            this.Hide();
+            this.Close();
         }
 
 

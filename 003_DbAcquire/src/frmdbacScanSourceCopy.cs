@@ -177,7 +177,7 @@ namespace DbAcquire
                 return;
             }
             SaveSource();            
-            this.Hide();
+            this.Close();
         }
         /// <summary>
         /// Focus changes are best effort. An exception from setting ActiveControl is ignored.
@@ -231,7 +231,7 @@ namespace DbAcquire
             // inserted before "Acquire".
             AcqSource acqsource = m_acqsource.Copy();
             int n = m_acquire.NextDirectoryIndex();
-            acqsource.Folder = m_acquire.GetSourcesFolder() + "Acquire" + n.ToString() + "\\";
+            acqsource.Folder = m_acquire.GetSourcesFolder() + "Acquire" + n.ToString() + System.IO.Path.DirectorySeparatorChar;
             acqsource.Name = txtName.Text;
             if (!Globals.CopyFolder(m_acqsource.Folder, acqsource.Folder))
             {
@@ -307,8 +307,8 @@ namespace DbAcquire
         /// <param name="e"></param>
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            // Hides without saving.
-            this.Hide();
+            // Closes without saving.
+            this.Close();
         }
         #endregion Private Event Handlers
     }

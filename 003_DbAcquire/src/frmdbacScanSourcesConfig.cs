@@ -189,7 +189,7 @@ namespace DbAcquire
                 lvitem.Text = src.Name;
 
                 // Second col is the acquisition type
-                if (src.AcquistionType == DbAcqCommon.Types.AcquisitionType.DbAcq_Kofax)
+                if (src.AcquistionType == DbAcqCommon.Types.AcquisitionType.Kofax)
                 {
                     if (src.FileImport)
                     {
@@ -200,7 +200,7 @@ namespace DbAcquire
                         stype = COA.Globalization.MessageFactory.GetString("DbAcquire_Kofax_Scan_Source", "Kofax Scanner");
                     }
                 }
-                else if (src.AcquistionType == DbAcqCommon.Types.AcquisitionType.DbAcq_Twain)
+                else if (src.AcquistionType == DbAcqCommon.Types.AcquisitionType.DbTWAIN)
                 {
                     stype = COA.Globalization.MessageFactory.GetString("DbAcquire_TWAIN_Scan_Source", "TWAIN Scanner");
                 }
@@ -268,9 +268,9 @@ namespace DbAcquire
             // The sources folder must already end with a directory separator, because the name is
             // appended directly. For example "C:\Sources\" with index 3 gives
             // "C:\Sources\Acquire3\".
-            acqsource.Folder = m_sourcesfolder + "Acquire" + nextsubdir + "\\";
+            acqsource.Folder = m_sourcesfolder + "Acquire" + nextsubdir + Path.DirectorySeparatorChar;
             // New sources are saved as file import before the dialog opens.
-            acqsource.AcquistionType = DbAcqCommon.Types.AcquisitionType.DbAcq_FileImport;
+            acqsource.AcquistionType = DbAcqCommon.Types.AcquisitionType.DbFileImport;
 
             // The folder and its properties file are written before the dialog opens, so the
             // dialog edits a source that already exists on disk. A cancel must remove it again
@@ -575,9 +575,9 @@ namespace DbAcquire
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            // Hides rather than closes, so the form is not disposed here and its properties stay
+            // A form shown with ShowDialog is not disposed when closed, so its properties stay
             // readable by the caller.
-            this.Hide();
+            this.Close();
         }
 
         private void btnConfig_Click(object sender, EventArgs e)

@@ -418,7 +418,7 @@ namespace DbAcquire
         #endregion
 
         /// <summary>
-        /// The form is hidden rather than closed, so the caller can still read OKClicked and
+        /// Closing a dialog does not dispose it, so the caller can still read OKClicked and
         /// TWAINProps afterwards.
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
@@ -426,7 +426,7 @@ namespace DbAcquire
             UpdateSettings();
             
             m_okclicked = true;
-            this.Hide();
+            this.Close();
          }
 
         private void UpdateSettings()
@@ -445,7 +445,7 @@ namespace DbAcquire
         /// </summary>
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.Close();
         }
 
         /// <summary>
@@ -623,9 +623,9 @@ namespace DbAcquire
             cbColorMode.Items.Add(COA.Globalization.MessageFactory.GetString("DbAcquire_Grayscale", "Grayscale"));
             cbColorMode.Items.Add(COA.Globalization.MessageFactory.GetString("DbAcquire_Color", "Color"));
 
-            m_colormodes.Add(DbAcqCommon.Types.twnPixelType.twnpxBW);
-            m_colormodes.Add(DbAcqCommon.Types.twnPixelType.twnpxGray);
-            m_colormodes.Add(DbAcqCommon.Types.twnPixelType.twnpxColor);
+            m_colormodes.Add(DbAcqCommon.Types.twnPixelType.BITONAL);
+            m_colormodes.Add(DbAcqCommon.Types.twnPixelType.GRAY);
+            m_colormodes.Add(DbAcqCommon.Types.twnPixelType.RGB);
 
             SetPixelTypeDisplay();
         }
@@ -747,10 +747,10 @@ namespace DbAcquire
 
             m_frmtwain.Enabled = true;
             // The form is minimized and moved to x = 10000 so its window stays out of sight while
-            // it runs with UseDefaults.
+            // it runs the driver setup.
             m_frmtwain.WindowState = FormWindowState.Minimized;
             m_frmtwain.Left = 10000;
-            m_frmtwain.AutoExecute = DbTWAIN.frmTWAIN.AutoExecuteType.UseDefaults;
+            m_frmtwain.AutoExecute = DbTWAIN.frmTWAIN.AutoExecuteType.SETUP;
 
             // This blocks until that form closes.
             m_frmtwain.ShowDialog();

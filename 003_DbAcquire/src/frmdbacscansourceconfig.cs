@@ -1179,9 +1179,9 @@ namespace DbAcquire
 
             m_okclicked = true;
 
-            // Hide ends the modal dialog without disposing the form. OK and Cancel both hide, and
+            // Close ends the modal dialog without disposing the form. OK and Cancel both close, and
             // OKClicked is what tells them apart.
-            Hide();
+            Close();
         }
 
         private bool LoadSettingsRequired()
@@ -1403,7 +1403,7 @@ namespace DbAcquire
         {
             // OKClicked stays false here. Changes that RecordScanSource has already written into
             // m_acqsource stay in that object.
-            Hide();
+            Close();
         }
 
         /// <summary>

@@ -378,7 +378,7 @@ namespace DbTWAIN
             DialogResult dr;
             // When colour is not allowed, any non-black-and-white setting either cancels the scan
             // or is forced to black and white. A forced change is reported through PropsEdited.
-            if (!m_colorpermitted && m_twainprops.PixelType != DbAcqCommon.Types.twnPixelType.BW)
+            if (!m_colorpermitted && m_twainprops.PixelType != DbAcqCommon.Types.twnPixelType.BITONAL)
             {
                 dr = MessageBox.Show(COA.Globalization.MessageFactory.GetString("DbAcquire_Err_ColorScanNotPermitted", "You are not permitted to scan in colour.\r\nDo you wish to continue to scan in black and white?"), 
                     errortitle,
@@ -396,7 +396,7 @@ namespace DbTWAIN
                 }
                 else
                 {
-                    m_twainprops.PixelType = DbAcqCommon.Types.twnPixelType.BW;
+                    m_twainprops.PixelType = DbAcqCommon.Types.twnPixelType.BITONAL;
                     bcolorchange = true;
                 }
             }

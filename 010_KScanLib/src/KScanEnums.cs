@@ -59,7 +59,7 @@ namespace KScanLib {
     /// <summary>
     /// Colour modes and storage compressions, each group a bit set (the program casts them to
     /// short and tests caps with &amp;). The compressions take the KimgpLib.enumKGContants KGCOMP*
-    /// bits. The file-import form's kgped_GRAY and kgped_RGB are the bitonal and 256-colour modes.
+    /// bits.
     /// </summary>
     public enum enumContants {
         KSSCANCOLORMODEBITONAL = 1,
@@ -68,8 +68,6 @@ namespace KScanLib {
         KSSCANCOLORMODE16COLOR = 8,
         KSSCANCOLORMODE256COLOR = 16,
         KSSCANCOLORMODEALL = 31,
-        kgped_GRAY = 1,
-        kgped_RGB = 16,
         KSSTORAGECOMPG31D = 1,
         KSSTORAGECOMPG32D = 2,
         KSSTORAGECOMPTIFF2 = 4,

@@ -31,7 +31,7 @@ namespace Security.Tests.Devices
                 using (Bitmap page = DevicePaper.Page(null))
                     page.Save(folder.Paper + "2.png", ImageFormat.Png);
                 File.WriteAllText(folder.Out + "DbTWAIN.xml", "<TWAINProps><DeviceDriverName>" + TwainLib.Twain.SourceName +
-                    "</DeviceDriverName><PixelType>BW</PixelType><Resolution>300</Resolution><FeederEnabled>true</FeederEnabled>" +
+                    "</DeviceDriverName><PixelType>BITONAL</PixelType><Resolution>300</Resolution><FeederEnabled>true</FeederEnabled>" +
                     "<DeleteFrontPageEnabled>" + !duplex + "</DeleteFrontPageEnabled><FrontDeleteThreshold>1000</FrontDeleteThreshold>" +
                     "<DeleteBackPageEnabled>" + duplex + "</DeleteBackPageEnabled><BackDeleteThreshold>1000</BackDeleteThreshold></TWAINProps>");
                 File.WriteAllText(folder.Out + "BIBarcodes.xml", "<BIBarcodeProps><BarcodeModuleEnabled>true</BarcodeModuleEnabled>" +
