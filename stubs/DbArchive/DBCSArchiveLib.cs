@@ -6,7 +6,9 @@
 // as each function says. This part: connecting, logging on and off, server version, dates and buffers.
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
@@ -114,10 +116,35 @@ namespace DBQuery.Common
                 string.Equals(ArchiveStore.Name(user), username, StringComparison.OrdinalIgnoreCase) && (string)user.Attribute("password") == password), ref failReason);
         }
 
-        /// <summary>As DbCSLogon, for the user the sign-in server's session SID names (the user's sid attribute).</summary>
+        /// <summary>As DbCSLogon, for the user the sign-in server's session SID names: the user's sid attribute, or
+        /// the user whose login attribute names the account of that open session in the DbLogin stand-in's store.</summary>
         public static int DbCSSIDLogon(int server, string sid, ref int failReason)
         {
-            return Logon(server, string.IsNullOrEmpty(sid) ? null : (Func<XElement, bool>)(user => (string)user.Attribute("sid") == sid), ref failReason);
+            string account = LoginSessionAccount(sid);
+            return Logon(server, string.IsNullOrEmpty(sid) ? null : (Func<XElement, bool>)(user => (string)user.Attribute("sid") == sid
+                || (account != null && string.Equals((string)user.Attribute("login"), account, StringComparison.OrdinalIgnoreCase))), ref failReason);
+        }
+
+        /// <summary>The account of the open session with this key in the DbLogin stand-in's store (DbLogin.xml in the
+        /// folder named by DBLOGIN_STORE, else the DbLoginStore app setting, else DbLoginStore beside this assembly), or null.</summary>
+        private static string LoginSessionAccount(string key)
+        {
+            string folder = Environment.GetEnvironmentVariable("DBLOGIN_STORE");
+            if (string.IsNullOrEmpty(folder))
+            {
+                folder = ConfigurationManager.AppSettings["DbLoginStore"];
+            }
+            if (string.IsNullOrEmpty(folder))
+            {
+                folder = Path.Combine(Path.GetDirectoryName(typeof(DBCSArchiveLib).Assembly.Location), "DbLoginStore");
+            }
+            string file = Path.Combine(folder, "DbLogin.xml");
+            if (string.IsNullOrEmpty(key) || !File.Exists(file))
+            {
+                return null;
+            }
+            XElement session = XDocument.Load(file).Root.Elements("Session").FirstOrDefault(s => (string)s.Attribute("key") == key);
+            return session == null ? null : (string)session.Attribute("user");
         }
 
         private static int Logon(int server, Func<XElement, bool> match, ref int failReason)

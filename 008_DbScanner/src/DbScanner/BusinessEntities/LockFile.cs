@@ -15,11 +15,10 @@ namespace DbScanner.BusinessEntities
     /// </summary>
     public class LockFile
     {
-        [DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = false)]
-        static extern IntPtr FindFirstFile(string lpFileName, out WIN32_FIND_DATA lpFindFileData);
+        // kernel32's FindFirstFile and FindClose answered by .NET, for a name without wildcards (only the handle is used).
+        static IntPtr FindFirstFile(string lpFileName, out WIN32_FIND_DATA lpFindFileData) { lpFindFileData = new WIN32_FIND_DATA(); return File.Exists(lpFileName) || Directory.Exists(lpFileName) ? IntPtr.Zero : INVALID_HANDLE_VALUE; }
 
-        [DllImport("kernel32.dll", SetLastError = false)]
-        static extern bool FindClose(IntPtr hFindFile);
+        static bool FindClose(IntPtr hFindFile) { return hFindFile != INVALID_HANDLE_VALUE; }
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         private struct WIN32_FIND_DATA

@@ -232,7 +232,7 @@ namespace DbScanner.Helpers
             return buffer.ToString();
         }
 
-        public static List<DbAcquire1.Barcode> GetBatch(string name)
+        public static List<DbAcquire.Barcode> GetBatch(string name)
         {
             FileInfo file = new FileInfo(name);
             // For a file name of the form "x-A&B", with the extension removed, this gives barcodes
@@ -240,13 +240,13 @@ namespace DbScanner.Helpers
             // with no '-' gives an empty list. Replace removes every occurrence of the extension
             // text, not only the one at the end.
             string[] rg = file.Name.Replace(file.Extension, "").Split('-');
-            List<DbAcquire1.Barcode> listBarcode = new List<DbAcquire1.Barcode>();
+            List<DbAcquire.Barcode> listBarcode = new List<DbAcquire.Barcode>();
             if (rg.Length < 2)
                 return listBarcode;
             rg = rg[1].Split('&');
             foreach (string s in rg)
             {
-                DbAcquire1.Barcode barcode = new DbAcquire1.Barcode();
+                DbAcquire.Barcode barcode = new DbAcquire.Barcode();
                 barcode.Value = s;
                 barcode.Type = "4";
                 listBarcode.Add(barcode);
@@ -920,12 +920,12 @@ namespace DbScanner.Helpers
             return max;
         }
 
-        public static void ProcessBarcode1(List<DbAcquire1.Barcode> barcodes,
+        public static void ProcessBarcode1(List<DbAcquire.Barcode> barcodes,
             ref string batchSeparator,
             ref string docName, ref string documentSeparator, bool detectUnknownBarcode)
         {
             string[] rg;
-            foreach (DbAcquire1.Barcode b in barcodes)
+            foreach (DbAcquire.Barcode b in barcodes)
             {
                 rg = b.Value.Split(' ');
                 if (rg.Length > 0)

@@ -183,57 +183,41 @@ namespace DbScanner.Helpers
 
         # region DLL Imports
 
-        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
-        private static extern int SHGetFolderPath(
+        // shell32's SHGetFolderPath answered by .NET (a CSIDL is the Environment.SpecialFolder of the same number);
+        // Mono has no common documents folder, so there the user's documents folder stands in for it.
+        private static int SHGetFolderPath(
             IntPtr hwndOwner,
             int nFolder, IntPtr hToken,
-            uint dwFlags, [Out] StringBuilder pszPath);
+            uint dwFlags, [Out] StringBuilder pszPath)
+        {
+            string path = Environment.GetFolderPath((Environment.SpecialFolder)nFolder);
+            pszPath.Append(path.Length > 0 ? path : Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
+            return 0;
+        }
 
-        [DllImport("RC5.dll", EntryPoint = "RC5Create", SetLastError = false,
-            CharSet = CharSet.Ansi, ExactSpelling = false,
-            CallingConvention = CallingConvention.Cdecl)]
-        private static extern int RC5Create(string passPhrase, int bufLen);
+        // The RC5.dll and DbCSArchive.dll functions are answered by the managed stand-ins in stubs/RC5 and stubs/DbArchive.
+        private static int RC5Create(string passPhrase, int bufLen) { return RC5.RC5Api.RC5Create(passPhrase, bufLen); }
 
-        [DllImport("RC5.dll", EntryPoint = "RC5Destroy", SetLastError = false,
-            CharSet = CharSet.Ansi, ExactSpelling = false,
-            CallingConvention = CallingConvention.Cdecl)]
-        private static extern int RC5Destroy(int rc5);
+        private static int RC5Destroy(int rc5) { return RC5.RC5Api.RC5Destroy(rc5); }
 
-        [DllImport("RC5.dll", EntryPoint = "RC5CreateTestPattern", SetLastError = false,
-            CharSet = CharSet.Ansi, ExactSpelling = false,
-            CallingConvention = CallingConvention.Cdecl)]
-        private static extern int RC5CreateTestPattern(int rc5, string fileName);
+        private static int RC5CreateTestPattern(int rc5, string fileName) { return RC5.RC5Api.RC5CreateTestPattern(rc5, fileName); }
 
-        [DllImport("RC5.dll", EntryPoint = "RC5VerifyTestPattern", SetLastError = false,
-            CharSet = CharSet.Ansi, ExactSpelling = false,
-            CallingConvention = CallingConvention.Cdecl)]
-        private static extern int RC5VerifyTestPattern(int rc5, string fileName);
+        private static int RC5VerifyTestPattern(int rc5, string fileName) { return RC5.RC5Api.RC5VerifyTestPattern(rc5, fileName); }
 
-        [DllImport("RC5.dll", EntryPoint = "RC5EncryptFile", SetLastError = false,
-            CharSet = CharSet.Ansi, ExactSpelling = false,
-            CallingConvention = CallingConvention.Cdecl)]
-        private static extern int RC5EncryptFile(int rc5, string inpFile, string outFile);
+        private static int RC5EncryptFile(int rc5, string inpFile, string outFile) { return RC5.RC5Api.RC5EncryptFile(rc5, inpFile, outFile); }
 
-        [DllImport("RC5.dll", EntryPoint = "RC5DecryptFile", SetLastError = false,
-            CharSet = CharSet.Ansi, ExactSpelling = false,
-            CallingConvention = CallingConvention.Cdecl)]
-        private static extern int RC5DecryptFile(int rc5, string inpFile, string outFile);
+        private static int RC5DecryptFile(int rc5, string inpFile, string outFile) { return RC5.RC5Api.RC5DecryptFile(rc5, inpFile, outFile); }
 
-        [DllImport(DB_CS_ARCHIVE_DLL, EntryPoint = "TestFieldValidEx")]
-        unsafe private static extern int _TestFieldValidEx(int rfs, int n, string fieldValue,
-            int useDisplayNames, StringBuilder buf);
+        unsafe private static int _TestFieldValidEx(int rfs, int n, string fieldValue,
+            int useDisplayNames, StringBuilder buf) { return DBCSArchiveLib.TestFieldValidEx(rfs, n, fieldValue, useDisplayNames, buf); }
 
-        [DllImport(DB_CS_ARCHIVE_DLL)]
-        unsafe public static extern int GetCachedDocumentTypeN(int n);
+        unsafe public static int GetCachedDocumentTypeN(int n) { return DBCSArchiveLib.GetCachedDocumentTypeN(n); }
 
-        [DllImport(DB_CS_ARCHIVE_DLL)]
-        unsafe public static extern int DbCSGetDocumentTypeName(int typeHandle, StringBuilder buffer, int bufferLen);
+        unsafe public static int DbCSGetDocumentTypeName(int typeHandle, StringBuilder buffer, int bufferLen) { return DBCSArchiveLib.DbCSGetDocumentTypeName(typeHandle, buffer, bufferLen); }
 
-        [DllImport(DB_CS_ARCHIVE_DLL)]
-        unsafe public static extern int DbCSLookup(int connection, string resultFileName, string tagBuffer, int cmd);
+        unsafe public static int DbCSLookup(int connection, string resultFileName, string tagBuffer, int cmd) { return DBCSArchiveLib.DbCSLookup(connection, resultFileName, tagBuffer, cmd); }
 
-        [DllImport(DB_CS_ARCHIVE_DLL)]
-        unsafe public static extern int DbCSHasServerDefFile(int connection, string tableName);
+        unsafe public static int DbCSHasServerDefFile(int connection, string tableName) { return DBCSArchiveLib.DbCSHasServerDefFile(connection, tableName); }
 
         #endregion
 
