@@ -111,7 +111,7 @@ namespace Security.Tests.DbAcquire
 
                 Assert.Equal(expected, status);
                 Assert.Single(messages);
-                Assert.InRange(pages.Count, 1, 5);
+                Assert.InRange(pages.Count, abort ? 0 : 1, 5);
                 Assert.Equal(pages.Count, Directory.GetFiles(setup.Target, "PG*").Length);
             }
         }
