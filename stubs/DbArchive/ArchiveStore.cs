@@ -12,6 +12,9 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 
+// The import tool stand-in (dbcsblob/) stores documents through this store.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("dbcsblob")]
+
 namespace DBQuery.Common
 {
     internal class ArchiveStore

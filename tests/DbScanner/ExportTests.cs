@@ -9,11 +9,7 @@ using Xunit;
 
 namespace Security.Tests.Scanner
 {
-	// DbScannerHelper keeps its settings in statics; the export tests set and restore them one at a time.
-	[CollectionDefinition("DbScannerHelper statics", DisableParallelization = true)]
-	public class DbScannerHelperStaticsCollection { }
-
-	[Collection("DbScannerHelper statics")]
+	[Collection("DbScanner statics")]
 	public class ExportTests : IDisposable
 	{
 		private readonly string root = Path.Combine(Path.GetTempPath(), "DbScannerExport_" + Guid.NewGuid().ToString("N"));

@@ -111,6 +111,10 @@ namespace Security.Tests.Scanner
 			archive.Root.Elements("User").Single(u => (string)u.Attribute("login") == "admin").SetAttributeValue("login", windowsUser);
 			archive.Save(Path.Combine(archiveStore, "Archive.xml"));
 
+			// A main window that an in-process test left on the display is not this one.
+			IntPtr earlier;
+			using (X11 x = new X11())
+				earlier = x.FindWindow("DbScanner - Administrator Mode", IntPtr.Zero);
 			Process process = Start("");
 			try
 			{
@@ -121,7 +125,7 @@ namespace Security.Tests.Scanner
 					for (int i = 0; i < 120 && window == IntPtr.Zero && !process.HasExited; i++)
 					{
 						Thread.Sleep(500);
-						window = x.FindWindow("DbScanner - Administrator Mode");
+						window = x.FindWindow("DbScanner - Administrator Mode", earlier);
 					}
 					Assert.NotEqual(IntPtr.Zero, window);
 					Assert.Single(Login.Elements("Session"));
@@ -188,7 +192,7 @@ namespace Security.Tests.Scanner
 			[DllImport(Lib)] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XClientMessageEvent e);
 			[DllImport(Lib)] private static extern int XFlush(IntPtr display);
 
-			public IntPtr FindWindow(string title)
+			public IntPtr FindWindow(string title, IntPtr except)
 			{
 				IntPtr root, parent, children;
 				int count;
@@ -200,7 +204,7 @@ namespace Security.Tests.Scanner
 						IntPtr window = Marshal.ReadIntPtr(children, i * IntPtr.Size), name;
 						if (XFetchName(display, window, out name) != 0 && name != IntPtr.Zero)
 						{
-							bool found = Marshal.PtrToStringAnsi(name) == title;
+							bool found = Marshal.PtrToStringAnsi(name) == title && window != except;
 							XFree(name);
 							if (found)
 								return window;

@@ -4,9 +4,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using DbCapCommon;
+using COA.Globalization;
 using DbCapExport;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
+using SyriRiaExport;
 
 namespace DbArchiveExport
 {
@@ -65,7 +67,8 @@ namespace DbArchiveExport
 
         /// <summary>
         /// Uploads the document's images and tags to its DbCapture profile over the file transfer
-        /// channel of the current DbCapture connection.
+        /// channel of the current DbCapture connection, unless its session was refused (licence or
+        /// logon: m_CanAccessDbCapture, which the program's own capture-access tests read).
         /// </summary>
         public void ProcessDocument(DocExportInfo info, string batch, DirectoryInfo folder, Log log)
         {
@@ -78,8 +81,9 @@ namespace DbArchiveExport
             foreach (Tag tag in info.Tags.Tags)
                 tags.Add(new string[] { tag.Name, tag.Value });
 
-            string msg = "";
-            if (ClientIf.TryUploadDocument(DbScannerHelper.m_filetransfer, info.DbcProfile, info.Batch_DocumentName,
+            string msg = MessageFactory.GetString("Msg_NotAuthoriseDbCapture");
+            if (DbScannerHelper.m_CanAccessDbCapture &&
+                ClientIf.TryUploadDocument(DbScannerHelper.m_filetransfer, info.DbcProfile, info.Batch_DocumentName,
                                            info.ImageName.ToArray(), tags, ref msg))
             {
                 info.DbcFilesTransferred = true;
@@ -94,10 +98,11 @@ namespace DbArchiveExport
         }
 
         /// <summary>
-        /// Writes the document's blob item (&lt;Batch&gt;_&lt;Document&gt;.BLB: SERVER=, PORT=, TABLE=,
-        /// then FIELD=name:value and IMAGE=path lines) and runs "dbcsblob.exe auto &lt;item&gt;" from
-        /// the program folder, which deposits it in DbArchive; exit code 0 means deposited. batch
-        /// follows the batch being exported; splitted is left as the caller set it.
+        /// Writes the document's blob item (&lt;Batch&gt;_&lt;Document&gt;.BLB: SERVER=, PORT=, SID= (the
+        /// DbLogin session the tool logs on with), TABLE=, then FIELD=name:value and IMAGE=path
+        /// lines) and runs "dbcsblob.exe auto &lt;item&gt;" from the program folder, which deposits
+        /// it in DbArchive; exit code 0 means deposited. batch follows the batch being exported;
+        /// splitted is left as the caller set it.
         /// </summary>
         public void BuildToDbcsblobItem(DocExportInfo info, ref string batch, ref bool splitted, Log log)
         {
@@ -116,6 +121,7 @@ namespace DbArchiveExport
             StringBuilder item = new StringBuilder();
             item.AppendLine("SERVER=" + (target.Length > 0 ? target[0] : ""));
             item.AppendLine("PORT=" + (target.Length > 1 ? target[1] : ""));
+            item.AppendLine("SID=" + DbScannerHelper.m_dblilogon.GetSID());
             item.AppendLine("TABLE=" + info.DbcProfile);
             foreach (Tag tag in info.Tags.Tags)
                 item.AppendLine("FIELD=" + tag.Name + ":" + tag.Value);
@@ -149,7 +155,7 @@ namespace DbArchiveExport
                     }
                     else
                     {
-                        Failed(info, log, output);
+                        Failed(info, log, output.Trim());
                     }
                 }
             }
@@ -160,10 +166,11 @@ namespace DbArchiveExport
         }
 
         /// <summary>
-        /// Removes what was delivered: a batch folder whose documents all went through moves to the
-        /// exported folder of its server type (or is deleted when that folder is not set up); in a
-        /// folder that still holds failed documents only the delivered documents' files and .bl
-        /// lines are removed, so a later export sends just the rest.
+        /// Removes what was delivered: a batch folder whose documents all went through moves whole
+        /// (pages and export files) to the exported folder of its server type, where it is kept
+        /// until purged (or is deleted when that folder is not set up); in a folder that still
+        /// holds failed documents only the delivered documents' files and .bl lines are removed,
+        /// so a later export sends just the rest.
         /// </summary>
         public void ClienUpLast(List<DocExportInfo> list)
         {
@@ -183,24 +190,26 @@ namespace DbArchiveExport
                 string blFile = FindFile(batchDir, batchDir.Name, ConstantDataExport.BATCH_NAME_BL);
                 List<string> remaining = new List<string>(blFile == null ? new string[0] : File.ReadAllLines(blFile));
 
-                foreach (DocExportInfo info in entry.Value)
+                List<DocExportInfo> delivered = entry.Value.FindAll(info => info.Status == ConstantDataExport.OK && !info.Deleted);
+                foreach (DocExportInfo info in delivered)
                 {
-                    if (info.Status != ConstantDataExport.OK || info.Deleted)
-                        continue;
                     string docName = info.DocumentName.Substring(info.Batch.Length + 1);
                     remaining.RemoveAll(line => Unquote(line) == docName);
-                    string safeName = Path.GetFileNameWithoutExtension(info.PathDocName_DL);
-                    foreach (string ext in new string[] { ConstantDataExport.DOC_NAME_DL, ConstantDataExport.DOC_NAME_TAG, ConstantDataExport.DOC_NAME_SL, ConstantDataExport.BATCH_NAME_PL })
-                        DeleteFile(FindFile(batchDir, safeName, ext));
-                    DeleteFile(FindFile(batchDir, info.Batch_DocumentName, ConstantDataExport.DOC_NAME_BLB));
-                    DeleteFile(FindFile(batchDir, info.Batch_DocumentName, ConstantDataExport.DOC_NAME_LOG));
-                    foreach (string image in info.ImageName)
-                        DeleteFile(image);
                     info.Deleted = true;
                 }
 
                 if (remaining.Exists(line => Unquote(line) != ""))
                 {
+                    foreach (DocExportInfo info in delivered)
+                    {
+                        string safeName = Path.GetFileNameWithoutExtension(info.PathDocName_DL);
+                        foreach (string ext in new string[] { ConstantDataExport.DOC_NAME_DL, ConstantDataExport.DOC_NAME_TAG, ConstantDataExport.DOC_NAME_SL, ConstantDataExport.BATCH_NAME_PL })
+                            DeleteFile(FindFile(batchDir, safeName, ext));
+                        DeleteFile(FindFile(batchDir, info.Batch_DocumentName, ConstantDataExport.DOC_NAME_BLB));
+                        DeleteFile(FindFile(batchDir, info.Batch_DocumentName, ConstantDataExport.DOC_NAME_LOG));
+                        foreach (string image in info.ImageName)
+                            DeleteFile(image);
+                    }
                     File.WriteAllLines(blFile, remaining.ToArray());
                     continue;
                 }
@@ -235,22 +244,19 @@ namespace DbArchiveExport
                 throw new FileNotFoundException(safeName + ConstantDataExport.DOC_NAME_DL);
             info.PathDocName_DL = dlFile;
 
-            // The first .dl line is the document name; every other line is "front",rot,"back",rot.
-            string[] lines = File.ReadAllLines(dlFile);
-            for (int i = 1; i < lines.Length; i++)
+            // The document list: a name line, then "front",rot,"back",rot per page.
+            DListBase list = new DListBase();
+            string err = "";
+            if (!list.LoadPages(dlFile, ref err))
+                throw new InvalidDataException(dlFile + ": " + err);
+            foreach (SyriRiaExport.Page page in list.Pages)
             {
-                string[] parts = Ultils.ReplaceSingleQuote(lines[i].Split(','));
-                if (parts.Length < 3)
-                    continue;
-                info.Pages++;
-                foreach (string image in new string[] { parts[0], parts[2] })
-                {
-                    if (image == "")
-                        continue;
-                    info.ImageName.Add(Path.Combine(batchDir.FullName, image));
-                    info.Sides++;
-                }
+                info.ImageName.Add(Path.Combine(batchDir.FullName, page.FrontName));
+                if (page.BackName != null)
+                    info.ImageName.Add(Path.Combine(batchDir.FullName, page.BackName));
             }
+            info.Pages = list.Pages.Count;
+            info.Sides = list.GetSidesCount();
 
             string[] target = ReadLines(batchDir.FullName, safeName, ConstantDataExport.DOC_NAME_SL);
             if (target.Length > 0) info.Server = target[0];
@@ -280,7 +286,7 @@ namespace DbArchiveExport
         {
             info.Status = ConstantDataExport.FAILED;
             log.LogError(info.DocumentName + ": " + ConstantDataExport.FAILED + " " + msg);
-            string logFile = Path.Combine(Path.GetDirectoryName(info.PathDocName_DL), info.DocumentName.Replace('/', '_') + ConstantDataExport.DOC_NAME_LOG);
+            string logFile = Path.Combine(info.Folder, info.Batch_DocumentName + ConstantDataExport.DOC_NAME_LOG);
             File.AppendAllText(logFile, DateTime.Now + " " + msg + Environment.NewLine);
         }
 

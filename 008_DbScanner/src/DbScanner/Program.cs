@@ -28,9 +28,10 @@ namespace DbScanner
         /// Unattended export. Any failed sign-in or server connection returns early, so nothing is
         /// exported and no session is closed.
         /// </summary>
-        private static void ExportOnly(string o_server, string o_port, string o_username, string o_password)
+        private static void ExportOnly(string o_server, string o_port, string o_username, string o_password, string o_directory)
         {
-            string o_directory ="";
+            // Silent from the start, so no step (the sign-in included) waits on a dialog.
+            DbScannerHelper.isSilentMode = true;
             DbScannerHelper.LoadCurUserRegistrySettings();
             DbLoginLib.Session m_dblilogon = new DbLoginLib.Session();
             // Authentication failure stops the whole export; the audit and server connections
@@ -70,9 +71,8 @@ namespace DbScanner
                 }
             }
 
-            // Silent mode and the batch directory must be set before profiles and batches are
-            // loaded, because the loaders run after them.
-            DbScannerHelper.isSilentMode = true;
+            // The batch directory must be set before profiles and batches are loaded, because the
+            // loaders run after it.
             DbScannerHelper.silentModeBatchDir = o_directory;
             DbScannerHelper.LoadScanProfiles(false);
             DbScannerHelper.ReadBatches(false, false);
@@ -91,8 +91,9 @@ namespace DbScanner
                     // A batch without a loaded profile gets it looked up by name before export.
                     if (bat.Profile == null)
                         bat.Profile = DbScannerHelper.FindProfile(bat.ProfileName);
-                    // Only batches that exported successfully are passed on to the server upload.
-                    if (DbScannerHelper.ExportBatches(bat))
+                    // Only batches that exported successfully are passed on to the server upload; a
+                    // batch whose profile is not loaded (e.g. DbCapture without access) stays.
+                    if (bat.Profile != null && DbScannerHelper.ExportBatches(bat))
                         exportBatches.Add(bat);
                 }
             }
@@ -163,9 +164,8 @@ namespace DbScanner
                             o_directory = args[i].Replace("-b","");
                             
                     }
-                    // The "-b" value is parsed but not passed here; ExportOnly sets the batch
-                    // directory from its own local value.
-                    ExportOnly(o_server, o_port, o_username, o_password );
+                    // "-b" names the folder the silent export searches for batches.
+                    ExportOnly(o_server, o_port, o_username, o_password, o_directory);
                     DbScannerHelper.AuditMessage(DbAuditDLL.AuditClient.ActionTypes.CLOSING_DBSCANNER, MessageFactory.GetString("AUDIT_CLOSING", "DbScanner stopping"), null);
                     Application.Exit();
                 }

@@ -46,7 +46,7 @@ namespace DbScanner
             // With nothing ticked, OK does nothing and the dialog stays open.
             if (lstProfiles.CheckedIndices.Count == 0)
                 return;
-            if (MessageBoxEx.ShowYesNoConfirmation(MessageFactory.GetString("Msg_Confirm_Import_ScanProfile")) != DialogResult.Yes)
+            if (MessageBoxEx.ShowYesNoConfirmation(MessageFactory.GetString("Msg_Confirm_Import_ScanProfile", "Import the scan profile?")) != DialogResult.Yes)
                 return;
 
             ScanProfiles selected = new ScanProfiles();

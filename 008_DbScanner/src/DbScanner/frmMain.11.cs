@@ -398,10 +398,9 @@ namespace DbScanner
                     if (result == DialogResult.Yes)
                     {
                         isMoved = true;
-                        DbScannerHelper.MovePagesToDocument(drapObjs, dropDocument);
-                        // The emptied document is removed from its batch only after its pages have
-                        // been moved out.
+                        // The emptied document leaves its batch before the move writes the batch.
                         deleteDocument.ParentBatch.Documents.Remove(deleteDocument);
+                        DbScannerHelper.MovePagesToDocument(drapObjs, dropDocument);
                     }
                 }
                 else

@@ -173,7 +173,7 @@ namespace DbScanner
             }
 
 			List<DbAcquire.Page> pages = DbScannerHelper.ScanImage(dbImageAcquire1, sourceFolder, m_scanSource, duplexScan,
-                m_scanProfile.LookForBarcode, overWritePage, sourceTarget, true, forceBlankPage);
+                lookForBarcode, overWritePage, sourceTarget, true, forceBlankPage);
             // Returns before the wait cursor is set, so there is nothing to reset when no pages
             // come back.
             if (pages == null || pages.Count == 0)
@@ -499,10 +499,10 @@ namespace DbScanner
                         {
                             FileInfo frontImageFile = new FileInfo(page.FrontFileName);
                             frontFileName = pagePrefix + pageNumber + frontSuffix + frontImageFile.Extension;
-                            frontImageFile.CopyTo(batchDir.FullName + @"\" + frontFileName, true);
+                            frontImageFile.CopyTo(Path.Combine(batchDir.FullName, frontFileName), true);
                             frontImageFile.Delete();
                             if (generateThumbnail)
-                                GetThumbnail(batchDir.FullName + @"\" + frontFileName);
+                                GetThumbnail(Path.Combine(batchDir.FullName, frontFileName));
                             // This counts every image copied, whether or not thumbnails are
                             // generated.
                             totalThumbnail++;
@@ -515,10 +515,10 @@ namespace DbScanner
                         {
                             FileInfo backImageFile = new FileInfo(page.BackFileName);
                             backFileName = pagePrefix + pageNumber + backSuffix + backImageFile.Extension;
-                            backImageFile.CopyTo(batchDir.FullName + @"\" + backFileName, true);
+                            backImageFile.CopyTo(Path.Combine(batchDir.FullName, backFileName), true);
                             backImageFile.Delete();
                             if (generateThumbnail)
-                                GetThumbnail(batchDir.FullName + @"\" + backFileName);
+                                GetThumbnail(Path.Combine(batchDir.FullName, backFileName));
                             totalThumbnail++;
                         }
                         else

@@ -122,7 +122,7 @@ namespace DbScanner
                 return false;
             }
 
-            string frontFilePath = page.ParentDocument.ParentBatch.Path + "\\";
+            string frontFilePath = page.ParentDocument.ParentBatch.Path + Path.DirectorySeparatorChar;
             string ext = "";
             // Both sides share one extension. It is taken from the front file when the front has
             // one, else from the back, so a missing side is named to match the side that exists.
@@ -143,7 +143,7 @@ namespace DbScanner
                 frontFilePath += page.ScanImage.FrontFileName;
 
 
-            string backFilePath = page.ParentDocument.ParentBatch.Path + "\\";
+            string backFilePath = page.ParentDocument.ParentBatch.Path + Path.DirectorySeparatorChar;
 
             // GetNextPageName is called a second time here for the back file; whether this gives
             // the same number as the front depends on the helper.
@@ -267,7 +267,7 @@ namespace DbScanner
 
         private bool RescanImage(DbScanner.BusinessEntities.Page page)
         {
-            string filePath = page.ParentDocument.ParentBatch.Path + "\\"
+            string filePath = page.ParentDocument.ParentBatch.Path + Path.DirectorySeparatorChar
                 + page.ScanImage.FrontFileName;
             DeleteThumbnail(filePath);
             if (DbScannerHelper.RescanImage(dbImageAcquire1, true, page, true, filePath, null) != null)

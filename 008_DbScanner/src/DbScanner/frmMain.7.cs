@@ -372,7 +372,7 @@ namespace DbScanner
 					// The conditions short-circuit from left to right. The confirmation dialog
 					// only appears when the change did not come from a row click and the profile's
 					// default source differs from the current one.
-					if (!isClickRow && !string.IsNullOrEmpty(m_activeScanProfile1.DefaultScanSource) && m_activeScanProfile1.DefaultScanSource != m_activeScanSource && COA.Infrastructure.Common.MessageBoxEx.MessageBoxEx.ShowYesNoConfirmation(MessageFactory.GetString("Msg_Confirm_SetDefaultSource")) == DialogResult.Yes)
+					if (!isClickRow && !string.IsNullOrEmpty(m_activeScanProfile1.DefaultScanSource) && m_activeScanProfile1.DefaultScanSource != m_activeScanSource1 && COA.Infrastructure.Common.MessageBoxEx.MessageBoxEx.ShowYesNoConfirmation(MessageFactory.GetString("Msg_Confirm_SetDefaultSource")) == DialogResult.Yes)
 					{
 						if (!string.IsNullOrEmpty(m_activeScanProfile1.DefaultScanSource))
 						{

@@ -678,7 +678,7 @@ namespace DbScanner
                     if(!this.isRunningOneClick)
                         scanMode = ScanMode.AppendToPage;                
                     string imageCaptured = page.ScanImage.FrontFileName;
-                    if (onlyDisplayFrontPageTool.Checked && rowIndex.Contains("B"))
+                    if (onlyDisplayFrontPageTool.Checked && rowData["Name"].ToString().EndsWith("B"))
                     {
                         imageCaptured = page.ScanImage.BackFileName;
                     }

@@ -400,7 +400,6 @@ namespace DbScanner
             // optDestination
             // 
             this.optDestination.BorderStyle = Infragistics.Win.UIElementBorderStyle.None;
-            valueListItem7.CheckState = System.Windows.Forms.CheckState.Checked;
             valueListItem7.DataValue = "DbArchive";
             valueListItem7.DisplayText = "DbArchive";
             valueListItem8.DataValue = "DbCapture";

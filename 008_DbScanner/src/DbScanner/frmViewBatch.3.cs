@@ -811,10 +811,10 @@ namespace DbScanner
 		{
 			#region SetStateButtonChecked
 			ToolbarsEventManager eventManager = this.tbmMain.EventManager;
-			// Raise no ToolValueChanged events while setting Checked, so setting a button state
+			// Raise no ToolClick events while setting Checked, so setting a button state
 			// from code does not run the tool's click logic again. Events are turned back on at
 			// the end; an exception part way through would leave them off.
-			eventManager.SetEnabled(ToolbarEventIds.ToolValueChanged, false);
+			eventManager.SetEnabled(ToolbarEventIds.ToolClick, false);
 			foreach (string key in sbToolKey)
 			{
 				StateButtonTool tool = this.tbmMain.Tools[key] as StateButtonTool;
@@ -823,7 +823,7 @@ namespace DbScanner
 					tool.Checked = isChecked;
 				}
 			}
-			eventManager.SetEnabled(ToolbarEventIds.ToolValueChanged, true);
+			eventManager.SetEnabled(ToolbarEventIds.ToolClick, true);
 			#endregion
 		}
 		#region ZoomRotate

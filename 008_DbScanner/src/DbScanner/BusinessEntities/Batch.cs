@@ -360,7 +360,7 @@ namespace DbScanner.BusinessEntities
             string pathOld = this.Path;
             // The new folder is a sibling of the current one. The batch file inside it has the
             // same name as the folder, so it is renamed to match after the move.
-            string pathNew = System.IO.Directory.GetParent(pathOld) + "\\" + newName;
+            string pathNew = System.IO.Path.Combine(System.IO.Directory.GetParent(pathOld).FullName, newName);
 
             try
             {

@@ -556,7 +556,8 @@ namespace DbScanner.Helpers
             success = m_dblilogon.Connect(server, port, 1542u, 771u, ref Error);
             if (!success)
             {
-                MessageBoxEx.ShowErrorMessage(Error, "DbLogin Authenticate");
+                if (!isSilentMode)
+                    MessageBoxEx.ShowErrorMessage(Error, "DbLogin Authenticate");
                 return false;
             }
 
@@ -566,7 +567,7 @@ namespace DbScanner.Helpers
             //let the user to reenter the user login name and password
             if (!m_dblilogon.GrantSession(username, password, null, useGUI, ref Error))
             {
-                if (Error != "")
+                if (Error != "" && !isSilentMode)
                 {
                     MessageBoxEx.ShowErrorMessage(Error, "DbLogin Authenticate");
                 }
@@ -971,9 +972,8 @@ namespace DbScanner.Helpers
                 serverInfo.ServerPort = DbArchivePort;
                 _serverName = serverInfo.ServerName;
                 _serverPort = serverInfo.ServerPort;
-                // Copies the user name already on the server object; it is set only after a
-                // successful logon.
-                _username = serverInfo.UserName;
+                // The signed-in user, whom locks and events name.
+                _username = m_username;
                 return true;
             }
         }

@@ -397,9 +397,9 @@ namespace DbScanner.Helpers
             }
 
             res = ClientIf.TryLicenceValidation(m_remoteClient, ref m_licenseNumber, ref m_companyName, ref m_lineLevelEnabled, ref msg);
-            // Only zero shows a message. Negative results are returned without one, and
-            // InitializeSession still treats them as failure.
-            if (res == 0)
+            // Only zero shows a message (not in silent mode). Negative results are returned without
+            // one, and InitializeSession still treats them as failure.
+            if (res == 0 && !isSilentMode)
             {
                 MessageBoxEx.ShowErrorMessage(msg, Application.ProductName);
             }

@@ -212,9 +212,8 @@ namespace DbScanner.Helpers
                         XmlNode envNode = newXmlDoc.SelectSingleNode(_fullXpath);
                         if (envNode != null)
                         {
-                            // Here the node receives the children wrapped in a DocumentSets
-                            // element.
-                            docSetXml = string.Format("<DocumentSets>{0}</DocumentSets>", rootnode.InnerXml);
+                            // The node receives the serialized children, as in UpdateDocumentSet.
+                            docSetXml = rootnode.InnerXml;
                             envNode.InnerXml = docSetXml;
                         }
 
@@ -263,7 +262,8 @@ namespace DbScanner.Helpers
                 string XmlizedString = null;
                 MemoryStream memoryStream = new MemoryStream();
                 XmlSerializer xs = new XmlSerializer(pType);
-                XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
+                // No byte order mark: callers load the text with LoadXml, and Trim() keeps U+FEFF.
+                XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, new UTF8Encoding(false));
                 xs.Serialize(xmlTextWriter, pObject);
                 memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
                 XmlizedString = UTF8ByteArrayToString(memoryStream.ToArray());

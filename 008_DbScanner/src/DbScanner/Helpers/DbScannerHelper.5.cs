@@ -926,8 +926,7 @@ namespace DbScanner.Helpers
 
             objFrmEncrypt.Close();
 
-            // On success the lock file is not deleted here. A failure to write the note is
-            // reported but still counts as success.
+            // A failure to write the note is reported but still counts as success.
             if (bSuccess)
             {
                 gbPassPhrase = objFrmEncrypt.PassPhrase;
@@ -940,6 +939,7 @@ namespace DbScanner.Helpers
 			            MessageBoxEx.ShowErrorMessage(strErrMsg, ApplicationName);
 		            }
 	            }
+                lockFile.DeleteLockFile();
                 return 1;
             }
 

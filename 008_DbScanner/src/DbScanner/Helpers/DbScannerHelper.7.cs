@@ -425,7 +425,7 @@ namespace DbScanner.Helpers
                     return;
                 ScanProfiles scanProfiles = LoadScanProfiles(false);
                 ScanProfile scanProfile = scanProfiles.GetProfileById(profileLog.ProfileId);
-                DirectoryInfo dirInfo = new DirectoryInfo(path + "\\log");
+                DirectoryInfo dirInfo = new DirectoryInfo(Path.Combine(path, "log"));
                 if (!Directory.Exists(dirInfo.FullName))
                     dirInfo.Create();
                 string fullpathLogfile = "";
@@ -626,7 +626,7 @@ namespace DbScanner.Helpers
                     // The in-memory batch list is refreshed only after a successful write. A
                     // failed write leaves errMsg set, and because errMsg is reused in the loop,
                     // every later batch is also skipped.
-                    batch.Write(batch.Path + "\\" + batch.Name, ref errMsg);
+                    batch.Write(Path.Combine(batch.Path, batch.Name), ref errMsg);
                     if (errMsg == "")
                     {
                         //update batches

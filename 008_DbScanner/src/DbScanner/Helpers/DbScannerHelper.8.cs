@@ -215,8 +215,8 @@ namespace DbScanner.Helpers
                         imvBack.CloseImage();
 
                     imgPath.CopyTo(backFileName, true);
-                    // The back file name is stored without its folder here. The duplex branch
-                    // below stores the full path instead.
+                    // The back file name is stored without its folder, as in the duplex branch
+                    // below.
                     page.ScanImage.BackFileName = Path.GetFileName(backFileName);
                     imgPath.Delete();
                 }
@@ -242,7 +242,7 @@ namespace DbScanner.Helpers
                         imgPath = new FileInfo(scannedPages[0].BackFileName);
                         imgPath.CopyTo(backFileName, true);
                         imgPath.Delete();
-                        page.ScanImage.BackFileName = backFileName;
+                        page.ScanImage.BackFileName = Path.GetFileName(backFileName);
                     }
                     else
                     {
@@ -517,14 +517,13 @@ namespace DbScanner.Helpers
             string lockFileDir = "";
 
             // The batch is locked only if it is safe to edit. If it is not safe, or the lock
-            // fails, the method returns true without exporting, so callers cannot tell a skip from
-            // a success.
+            // fails, the method returns false without exporting.
             bool safeToEdit = SafeToEditBatch(batch, lockFileDir);
             bool batchIsLocked = safeToEdit && LockBatch(batch, lockFileDir);
             
             if (! safeToEdit || ! batchIsLocked)
             {
-                return true;
+                return false;
             }
 
             BatchRecordEditingEvent(batch.Name, lockFileDir);
@@ -843,15 +842,20 @@ namespace DbScanner.Helpers
                 }
             }
             
-            // Unlike oldExportToServer, this always shows the progress form, even in silent mode.
+            // As in oldExportToServer, silent mode runs the export directly with no progress form.
             if ((null != exportInfo) && (exportInfo.Count > 0))
             {
                 AuditMessage(AuditClient.ActionTypes.ExportBatches, "BeginExport", "Beginning export process", null, null);
 
-                // show the progres screen
-                frmExportForm frm = new frmExportForm();
-                frm.list = exportInfo;
-                frm.ShowDialog();
+                if (!isSilentMode)
+                {
+                    // show the progres screen
+                    frmExportForm frm = new frmExportForm();
+                    frm.list = exportInfo;
+                    frm.ShowDialog();
+                }
+                else
+                    ProcessExport(exportInfo, _manager, null, _log);
             }
 
 

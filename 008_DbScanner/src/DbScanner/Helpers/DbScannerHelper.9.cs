@@ -252,9 +252,9 @@ namespace DbScanner.Helpers
         /// <param name="batchDir">Scanning folder</param>
         public static bool GetBatchDir(ref string batchDir)
         {
-            // The ref output is always set to the configured folder, even when false is returned,
-            // so callers can still report the path.
-            batchDir = DbScannerHelper.BatchScanningFolder;
+            // The ref output is always set to the configured folder (in silent mode the -b folder
+            // when given), even when false is returned, so callers can still report the path.
+            batchDir = isSilentMode && silentModeBatchDir != "" ? silentModeBatchDir : DbScannerHelper.BatchScanningFolder;
 
             if(string.IsNullOrEmpty(batchDir) || !Directory.Exists(batchDir))
                 return false;
