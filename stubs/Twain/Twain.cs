@@ -108,7 +108,7 @@ namespace TwainLib
                 {
                     IntPtr hdib = Dib.FromBitmap(image, bits);
                     if (PageEnd != null)
-                        PageEnd(hdib, Resolution > 0 ? Resolution : (int)image.HorizontalResolution, Resolution > 0 ? Resolution : (int)image.VerticalResolution);
+                        PageEnd(hdib, (int)image.HorizontalResolution, (int)image.VerticalResolution);
                 }
             }
         }
