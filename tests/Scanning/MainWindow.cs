@@ -17,10 +17,10 @@ namespace Security.Tests.Scanning
     /// <summary>
     /// The main window as an operator signed in as admin sees it: the stand-ins' stores copied into a temp folder,
     /// the scanner's settings (batch folders, the profile and source of Scan Source 1) in its registry key, the
-    /// given profiles (a default scan source given as a kind) and document sets in admin's DbLogin data, scan sources of each kind ("Import", "Kofax",
-    /// "Twain", with the tag of this run in their names) in the program's sources folder, and the simulated
-    /// scanners' paper. Registry values and environment variables are put back and the sources removed on Dispose.
-    /// Start/Exec/Close run on the UI thread of AcquireUi.Run.
+    /// given profiles (a default scan source given as a kind) and document sets in admin's DbLogin data, a scan
+    /// source of each kind ("Import", "Kofax", "Twain", with the tag of this run in their names) in the program's
+    /// sources folder, and the simulated scanners' paper. Registry values and environment variables are put back
+    /// and the sources removed on Dispose. The window is driven on the UI thread of AcquireUi.Run.
     /// </summary>
     internal sealed class MainWindow : IDisposable
     {
@@ -151,7 +151,6 @@ namespace Security.Tests.Scanning
         /// <summary>Signs in as admin and runs the program's start-up (the window's Shown handler).</summary>
         public frmMain Start()
         {
-            new System.Threading.Thread(() => { for (int i = 0; i < 30; i++) { System.Threading.Thread.Sleep(3000); try { File.AppendAllText("/tmp/scan14/log.txt", DateTime.Now.ToString("HH:mm:ss ") + string.Join(", ", System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Select(f => f.GetType().Name + " '" + f.Text + "' " + f.Visible + (f.GetType().Name == "MessageBoxForm" ? (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f) : ""))) + "\n"); } catch (Exception e) { } } }) { IsBackground = true }.Start();
             Form = new frmMain { userlogin = "admin", userpassword = "admin", servername = "localhost", serverport = "32000" };
             Form.Show();
             Call("frmMain_Shown", Form, EventArgs.Empty);
@@ -270,11 +269,6 @@ namespace Security.Tests.Scanning
         public static T Field<T>(object form, string field)
         {
             return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
-        }
-
-        public void Set(string field, object value)
-        {
-            typeof(frmMain).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Form, value);
         }
 
         /// <summary>The batch as the program reads it back from its folder.</summary>

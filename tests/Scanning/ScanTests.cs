@@ -30,6 +30,11 @@ namespace Security.Tests.Scanning
             return profile;
         }
 
+        /// <summary>
+        /// Scan, from the file import, Kofax or TWAIN source: a "ZZ name" sheet starts a batch of that name and an
+        /// "XX name" sheet a document of that name (both sheets dropped), other sheets go to the current document;
+        /// pages are named after the sheet's place in its batch.
+        /// </summary>
         [Theory]
         [InlineData("Kofax")]
         [InlineData("Import")]
