@@ -81,12 +81,9 @@ namespace Security.Tests.Settings
             using (MainWindow w = new MainWindow())
             {
                 w.Profile(w.NewProfile("Live only"));
-                // The archive stand-in serves one port; the user has no DbCapture rights in Test here.
+                // The user has no DbCapture rights in Test here.
                 w.Edit("DbLoginStore/DbLogin.xml", login =>
-                {
-                    login.Elements("Environment").Single(e => (string)e.Attribute("name") == "Test").Elements("Server").First().SetAttributeValue("port", 31417);
-                    login.Elements("Account").Single(a => (string)a.Attribute("name") == w.User).Descendants("Test").Elements("DbCapture").Remove();
-                });
+                    login.Elements("Account").Single(a => (string)a.Attribute("name") == w.User).Descendants("Test").Elements("DbCapture").Remove());
                 int before = 0, after = -1;
                 string environment = null;
                 w.Run(main =>
