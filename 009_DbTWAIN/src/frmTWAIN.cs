@@ -770,6 +770,9 @@ namespace DbTWAIN
                 Globals.LogEventMessage("Unhooking TWAIN modal dialog wrapper");
                 Application.RemoveMessageFilter(this);
                 WaitCursorEnabled(false);
+                // Enabled again before the close: a disabled form is not closed under Mono, and the
+                // windows its ShowDialog disabled would stay disabled.
+                this.Enabled = true;
                 msgfilter = false;
                 Globals.LogEventMessage("Closing TWAIN modal dialog wrapper");
                 CloseForm();

@@ -33,7 +33,7 @@ namespace Security.Tests.Scanning
         /// <summary>
         /// Scan, from the file import, Kofax or TWAIN source: a "ZZ name" sheet starts a batch of that name and an
         /// "XX name" sheet a document of that name (both sheets dropped), other sheets go to the current document;
-        /// pages are named after the sheet's place in its batch.
+        /// pages are named after the sheet's place in its batch; the window is enabled again after the scan.
         /// </summary>
         [Theory]
         [InlineData("Kofax")]
@@ -45,7 +45,7 @@ namespace Security.Tests.Scanning
             {
                 MainWindow.Feed(kind == "Import" ? window.Import : window.Paper, "ZZ FIRST", "P1", "XX DOC-B", "P2", "P3", "ZZ SECOND", "P4");
 
-                Run(() => { window.Start(); window.Exec("tbiScanImage"); window.Form.Close(); });
+                Run(() => { window.Start(); window.Exec("tbiScanImage"); Assert.True(window.Form.Enabled, "the window is left disabled"); window.Form.Close(); });
 
                 Assert.Equal("FIRST: Doc1[pg2F.TIF] DOC-B[pg4F.TIF pg5F.TIF]", MainWindow.Describe(window.Read("FIRST")));
                 Assert.Equal("SECOND: Doc1[pg2F.TIF]", MainWindow.Describe(window.Read("SECOND")));
