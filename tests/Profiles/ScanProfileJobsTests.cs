@@ -71,14 +71,18 @@ namespace Security.Tests.Profiles
         {
             using (SignedIn store = new SignedIn())
             {
+                string[] hidden = null;
                 Configure(global, OnList("btnAdd_Click"), AcquireUi.On("frmScanProfileDetails", f =>
                 {
+                    hidden = SignedIn.Hidden(SignedIn.Find<Control>(f, "cboDetination"), SignedIn.Find<Control>(f, "gvwTableDetail"));
                     SignedIn.Find<UltraTextEditor>(f, "txtProfileName").Text = "Invoices in";
                     SignedIn.Find<UltraComboEditor>(f, "cboDetination").Value = "INVOICES";
                     Field(f, "Supplier").Cells["DefaultValue"].Value = "ACME";
                     SignedIn.Click(f, "btnOK_Click");
                 }, f => SignedIn.Find<UltraComboEditor>(f, "cboDetination").Items.Any(i => "INVOICES".Equals(i.DataValue))));
 
+                // The dialog's tabs are shown with their controls, as the user fills them.
+                Assert.Empty(hidden);
                 ScanProfile profile = Stored(global ? store.Global : store.User).Single();
                 Assert.Equal("Invoices in", profile.ProfileName);
                 Assert.Equal(global, profile.IsGlobal);
@@ -99,13 +103,16 @@ namespace Security.Tests.Profiles
         {
             using (SignedIn store = new SignedIn(Invoices("Invoices", global), Invoices("Letters as invoices", global)))
             {
+                string[] hidden = null;
                 Configure(global, OnList("btnEdit_Click"), AcquireUi.On("frmScanProfileDetails", f =>
                 {
+                    hidden = SignedIn.Hidden(SignedIn.Find<Control>(f, "chkDuplexByDefault"));
                     SignedIn.Find<UltraCheckEditor>(f, "chkDuplexByDefault").Checked = true;
                     Field(f, "Supplier").Cells["DefaultValue"].Value = "##USER##";
                     SignedIn.Click(f, "btnOK_Click");
                 }, f => SignedIn.Find<UltraTextEditor>(f, "txtProfileName").Text == "Invoices"));
 
+                Assert.Empty(hidden);
                 ScanProfiles profiles = Stored(global ? store.Global : store.User);
                 Assert.Equal(new[] { "Invoices", "Letters as invoices" }, profiles.Select(p => p.ProfileName));
                 Assert.Equal(Invoices("Invoices", global).ProfileId, profiles[0].ProfileId);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -120,6 +121,14 @@ namespace Security.Tests.Profiles
         public static T Find<T>(Form form, string name) where T : Control
         {
             return AcquireUi.Find<T>(form, name);
+        }
+
+        /// <summary>The names and texts of the controls a user does not see whole: without a size, or not inside (to a pixel) each parent up to the form.</summary>
+        public static string[] Hidden(params Control[] controls)
+        {
+            Func<Control, bool> shown = null;
+            shown = c => c.Parent == null || (c.Width > 0 && c.Height > 0 && Rectangle.Inflate(c.Parent.ClientRectangle, 1, 1).Contains(c.Bounds) && shown(c.Parent));
+            return controls.Where(c => !shown(c)).Select(c => c.Name + c.Text).ToArray();
         }
 
         /// <summary>A form's control field, for controls the form gives no name.</summary>

@@ -27,6 +27,14 @@ namespace Infragistics.Win.UltraWinTabControl
         {
         }
 
+        // The designer sizes this control with its layout suspended, and Mono does not lay it out again:
+        // the inner tab control is fitted once the handle exists.
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            PerformLayout();
+        }
+
         public UltraTabsCollection Tabs { get; private set; }
 
         public UltraTab SelectedTab
@@ -52,6 +60,9 @@ namespace Infragistics.Win.UltraWinTabControl
             tab.Page = new TabPage(tab.Text ?? string.Empty);
             if (tab.TabPage != null)
             {
+                // Sized as the panel, so that docking does not shrink the panel while the designer has its layout
+                // suspended: Mono measures the anchors of its controls when that layout resumes.
+                tab.Page.Size = tab.TabPage.Size;
                 tab.TabPage.Dock = DockStyle.Fill;
                 tab.Page.Controls.Add(tab.TabPage);
             }
