@@ -62,6 +62,7 @@ namespace Security.Tests.Profiles
         {
             using (SignedIn store = new SignedIn())
             {
+                string[] hidden = null;
                 Configure(global, OnSets(-1, -1, "btnAddSet_Click"), AcquireUi.On("frmInputBox", f =>
                 {
                     ((frmInputBox)f).UpdatedValue = "Post & parcels";
@@ -70,11 +71,14 @@ namespace Security.Tests.Profiles
                 {
                     SignedIn.Find<UltraTextEditor>(f, "txtDocumentName").Text = "Invoice";
                     SignedIn.Find<UltraComboEditor>(f, "cboDestination").Value = "INVOICES";
+                    hidden = SignedIn.Hidden(SignedIn.Find<UltraOptionSet>(f, "optSeparation").Controls.Cast<Control>().ToArray());
                     SignedIn.Find<UltraOptionSet>(f, "optSeparation").CheckedIndex = 1;
                     SignedIn.Find<UltraTextEditor>(f, "txtPageNum").Text = "2";
                     SignedIn.Click(f, "btnOK_Click");
                 }, f => SignedIn.Find<UltraComboEditor>(f, "cboDestination").Items.Any(i => "INVOICES".Equals(i.DataValue))));
 
+                // Each separation the user can choose is seen.
+                Assert.Empty(hidden);
                 DocumentSet set = Stored(global ? store.Global : store.User).Single();
                 Assert.Equal("Post &amp; parcels", set.DocumentSetName);
                 Assert.Equal(global, set.IsGlobal);

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
@@ -76,10 +77,24 @@ namespace Infragistics.Win.UltraWinEditors
             set { spacingVertical = value; ApplySpacing(); }
         }
 
+        // The spacing goes between the items of a column and between the columns, the latter only as far as the
+        // control's width allows, so that each item lies inside the control (Mono's radio buttons are wider than
+        // the designer reckoned with).
         private void ApplySpacing()
         {
-            foreach (RadioButton button in buttons)
-                button.Margin = new Padding(2, 0, 2 + spacingHorizontal, spacingVertical);
+            int perColumn = buttons.Count == 0 ? 1 : Math.Max(1, (ClientSize.Height + spacingVertical) / (buttons[0].PreferredSize.Height + spacingVertical));
+            int columns = (buttons.Count + perColumn - 1) / perColumn, width = 0;
+            for (int i = 0; i < buttons.Count; i += perColumn)
+                width += buttons.GetRange(i, Math.Min(perColumn, buttons.Count - i)).Max(b => b.PreferredSize.Width);
+            int gap = columns < 2 ? 0 : Math.Max(0, Math.Min(spacingHorizontal, (ClientSize.Width - width) / (columns - 1)));
+            for (int i = 0; i < buttons.Count; i++)
+                buttons[i].Margin = new Padding(i < perColumn ? 0 : gap, i % perColumn == 0 ? 0 : spacingVertical, 0, 0);
+        }
+
+        protected override void OnResize(EventArgs eventargs)
+        {
+            ApplySpacing();
+            base.OnResize(eventargs);
         }
 
         private void SetCheckedItem(ValueListItem item)
