@@ -248,18 +248,21 @@ namespace Security.Tests.Scanning
 
         /// <summary>
         /// Types a value into a field's row of a tag grid (kept in the given field of the form) as the user does: the
-        /// value cell made active and put in edit mode, its editor's text replaced (a date picked), then edit mode left.
+        /// value cell made active, its first key pressed on the grid (which opens the cell's editor), the rest typed
+        /// into a date editor key by key (a text editor's text replaced), then edit mode left.
         /// </summary>
         public static void Type(object form, string grid, string field, string text)
         {
             UltraGrid tags = Field<UltraGrid>(form, grid);
             tags.ActiveCell = tags.Rows.Cast<UltraGridRow>().First(r => r.Cells["Name"].Text == field).Cells["DefaultValue"];
-            tags.PerformAction(UltraGridAction.EnterEditMode);
+            Action<System.Windows.Forms.Control, char> key = (c, k) => typeof(System.Windows.Forms.Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(c, new object[] { new System.Windows.Forms.KeyPressEventArgs(k) });
+            key(tags.Controls[0], text[0]);
             Func<System.Windows.Forms.Control, IEnumerable<System.Windows.Forms.Control>> all = null;
             all = c => c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(child => new[] { child }.Concat(all(child)));
             System.Windows.Forms.Control editor = all(tags).First(c => c.Visible && (c is System.Windows.Forms.TextBox || c is System.Windows.Forms.DateTimePicker));
             if (editor is System.Windows.Forms.DateTimePicker)
-                ((System.Windows.Forms.DateTimePicker)editor).Value = DateTime.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+                text.Skip(1).ToList().ForEach(k => key(editor, k));
             else
                 editor.Text = text;
             tags.PerformAction(UltraGridAction.ExitEditMode);

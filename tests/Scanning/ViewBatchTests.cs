@@ -73,7 +73,7 @@ namespace Security.Tests.Scanning
 
         /// <summary>
         /// Tag Validation (manual) opens the batch's document in the viewer with its tag data: Validate refuses
-        /// while the required invoice date is blank; with the date picked and a supplier typed in, Validate keeps
+        /// while the required invoice date is blank; with the date and a supplier typed in, Validate keeps
         /// them, marks the document verified and ends, which leaves the batch Validated.
         /// </summary>
         [Fact]
@@ -96,7 +96,7 @@ namespace Security.Tests.Scanning
                 On("frmViewBatch", f =>
                 {
                     MainWindow.ClickTool(f, "tbmMain", "tbiValidate");
-                    MainWindow.Type(f, "gvwTableDetail", "INVOICE_DATE", "2024-03-05");
+                    MainWindow.Type(f, "gvwTableDetail", "INVOICE_DATE", "05/03/2024");
                     MainWindow.Type(f, "gvwTableDetail", "SUPPLIER", "Zenith Paper");
                     MainWindow.ClickTool(f, "tbmMain", "tbiValidate");
                 }),

@@ -802,7 +802,8 @@ namespace Infragistics.Win.UltraWinGrid
         private void CellClicked(UltraGridCell cell)
         {
             CellClickAction action = cell.Column.CellClickAction != CellClickAction.Default ? cell.Column.CellClickAction : cell.Band.CellClickAction;
-            if (action != CellClickAction.RowSelect && action != CellClickAction.CellSelect && IsEditable(cell))
+            // A date cell shows its editor's drop-down button, so a click on it edits the cell whatever the action.
+            if ((KindOf(cell) == EditKind.Date || (action != CellClickAction.RowSelect && action != CellClickAction.CellSelect)) && IsEditable(cell))
             {
                 if (KindOf(cell) == EditKind.Check)
                     ToggleCheck(cell);
@@ -883,13 +884,15 @@ namespace Infragistics.Win.UltraWinGrid
             if (e.Handled || edit != null || char.IsControl(e.KeyChar) || activeCell == null || !IsEditable(activeCell))
                 return;
             EditKind kind = KindOf(activeCell);
-            if ((kind != EditKind.Text && kind != EditKind.List) || !EnterEditMode(false))
+            if ((kind != EditKind.Text && kind != EditKind.List && kind != EditKind.Date) || !EnterEditMode(false))
                 return;
             if (edit.TextBox != null)
             {
                 edit.TextBox.Text = e.KeyChar.ToString();
                 edit.TextBox.SelectionStart = 1;
             }
+            else if (edit.DatePicker != null)
+                dateEditor.Type(e.KeyChar);
             else if (edit.ComboBox.DropDownStyle == ComboBoxStyle.DropDown)
             {
                 edit.ComboBox.Text = e.KeyChar.ToString();
@@ -1435,11 +1438,31 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
+        // Mono's picker takes typed digits only into a selected part: the first part is selected (as Right does)
+        // when the picker gets the focus, and a date separator moves on to the next part.
         private sealed class EditDatePicker : DateTimePicker
         {
             protected override bool IsInputKey(Keys keyData)
             {
                 return IsEditKey(keyData) || base.IsInputKey(keyData);
+            }
+
+            protected override void OnGotFocus(EventArgs e)
+            {
+                base.OnGotFocus(e);
+                OnKeyDown(new KeyEventArgs(Keys.Right));
+            }
+
+            protected override void OnKeyPress(KeyPressEventArgs e)
+            {
+                if ("/.-: ".IndexOf(e.KeyChar) >= 0)
+                    OnKeyDown(new KeyEventArgs(Keys.Right));
+                base.OnKeyPress(e);
+            }
+
+            public void Type(char key)
+            {
+                OnKeyPress(new KeyPressEventArgs(key));
             }
         }
 
