@@ -2879,7 +2879,7 @@ namespace DbAcquire
                 {
                     if (kfxIOFilterCap("JPG") == false)
                     {
-                        if ((axKScan1.IOCompressionCap & (short)KScanLib.enumContants.KSSTORAGECOMPJPEG) != 0)
+                        if ((axKScan1.IOCompressionCap & (short)KScanLib.enumContants.KSSTORAGECOMPJPEG) == 0)
                         {
                             MessageBox.Show(COA.Globalization.MessageFactory.GetString(
                                     "DbAcquire_Err_DeviceJPGUnsupportedForColor",
@@ -3100,11 +3100,11 @@ namespace DbAcquire
                 if (axKScan1.IOStgFlt != "JPG")
                 {
                     // This rejection applies only when the device lists no JPG storage filter and
-                    // also reports JPEG compression capability. In every other case, including no
-                    // JPEG capability, it continues to the prompt.
+                    // also reports no JPEG compression capability. In every other case it
+                    // continues to the prompt.
                     if (kfxIOFilterCap("JPG") == false)
                     {
-                        if ((axKScan1.IOCompressionCap & (short)KScanLib.enumContants.KSSTORAGECOMPJPEG) != 0)
+                        if ((axKScan1.IOCompressionCap & (short)KScanLib.enumContants.KSSTORAGECOMPJPEG) == 0)
                         {
                             MessageBox.Show(COA.Globalization.MessageFactory.GetString(
                                     "DbAcquire_Err_DeviceJPGUnsupportedForColor",
@@ -3196,8 +3196,8 @@ namespace DbAcquire
             // Perform the request, scanning action
 
             axKScan1.IOWriteMode = KScanLib.enumKGIOWriteMode.KSWRITEMODEFLUSH;
-            // This polls the device status before starting. While the device reports online and
-            // that status bit is clear, it keeps polling. If the bit is set, a paper jam is
+            // This polls the device status before starting. When the device reports online and
+            // that status bit is clear, the loop ends. If the bit is set, a paper jam is
             // reported and the loop ends. If the device is not online, the loop ends at once and
             // scanning is still attempted.
             while (true)
@@ -3210,7 +3210,7 @@ namespace DbAcquire
                 {
                     if ((axKScan1.DeviceStatus & (short)KScanLib.enumKGDeviceStatus.KGDEVICESTATUSALIMMOVE) <= 0)
                     {
-                        continue;
+                        break;
                     }
                     MessageBox.Show(COA.Globalization.MessageFactory.GetString(
                         "DbAcquire_Err_PaperJam",
@@ -3660,6 +3660,7 @@ namespace DbAcquire
                 {
 					DbAcqCommon.Globals.LogErrorMessage(
                         ex.ToString());
+                    strchannel = "";
                 }
                 if (String.IsNullOrEmpty(strchannel))
                 {
