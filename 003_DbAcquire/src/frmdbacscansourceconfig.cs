@@ -682,7 +682,7 @@ namespace DbAcquire
 
         /// <summary>
         /// Picks a channel in this order. First, the source's saved name if the list has it,
-        /// ignoring case. Next, for an existing source, the saved name is added as an extra item.
+        /// ignoring case. Next, for an existing channel-type source, the saved name is added as an extra item.
         /// Last, for a new source, the first scan channel, else the first file-import channel. Each
         /// programmatic Text change is wrapped in m_oncbkofaxchannelchange so it does not queue a
         /// reconnect.
@@ -754,10 +754,10 @@ namespace DbAcquire
                 return;
             }
 
-            // An existing source whose channel is not listed keeps its saved name as an extra item
-            // instead of being moved to another channel. An empty saved name shows as the
-            // placeholder.
-            if (!m_createnew)
+            // An existing channel-type source whose channel is not listed keeps its saved name as
+            // an extra item instead of being moved to another channel. An empty saved name shows
+            // as the placeholder.
+            if (!m_createnew && m_acqsourceorig.AcquistionType == DbAcqCommon.Types.AcquisitionType.Kofax)
             {
                 string strchannel = "";
                 if (!string.IsNullOrEmpty(m_acqsource.KofaxChannelName))
