@@ -550,7 +550,7 @@ namespace DbAuditDLL
 					{
 						return sslPolicyErrors == SslPolicyErrors.None || (isselfsigned && sslPolicyErrors == SslPolicyErrors.RemoteCertificateChainErrors);
 					};
-				ServicePointManager.ServerCertificateValidationCallback = validator;
+				httpReq.ServerCertificateValidationCallback = validator;
 				try
 				{
 					ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls11;
@@ -601,6 +601,7 @@ namespace DbAuditDLL
 			catch (Exception ex)
 			{
 				Console.WriteLine($"Http Server:" + ex.Message);
+				throw;
 
 			}
 			return httpData;
@@ -624,7 +625,7 @@ namespace DbAuditDLL
 							{
 								return sslPolicyErrors == SslPolicyErrors.None || (isselfsigned && sslPolicyErrors == SslPolicyErrors.RemoteCertificateChainErrors);
 							};
-						ServicePointManager.ServerCertificateValidationCallback = validator;
+						httpReq.ServerCertificateValidationCallback = validator;
 						try
 						{
 							ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls11;
@@ -679,7 +680,11 @@ namespace DbAuditDLL
 						{
 							serverConnection = new TcpClient(tmpEndPoint.AddressFamily);
 							IAsyncResult result = serverConnection.BeginConnect(tmpEndPoint.Address, serverPort, null, null);
-							result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(auditTimeout));
+							if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(auditTimeout)))
+							{
+								serverConnection.Close();
+								continue;
+							}
 							serverConnection.EndConnect(result);
 							if (serverConnection.Connected)
 							{
