@@ -222,7 +222,7 @@ namespace DBQuery.Common
 		public const int PSD_INTHOUSANDTHSOFINCHES = 4;
 		public const int PSD_MARGINS = 2;
 
-		public const int DM_ORIENTATION = 0x00000010;
+		public const int DM_ORIENTATION = 0x00000001;
 
 		/// <summary>
 		/// These two statics hold no value until startup code sets them. AllocateTemporaryDirectory
