@@ -180,8 +180,10 @@ namespace DBQuery.Common
 		public static void DeleteFile(string filePath)
 		{
 			string fileName = filePath + @"ema*.*";
-			if (File.Exists(fileName))
-				File.Delete(fileName);
+			string[] files = Directory.GetFiles(filePath, "ema*.*");
+			if (files.Length > 0)
+				foreach (string file in files)
+					File.Delete(file);
 			else
 				throw new Exception("File is not exist");
 		}
