@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using System.Text;
 using COA;
 
 namespace DBQuery.Common
@@ -29,7 +30,7 @@ namespace DBQuery.Common
 		/// </summary>
 		[DllImport(MAPI32_DLL, EntryPoint = "MAPILogon")]
 		public static extern int MAPILogon(int uiParam, int user, int password, int flags , 
-			int reserved , int session); 
+			int reserved , out int session); 
 
 		[DllImport(MAPI32_DLL, EntryPoint = "MAPILogoff")]
 		public static extern int MAPILogoff(int session , int uiParam , int flags , int reserved);
@@ -42,7 +43,7 @@ namespace DBQuery.Common
 
 		[DllImport(MAPI32_DLL, EntryPoint = "MAPIFindNext")]
 		public static extern int MAPIFindNext(int session, int uiParam, string messageType, 
-			string seedMessageId, int flag, int reserved, string messageId);
+			string seedMessageId, int flag, int reserved, StringBuilder messageId);
 
 		/// <summary>
 		/// The delimiter string separates the paths passed together, and the same character must
