@@ -41,10 +41,10 @@ namespace DBQuery.Common
 
 		/// <summary>
 		/// Two declarations share SendMessageA, and the distinct names let callers choose the
-		/// long-parameter form or the object form.
+		/// integer-parameter form or the object form.
 		/// </summary>
 		[DllImport(USER_32_DLL, EntryPoint = "SendMessageA", CallingConvention = CallingConvention.StdCall)]
-		public static extern int SendMessageDbQ(int hWndg, int wMsg, long wParam, long lParam);
+		public static extern int SendMessageDbQ(int hWndg, int wMsg, int wParam, int lParam);
 
 		[DllImport(USER_32_DLL, EntryPoint = "SendMessageA", CallingConvention = CallingConvention.StdCall)]
 		public static extern int SendMessage(int hWndg, int wMsg, int wParam, object lParam);
@@ -53,7 +53,7 @@ namespace DBQuery.Common
 		/// PostMessage queues the message and returns without waiting for it to be handled.
 		/// </summary>
 		[DllImport(USER_32_DLL, EntryPoint = "PostMessageA")]
-		public static extern int PostMessage(int hWnd, int wMsg, long wParam, long lParam);
+		public static extern int PostMessage(int hWnd, int wMsg, int wParam, int lParam);
 
 		/// <summary>
 		/// A count of -1 makes DrawText measure the string up to its terminator.
@@ -136,11 +136,11 @@ namespace DBQuery.Common
 		public static extern int CreateFont(int h, int w, int e, int o, int w1,
 				int i, int u, int s, int C, int op, int cp, int q, int paf, string f);
 
-		[DllImport(GDI_32_DLL, EntryPoint = "CreateFontIndirectA")]
+		[DllImport(GDI_32_DLL, EntryPoint = "GetTextMetricsA")]
 		public static extern int GetTextMetrics(int hdc, TextMetric lpMetrics);
 
 		[DllImport(GDI_32_DLL, EntryPoint = "GetTextExtentPoint32A")]
-		public static extern int GetTextExtentPoint32(int hdc, string lpsz, int cbString, TSize lpSize);
+		public static extern int GetTextExtentPoint32(int hdc, string lpsz, int cbString, ref TSize lpSize);
 
 		#endregion gdi32
 
@@ -186,10 +186,10 @@ namespace DBQuery.Common
 
 		[DllImport(ADVAPI_32_DLL, EntryPoint = "RegCreateKeyExA")]
 		public static extern int RegCreateKeyEx(int hKey, string lpSubKey, int Reserved, ref int lpClass, int dwOptions,
-												   int samDesired, ref int lpSecurityAttributes, int phkResult, ref int lpdwDisposition);
+												   int samDesired, ref int lpSecurityAttributes, ref int phkResult, ref int lpdwDisposition);
 
 		[DllImport(ADVAPI_32_DLL, EntryPoint = "RegQueryValueExA")]
-		public static extern int RegQueryValueEx(int hKey, string lpValueName, int lpReserved, int lpType, string lpData,
+		public static extern int RegQueryValueEx(int hKey, string lpValueName, int lpReserved, int lpType, StringBuilder lpData,
 													ref int lpcbData);
 
 		[DllImport(ADVAPI_32_DLL, EntryPoint = "RegSetValueExA")]
