@@ -72,9 +72,9 @@ namespace DBQuery.DataAccess
                     return sectionName;
                 }
             }
-            // Reached when no slot matches: the result is then the section name of the last slot
-            // checked, not an empty string, so callers get a name back even with no match.
-            return sectionName;
+            // Reached when no slot matches: the result is then an empty string, so callers can
+            // tell that no instance matched.
+            return string.Empty;
         }
 
         /// <summary>
