@@ -384,12 +384,17 @@ namespace DbScanner.BusinessEntities
                     pathOld,
                     pathNew),
                     Application.ProductName);
-                // Directory.Delete without recursion only removes pathNew if it is empty. A folder
-                // that has already been moved and has content makes this throw out of the catch
-                // block.
-                if (System.IO.Directory.Exists(pathNew))
+                // A folder that has already been moved is moved back to its old path, so the
+                // batch stays where Path points.
+                if (System.IO.Directory.Exists(pathNew) && !System.IO.Directory.Exists(pathOld))
                 {
-                    System.IO.Directory.Delete(pathNew);
+                    try
+                    {
+                        System.IO.Directory.Move(pathNew, pathOld);
+                    }
+                    catch
+                    {
+                    }
                 }
                 return false;
             }
