@@ -324,7 +324,7 @@ namespace DbScanner.BusinessEntities
                 DbCapAdmin.ProfileData data = DbScannerHelper.SelectProfileByName(this.ParentBatch.Profile.SelectedTable);
                 foreach (DestinationField field in DestinationFields)
                 {
-                    DbScannerHelper.GetDbCaptureDataType(field.FieldName, data);
+                    if (data != null) DbScannerHelper.GetDbCaptureDataType(field.FieldName, data);
                     sb.AppendLine(Ultils.BuildStringValue(field.FieldName));
                     sb.AppendLine(Ultils.BuildStringValue(field.DefaultValue));
                     sb.AppendLine(field.FieldlStatus.ToString());
@@ -348,7 +348,7 @@ namespace DbScanner.BusinessEntities
                 DBQuery.BusinessEntity.DocumentType model =  DbScannerHelper.BuildDocumentTypeField(this.DestinationName);
                 foreach (DestinationField field in DestinationFields)
                 {
-                    model.Fields.Find(item => item.FieldName == field.FieldName);                        
+                    if (model != null) model.Fields.Find(item => item.FieldName == field.FieldName);                        
                     sb.AppendLine(Ultils.BuildStringValue(field.FieldName));
                     sb.AppendLine(Ultils.BuildStringValue(field.DefaultValue));
                     sb.AppendLine(field.FieldlStatus.ToString());
@@ -577,6 +577,7 @@ namespace DbScanner.BusinessEntities
                             nDataType = (int)model.Fields[field.FieldName].FieldType;
                             if (nDataType != (int)DBQuery.BusinessEntity.FieldType.FILLER)
                             {
+                                bool archDateDefaulted = false;
                                 if (field.DefaultValue == "")
                                 {
                                     // Empty ARCH_USER and ARCH_DATE get the logon user and today's
@@ -589,6 +590,7 @@ namespace DbScanner.BusinessEntities
                                     else if (field.FieldName == "ARCH_DATE")
                                     {
                                         field.DefaultValue = DateTime.Now.Day + "/" + DateTime.Now.Month + "/" + DateTime.Now.Year;
+                                        archDateDefaulted = true;
                                     }
                                 }
                                 if (field.DefaultValue == null) field.DefaultValue = "";
@@ -598,7 +600,9 @@ namespace DbScanner.BusinessEntities
                                     {
                                         try
                                         {
-                                            DateTime dt = DateTime.Parse(field.DefaultValue);
+                                            DateTime dt = archDateDefaulted
+                                                ? DateTime.ParseExact(field.DefaultValue, "d/M/yyyy", System.Globalization.CultureInfo.InvariantCulture)
+                                                : DateTime.Parse(field.DefaultValue);
                                             DbScannerHelper.AppendText(filePath, field.FieldName + ":" + dt.ToString("dd/MM/yyyy"));
                                         }
                                         catch (Exception)
