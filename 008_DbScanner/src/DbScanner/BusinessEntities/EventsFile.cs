@@ -160,9 +160,14 @@ namespace DbScanner.BusinessEntities
                 //failure
                 return false;
             }
-            else if (lRetVal == -1 || _colEventIDs.Count == 0)
+            else if (lRetVal == -1)
             {
-                // Both an I/O exception and an empty file restart numbering at 1. For example, if
+                //failure
+                return false;
+            }
+            else if (_colEventIDs.Count == 0)
+            {
+                // An empty file starts numbering at 1. For example, if
                 // the last line is "41,...", the new line gets 42.
                 lLastEventID = 1;             
             }
