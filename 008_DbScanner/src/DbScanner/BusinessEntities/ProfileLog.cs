@@ -41,6 +41,7 @@ namespace DbScanner.BusinessEntities
         public ProfileLog(string batchname, bool b)
         {            
             this.InvalidBatches = new List<InvalidBatch>();
+            this.InvalidBatches.Add(new InvalidBatch { Name = batchname });
 
             int countDocCount = 0, countPageCount = 0;           
 
