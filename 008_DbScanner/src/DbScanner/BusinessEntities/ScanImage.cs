@@ -110,8 +110,8 @@ namespace DbScanner.BusinessEntities
             if (removeFiles)
             {
                 //Remove thumbnails
-                string frontFileName = Path.Combine(parentBatch.Path, FrontFileName);
-                string backFileName = Path.Combine(parentBatch.Path, BackFileName);
+                string frontFileName = string.IsNullOrEmpty(FrontFileName) ? string.Empty : Path.Combine(parentBatch.Path, FrontFileName);
+                string backFileName = string.IsNullOrEmpty(BackFileName) ? string.Empty : Path.Combine(parentBatch.Path, BackFileName);
                 string thmFile;
                 if (!string.IsNullOrEmpty(frontFileName))
                 {
