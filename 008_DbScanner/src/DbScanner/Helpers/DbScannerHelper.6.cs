@@ -855,18 +855,21 @@ namespace DbScanner.Helpers
             int dropIndex = dropDocument.Pages.IndexOf(dropPage);
             foreach (Page page in dragPages)
             {
-                // Only pages already in the drop document are removed here; pages from other
-                // documents stay in their source lists.
-                dropDocument.Pages.Remove(page);
+                // Each page is removed from its own document; pages lying before the drop page
+                // move the drop position back by one.
+                int pageIndex = dropDocument.Pages.IndexOf(page);
+                if (pageIndex >= 0 && pageIndex < dropIndex) dropIndex--;
+                page.ParentDocument.Pages.Remove(page);
             }
             //2.Insert all drag pages to drop document
             string sourcePath = string.Empty;
             string destinationPath = dropPage.ParentDocument.ParentBatch.Path;
             foreach (Page page in dragPages)
             {
-                // ParentDocument is not reassigned in this method, so the path read here is the
-                // page's own batch.
+                // The path is read before ParentDocument is reassigned, so it is the page's own
+                // batch.
                 sourcePath = page.ParentDocument.ParentBatch.Path;
+                page.ParentDocument = dropDocument;
                 //3.Move image in page to document
                 MoveImages(page.ScanImage, sourcePath, destinationPath);
                 // Each page goes in after the one before it, so the dragged order is kept at the
