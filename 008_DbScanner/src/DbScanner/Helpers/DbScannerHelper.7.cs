@@ -529,6 +529,16 @@ namespace DbScanner.Helpers
             bool flg_break = false;
             // The logs are reloaded from disk first, so any changes in m_profilesLog that were not
             // saved are discarded.
+            try
+            {
+                ReadProfilesLog();
+            }
+            catch (Exception e)
+            {
+                errMsg = e.Message;
+                AppendErrorText("UpdateProfilesLog(): " + e.Message);
+                return;
+            }
             GetAllProfilesLog();                
 
             try
@@ -936,8 +946,9 @@ namespace DbScanner.Helpers
                     }
                     else if (rg[0] == "XX")
                     {
-                        // An "XX" barcode with no space throws IndexOutOfRangeException on rg[1].
-                        docName = rg[1];
+                        // An "XX" barcode with no space leaves docName as it was.
+                        if (rg.Length > 1)
+                            docName = rg[1];
                         documentSeparator = rg[0];
                     }
                     else if (rg[0] == "YY")
