@@ -668,10 +668,10 @@ namespace DbScanner.Helpers
         /// <returns>string</returns>
         public static string GetNextItem(string processedToolbarName)
         {
-            // The toolbar is looked up by name. There is no bound check on index + 1, so passing
-            // the last toolbar throws. An unknown name returns an empty string.
+            // The toolbar is looked up by name. An unknown name, or the last toolbar, returns an
+            // empty string.
             int indexName = oneClickToolbars.FindIndex(item => item.Name == processedToolbarName);
-            if (indexName >= 0)
+            if (indexName >= 0 && indexName + 1 < oneClickToolbars.Count)
             {
                 return oneClickToolbars[indexName + 1].Name;
             }
@@ -803,6 +803,8 @@ namespace DbScanner.Helpers
                 return exportInfo;
             }
 
+            try
+            {
             // scan the export folders building a list of profiles and folders
 
             bool logOnly = false;
@@ -859,8 +861,12 @@ namespace DbScanner.Helpers
             }
 
 
-            // remove export lockfile
-            exportLck.DeleteLockFile();
+            }
+            finally
+            {
+                // remove export lockfile
+                exportLck.DeleteLockFile();
+            }
 
             return exportInfo;
         }
@@ -919,6 +925,17 @@ namespace DbScanner.Helpers
             if (listBatch.Count == 0)
                 return;
 
+            // A log that cannot be read is not saved over, so the stored entries are kept.
+            bool logRead = true;
+            try
+            {
+                ReadProfilesLog();
+            }
+            catch (Exception e)
+            {
+                AppendErrorText("WriteLogBatch(): " + e.Message);
+                logRead = false;
+            }
             GetAllProfilesLog();
             // The starting value is the number of batches in the table. It is replaced only when a
             // stored log entry is found for one of them.
@@ -1001,14 +1018,14 @@ namespace DbScanner.Helpers
             }
 
             // An existing log entry keeps its Id, its page sides and its batch list. Its discarded
-            // count grows by actPageSides, not by actDiscardPageSides.
+            // count grows by actDiscardPageSides.
             if (objProfileLog != null)
             {
                 profileLog.Id = objProfileLog.Id;
                 profileLog.PageSide = objProfileLog.PageSide;
                 profileLog.InvalidBatches = objProfileLog.InvalidBatches;
 
-                profileLog.DiscardedPage += actPageSides;
+                profileLog.DiscardedPage = objProfileLog.DiscardedPage + actDiscardPageSides;
 
                 List<string> batchNames = new List<string>();
                 foreach (InvalidBatch ivdBatch in objProfileLog.InvalidBatches)
@@ -1040,7 +1057,8 @@ namespace DbScanner.Helpers
                 profileLog.DiscardedPage = actDiscardPageSides;
                 m_profilesLog.Add(profileLog);
             }
-            SaveProfilesLog(profileLog, ref errorMsg);
+            if (logRead)
+                SaveProfilesLog(profileLog, ref errorMsg);
 
         }
 
