@@ -172,7 +172,9 @@ namespace DbScanner.Helpers
 
                     if (angle != 0)
                     {
+                        Image cloned = img;
                         img = RotateImage(img, angle);
+                        cloned.Dispose();
                     }
                 }
                 catch { }
