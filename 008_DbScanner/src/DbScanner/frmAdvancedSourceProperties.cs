@@ -8,7 +8,8 @@ using System.Windows.Forms;
 namespace DbScanner
 {
     /// <summary>
-    /// Layout-only dialog with no event handlers of its own. Only Cancel carries a DialogResult, so
+    /// Layout-only dialog with no event handlers of its own. OK and Cancel carry DialogResults, so
+    /// OK or Enter (through AcceptButton) closes it with DialogResult.OK and
     /// Cancel or Esc (through CancelButton) closes it with DialogResult.Cancel.
     /// </summary>
     public class frmAdvancedSourceProperties : BaseForm
@@ -225,6 +226,7 @@ namespace DbScanner
             // 
             // btnOK
             // 
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.Location = new System.Drawing.Point(85, 14);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(75, 23);
