@@ -450,6 +450,7 @@ namespace DbScanner
             this.btnOK.Enabled = false;
 
             this.lvStatus.Items.Clear();
+            this.autoValidateDocs = this.autoValidateDocs.Distinct().ToList();
             foreach (Document doc in this.autoValidateDocs)
             {
                 // The "batch : doc" text also serves as the item key, and the loop below finds
