@@ -194,11 +194,12 @@ namespace DbScanner
             // The reverse of the index cast in LoadEditMode, with the same ordering rule.
             m_Document.Separation = (SeparationType)optSeparation.CheckedIndex;
             // An empty box leaves NumOfPage unchanged: 0 on a new document, which ValidateData
-            // rejects, or the old value on an edit. MaxLength 3 and the digit filter keep the
-            // number within 0 to 999, so Parse does not overflow.
+            // rejects, or the old value on an edit. MaxLength 3 keeps the number short enough
+            // not to overflow. Text that is not a number gives 0, which ValidateData rejects.
             if (m_Document.Separation == SeparationType.PageNum && !string.IsNullOrEmpty(txtPageNum.Text.Trim()))
             {
-                m_Document.NumOfPage = Int32.Parse(txtPageNum.Text);
+                int pageNum;
+                m_Document.NumOfPage = Int32.TryParse(txtPageNum.Text, out pageNum) ? pageNum : 0;
             }
         }
         #endregion
