@@ -67,6 +67,7 @@ namespace DbScanner
                         break;
                     batchName = list[0].Batch;
                     flagFailed = false;
+                    index = 0;
                     ExportToDbArchive(index);
                     break;
                 case "btnNotExport":
@@ -144,8 +145,8 @@ namespace DbScanner
                 listDoc = new DocExportManager();
                 if (list != null)
                 {
-                    this.gvExportList.DataSource = list;
                     ShowExportDoc();
+                    this.gvExportList.DataSource = list;
                     this.gvExportList.DisplayLayout.Bands[0].Columns["Deleted"].Hidden = true;
                     this.gvExportList.DisplayLayout.Bands[0].Columns["DbcDeposited"].Hidden = true;
                     this.gvExportList.DisplayLayout.Bands[0].Columns["Tags"].Hidden = true;
@@ -255,7 +256,9 @@ namespace DbScanner
         private void gvExportList_InitializeRow(object sender, InitializeRowEventArgs e)
         {
             // Port stays hidden, so its value is shown by appending it to Server as "host:port".
-            e.Row.Cells["Server"].Value = e.Row.Cells["Server"].Text + ":" + e.Row.Cells["Port"].Text;
+            string portSuffix = ":" + e.Row.Cells["Port"].Text;
+            if (!e.Row.Cells["Server"].Text.EndsWith(portSuffix))
+                e.Row.Cells["Server"].Value = e.Row.Cells["Server"].Text + portSuffix;
         }
 
         private void frmExportForm_FormClosing(object sender, FormClosingEventArgs e)
