@@ -585,8 +585,8 @@ namespace DbScanner
                 nextDocument = null;
                 // The batch is rebuilt by walking the thumbnails in order and starting a new
                 // document whenever the parent document changes between neighbours. For pages A1
-                // A2 B1 A3, documents A, B and A are met in that order. Because A is cleared again
-                // when it is met a second time, A ends up holding only A3.
+                // A2 B1 A3, documents A, B and A are met in that order. A is not cleared when it is
+                // met a second time, so A ends up holding A1, A2 and A3.
                 currentDocument = (lvwDetail.Items[0].SubItems[0].Value as Page).ParentDocument;
                 currentDocument.Pages.Clear();
                 batch.Documents.Clear();
@@ -612,14 +612,17 @@ namespace DbScanner
                         nextDocument = (lvwDetail.Items[index].SubItems[0].Value as Page).ParentDocument;
                     }
 
-                    // A document that is met again after a different one is cleared and added to
-                    // the batch again. The batch can therefore hold the same document twice.
+                    // A document that is met again after a different one keeps its pages and is
+                    // not added to the batch a second time.
                     if (!currentDocument.Equals(nextDocument))
                     {
                         currentDocument = nextDocument;
-                        currentDocument.Pages.Clear();
-                        currentDocument.ParentBatch = batch;
-                        batch.Documents.Add(currentDocument);
+                        if (!batch.Documents.Contains(currentDocument))
+                        {
+                            currentDocument.Pages.Clear();
+                            currentDocument.ParentBatch = batch;
+                            batch.Documents.Add(currentDocument);
+                        }
                     }
                 }
 
