@@ -328,6 +328,7 @@ namespace DbScanner
                             }
                             idocNum = 1;
                             docSetCnt = 0;
+                            idocHeader = 0;
                             // Header tracking and document numbering restart with each batch, so
                             // document names "Doc1", "Doc2" and so on begin again in every batch.
                             countlogPages = new Hashtable();
