@@ -231,7 +231,7 @@ namespace DbScanner
 
         /// <summary>
         /// Gets batches from the first selected object only, so a same-typed selection is assumed.
-        /// All selected batches are returned, but only one parent batch for documents or pages.
+        /// All selected batches are returned, and each distinct parent batch for documents or pages.
         /// </summary>
         public List<BusinessEntities.Batch> GetBatchListFromSelection()
         {
@@ -252,13 +252,19 @@ namespace DbScanner
                     batches.Add(batch);
                 }
             }
-            if (tmpdoc0 != null)
+            if (tmpdoc0 != null || tmppage0 != null)
             {
-                batches.Add(tmpdoc0.ParentBatch);
-            }
-            if (tmppage0 != null)
-            {
-                batches.Add(tmppage0.ParentDocument.ParentBatch);
+                foreach (object tmpobject in this.m_SelectedObjects)
+                {
+                    BusinessEntities.Document tmpdoc = tmpobject as BusinessEntities.Document;
+                    BusinessEntities.Page tmppage = tmpobject as BusinessEntities.Page;
+                    BusinessEntities.Batch parent = tmpdoc != null ? tmpdoc.ParentBatch
+                        : (tmppage != null ? tmppage.ParentDocument.ParentBatch : null);
+                    if (parent != null && batches.IndexOf(parent) < 0)
+                    {
+                        batches.Add(parent);
+                    }
+                }
             }
             return batches;
         }
@@ -354,11 +360,23 @@ namespace DbScanner
                         }
                         else
                         {
-                            validateBatches.Add(tmpdoc2.ParentBatch);
-                            // Trims the batch object just added so only the selected document
-                            // stays; when several documents of one batch are selected, each Add
-                            // puts the same batch in again and each trim runs on that same batch.
-                            validateBatches[validateBatches.Count - 1].Documents.RemoveAll(item => item.Name != tmpdoc2.Name);
+                            // Adds each batch once and trims it so only the selected documents
+                            // (or parents of selected pages) of that batch that are not verified or
+                            // indeterminate stay.
+                            BusinessEntities.Batch parentBatch = tmpdoc2.ParentBatch;
+                            if (validateBatches.IndexOf(parentBatch) < 0)
+                            {
+                                validateBatches.Add(parentBatch);
+                                parentBatch.Documents.RemoveAll(item => item.lDocVerified == 1
+                                    || item.DestinationType == DestinationType.Indeterminate
+                                    || !tmplist.Exists(o =>
+                                    (o is BusinessEntities.Document
+                                        && ((BusinessEntities.Document)o).ParentBatch == parentBatch
+                                        && ((BusinessEntities.Document)o).Name == item.Name)
+                                    || (o is BusinessEntities.Page
+                                        && ((BusinessEntities.Page)o).ParentDocument.ParentBatch == parentBatch
+                                        && ((BusinessEntities.Page)o).ParentDocument.Name == item.Name)));
+                            }
                         }
                     }
                 }
