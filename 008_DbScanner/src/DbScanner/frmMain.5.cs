@@ -74,7 +74,7 @@ namespace DbScanner
                         }
 
                         // Only add the Batch once no matter if the batch was selected, or a document or a page.
-                        if ( batch != null ) 
+                        if ( batch != null && !selectedBatches.Contains(batch) ) 
                         {
                             selectedBatches.Add(batch);
                         }
@@ -512,7 +512,7 @@ namespace DbScanner
             Batch batch;
             DataRowView rowView = e.Row.ListObject as DataRowView;
 
-            batch = rowView["ReferObject"] as Batch;
+            batch = rowView != null ? rowView["ReferObject"] as Batch : null;
             if (batch != null)
             {
                 // Expanding an encrypted batch first focuses it, then decrypts it; if decryption
