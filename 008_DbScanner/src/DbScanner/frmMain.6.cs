@@ -65,7 +65,10 @@ namespace DbScanner
                     SyriRia.RegEdit.SaveSetting(DbScannerHelper.DbScannerSetting, "FirstTimeInvoked", 1);
                 }
                 else
+                {
                     Application.Exit();
+                    return;
+                }
             }
             else
             {
