@@ -177,7 +177,7 @@ namespace DbScanner
 			m_isToggle = GetStateButtonCheckedState("tbiToggle");
 			m_isFrontBack = GetStateButtonCheckedState("tbiFrontAndBack");
          
-			if (this.viewImageMode == Helpers.ViewImageMode.Document && this.document.Pages.Count > 0)
+			if (this.viewImageMode == Helpers.ViewImageMode.Document && this.document != null && this.document.Pages.Count > 0)
 			{
 				this.tbmMain.Tools["tbiRelegateToPreDoc"].SharedProps.Enabled = true;
 			}
@@ -188,7 +188,7 @@ namespace DbScanner
 
 			// tbiValidate is hidden for an undetermined destination, except in image review mode.
 			// Otherwise it depends on IsValidated, or it is always visible in review mode.
-			if (this.document.DestinationType == Helpers.DestinationType.Indeterminate && this.toolName != "tbiImageReview" )
+			if ((this.document == null || this.document.DestinationType == Helpers.DestinationType.Indeterminate) && this.toolName != "tbiImageReview" )
 			{
 				this.tbmMain.Tools["tbiValidate"].SharedProps.Visible = false;
 			}
@@ -390,8 +390,7 @@ namespace DbScanner
 			this.tbmMain.Tools["tbiRotateRight"].SharedProps.Enabled	= enable;
 			this.tbmMain.Tools["tbiRescan"].SharedProps.Enabled	   = enable;
 			this.tbmMain.Tools["tbiConvertToDocument"].SharedProps.Enabled = enable;
-			// document is dereferenced here, so this throws if document is null.
-			if (this.viewImageMode == Helpers.ViewImageMode.Document && this.document.Pages.Count > 0)
+			if (this.viewImageMode == Helpers.ViewImageMode.Document && this.document != null && this.document.Pages.Count > 0)
 			{
 				this.tbmMain.Tools["tbiRelegateToPreDoc"].SharedProps.Enabled = enable;
 			}
