@@ -258,8 +258,8 @@ namespace DbScanner
                 batchIndex = 1;
             }
             // At the first page of the first document, the view steps to the last page of the last
-            // document of the previous batch. If that batch has no documents, it lands on (1, 1)
-            // instead.
+            // document with pages of the previous batch. If that batch has no documents, it lands
+            // on (1, 1) instead.
             if (documentIndex == 1 && _pageIndex == 1)
             {
                 // Lookup drop-downs belong to the old document and are cleared whenever the
@@ -267,6 +267,10 @@ namespace DbScanner
                 lookupDropDowns.Clear();
                 batchIndex--;
                 documentIndex = batches[batchIndex - 1].Documents.Count;
+                while (documentIndex > 1 && batches[batchIndex - 1].Documents[documentIndex - 1].Pages.Count == 0)
+                {
+                    documentIndex--;
+                }
                 if (documentIndex > 0)
                 {
                     _pageIndex = batches[batchIndex - 1].Documents[documentIndex - 1].Pages.Count;
@@ -283,6 +287,10 @@ namespace DbScanner
             {
                 lookupDropDowns.Clear();
                 documentIndex--;
+                while (documentIndex > 1 && batches[batchIndex - 1].Documents[documentIndex - 1].Pages.Count == 0)
+                {
+                    documentIndex--;
+                }
                 
                 if (documentIndex > 0)
                 {
