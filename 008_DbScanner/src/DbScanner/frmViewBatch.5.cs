@@ -300,7 +300,7 @@ namespace DbScanner
             ddLookup.DisplayLayout.PerformAutoResizeColumns(false, PerformAutoSizeType.VisibleRows);
             ddLookup.DisplayLayout.Bands[0].ColHeadersVisible = false;
 
-            ddDict.Add(name, ddLookup);
+            ddDict[name] = ddLookup;
         }
 
         int GetLookupValidStatus(string[] lines, ref string failReason)
@@ -449,9 +449,8 @@ namespace DbScanner
                                         {
                                             lastDestField.DefaultValue = ddLookupSingle.Rows[0][0].ToString();
                                         }
-                                        // Dictionary.Add throws if the same field name already has
-                                        // a drop-down, for example when a field's lines are split
-                                        // by another field.
+                                        // A field whose lines are split by another field keeps
+                                        // the drop-down of its last run.
                                         AddDropDown(ddDict, ddLookupSingle, lastLookupNameValue[0]);
                                     }
                                     ddLookupSingle = new DataTable();
@@ -798,6 +797,10 @@ namespace DbScanner
                     Close();
                     return;
                 }
+                document = batch.Documents[documentIndex - 1];
+                this._pageCount = document.Pages.Count;
+                lookupDropDowns.Clear();
+                isNewDoc = true;
             }
 
             this.LoadPage();
