@@ -59,16 +59,15 @@ namespace DbScanner
             DbScannerHelper.AuditPromoteToDocument(_page, _document, newDoc);
 
             this.errMsg = "";
-            // The write runs before the error check and UpdateBatches runs whatever the outcome,
-            // so the helper's list can hold the change even when the message box reports a failed
-            // write.
+            // UpdateBatches runs only after a successful write, so the helper's list does not
+            // hold a change that was not saved.
             _batch.Write(_batch.Path + "\\" + _batch.Name, ref errMsg);
-            DbScannerHelper.UpdateBatches(_batch);
             if (this.errMsg != "")
             {
                 MessageBoxEx.ShowErrorMessage(this.errMsg, Application.ProductName);
                 return;
             }
+            DbScannerHelper.UpdateBatches(_batch);
 
             // The refreshed batch is taken from a copy, so the trimming that follows for document
             // and page views leaves the helper's batch list as it is.
@@ -131,7 +130,7 @@ namespace DbScanner
             {
                 // The merged pages are placed after the earlier document's pages. For example, if
                 // the earlier document has 3 pages, this document's first page becomes page 4.
-                this._pageIndex = _batch.Documents[docIndex - 1].Pages.Count + 1;
+                int mergedPageIndex = _batch.Documents[docIndex - 1].Pages.Count + 1;
 
                 // The audit entry is written before RelegateDoc, while both documents still hold
                 // their original pages.
@@ -139,16 +138,22 @@ namespace DbScanner
                 _document.RelegateDoc(_batch.Documents[docIndex - 1]);
                 this.errMsg = "";
                 _batch.Write(_batch.Path + "\\" + _batch.Name, ref errMsg);
+                if (this.errMsg != "")
+                {
+                    MessageBoxEx.ShowErrorMessage(this.errMsg, Application.ProductName);
+                    return;
+                }
+                this._pageIndex = mergedPageIndex;
 
                 DbScannerHelper.UpdateBatches(_batch);
 
                 DbScannerHelper.UpdateLogBatch(batch.Name);
 
-                // Outside batch view the form is closed, yet the reload below still runs on the
-                // closed form.
+                // Outside batch view the form is closed and the reload below is skipped.
                 if (viewImageMode != Helpers.ViewImageMode.Batch)
                 {
                     Close();
+                    return;
                 }
 
                 // documentIndex appears to count from 1, so the 0-based docIndex of the current
