@@ -368,7 +368,10 @@ namespace DbScanner
             // grid action, including the ones this form performs itself.
             if (gvwTableDetail.ActiveCell != null && gvwTableDetail.Rows.Count > 0 && gvwTableDetail.ActiveCell.Row.Index == 0 && gvwTableDetail.ActiveCell.Column.Index == 0)
             {
-                gvwTableDetail.PerformAction(UltraGridAction.ExitEditMode);
+                if (e.UltraGridAction != UltraGridAction.ExitEditMode)
+                {
+                    gvwTableDetail.PerformAction(UltraGridAction.ExitEditMode);
+                }
                 _IsInEdit = false;
             }
         }
@@ -572,6 +575,12 @@ namespace DbScanner
             // The batch file is written before the cached lists and the grid are refreshed. errMsg
             // is reset first so that it only reflects this write.
             originalBatch.Write(originalBatch.Path + "\\" + originalBatch.Name, ref errMsg);
+            if (!string.IsNullOrEmpty(errMsg))
+            {
+                MessageBoxEx.ShowErrorMessage(errMsg, Application.ProductName);
+                this.DialogResult = DialogResult.None;
+                return false;
+            }
             DbScannerHelper.UpdateBatches(originalBatch);
             document = doc; 
             // documentIndex and batchIndex are 1-based. For example, documentIndex 3 updates

@@ -373,9 +373,12 @@ namespace Infragistics.Win.UltraWinGrid
 
     public partial class BeforeUltraGridPerformActionEventArgs : CancelEventArgs
     {
-        internal BeforeUltraGridPerformActionEventArgs()
+        internal BeforeUltraGridPerformActionEventArgs(UltraGridAction action)
         {
+            UltraGridAction = action;
         }
+
+        public UltraGridAction UltraGridAction { get; private set; }
     }
 
     public delegate void InitializeRowEventHandler(object sender, InitializeRowEventArgs e);

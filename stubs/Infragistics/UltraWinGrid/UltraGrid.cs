@@ -190,7 +190,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             if (!inBeforeAction && BeforePerformAction != null)
             {
-                BeforeUltraGridPerformActionEventArgs args = new BeforeUltraGridPerformActionEventArgs();
+                BeforeUltraGridPerformActionEventArgs args = new BeforeUltraGridPerformActionEventArgs(action);
                 inBeforeAction = true;
                 try
                 {
