@@ -320,7 +320,7 @@ namespace DbLoginLib
 				}
 				else
 				{
-					num = DbLoginIf.DbCSInternalLogon(text3, text4);
+					num = DbLoginIf.DbCSADUPLogon(text3, text4);
 					if (num == 0)
 					{
 						num2 = 7;
@@ -329,7 +329,7 @@ namespace DbLoginLib
 					{
 						num2 = GetAllowTypes();
 					}
-					m_defaultlogintype = LoginTypes.INTERNAL;
+					m_defaultlogintype = LoginTypes.WINDOWS;
 				}
 				if (num == 28)
 				{
