@@ -1246,7 +1246,10 @@ namespace DbScanner
                 if (this.gvwTableDetail.ActiveCell.Row.Index == 0 &&
                     this.gvwTableDetail.ActiveCell.Column.Index == 0)
                 {
-                    this.gvwTableDetail.PerformAction(UltraGridAction.ExitEditMode);
+                    if (e.UltraGridAction != UltraGridAction.ExitEditMode)
+                    {
+                        this.gvwTableDetail.PerformAction(UltraGridAction.ExitEditMode);
+                    }
                     this._IsInEdit = false;
                 }
             }
