@@ -202,10 +202,10 @@ namespace DbScanner.Helpers
             }
 
             // Choose the next status accroding to the toolbars which are enabled.
-            if(curIndex > -1)
+            if(curIndex > -1 && curIndex + 1 < oneClickToolbars.Count)
             {
-                // Reads the toolbar right after the current step; if the current step is the last
-                // toolbar this index is past the end and throws.
+                // Reads the toolbar right after the current step, unless the current step is the
+                // last toolbar.
                 OneClickToolbar nextToolbar = oneClickToolbars[curIndex+1];
                 // Only when export directly follows the current step does the batch jump to
                 // Validated; otherwise the state is returned unchanged.
