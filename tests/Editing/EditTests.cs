@@ -227,5 +227,22 @@ namespace Security.Tests.Editing
 				Assert.True(File.Exists(Path.Combine(w.Scanning, "B2", "pg2F.tif")));
 			}
 		}
+
+		[Fact]
+		public void DragPagesOntoAPageInsertsThemBeforeItAndTakesThemFromTheirDocuments()
+		{
+			using (MainWindow w = new MainWindow())
+			{
+				w.Scan("B1", false, 2, 3);
+				w.Refresh();
+				Batch b1 = w.Batch("B1");
+				Document d1 = b1.Documents[0], d2 = b1.Documents[1];
+
+				w.Call("DragAndDrop", new List<object> { d2.Pages[0], d2.Pages[1], d1.Pages[0] }, d2.Pages[2], "");
+				Batch read = w.Read("B1");
+				Assert.Equal(new[] { "pg2F.tif" }, Pages(read.Documents[0]));
+				Assert.Equal(new[] { "pg3F.tif", "pg4F.tif", "pg1F.tif", "pg5F.tif" }, Pages(read.Documents[1]));
+			}
+		}
 	}
 }

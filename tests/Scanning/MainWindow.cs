@@ -163,6 +163,17 @@ namespace Security.Tests.Scanning
             Click(row => ((System.Data.DataRowView)row.ListObject)["ReferObject"] == item);
         }
 
+        /// <summary>Clicks the row of the first item, then Ctrl+clicks the rows of the others.</summary>
+        public void Select(object item, params object[] more)
+        {
+            Select(item);
+            UltraGrid grid = Get<UltraGrid>("gridMain");
+            foreach (object other in more)
+                grid.Selected.Rows.Add(grid.Rows.Cast<UltraGridRow>().SelectMany(r => new[] { r }.Concat(r.ChildBands.Count == 0 ? new UltraGridRow[0] : r.ChildBands[0].Rows.Cast<UltraGridRow>()))
+                    .First(row => ((System.Data.DataRowView)row.ListObject)["ReferObject"] == other));
+            Call("gridMain_AfterSelectChange", grid, new AfterSelectChangeEventArgs());
+        }
+
         /// <summary>Clicks the first row of the batch list with the given name (at any level).</summary>
         public void Select(string name)
         {

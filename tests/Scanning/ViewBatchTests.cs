@@ -111,6 +111,31 @@ namespace Security.Tests.Scanning
         }
     
 
+        /// <summary>Tag Validation of two documents of one batch shows the batch with both of them in the viewer.</summary>
+        [Fact]
+        public void TagValidationOfTwoDocumentsOfABatchShowsBoth()
+        {
+            ScanProfile profile = ScanTests.Profile("Invoices", DestinationType.DbArchive, "INVOICES", "INVOICE_DATE");
+            profile.TagValidation = TagValidationType.Manual;
+            profile.OnePagePerDocument = true;
+            using (MainWindow window = new MainWindow("Kofax", profile))
+            {
+                List<string> shown = new List<string>();
+                Run(() =>
+                {
+                    window.Start();
+                    MainWindow.Feed(window.Paper, "P1", "P2");
+                    window.Exec("tbiScanImage");
+                    window.Select(window.Batch("ODC 7").Documents[0], window.Batch("ODC 7").Documents[1]);
+                    window.Exec("tbiTagValidation");
+                    window.Form.Close();
+                },
+                On("frmViewBatch", f => { shown.AddRange(((frmViewBatch)f).batch.Documents.Select(d => d.Name)); f.Close(); }));
+
+                Assert.Equal(new[] { "Doc1", "Doc2" }, shown);
+            }
+        }
+
         /// <summary>
         /// With automatic tag validation, Tag Validation first looks each document's tag data (here its barcode and
         /// date, from the "$barcode$date" field barcode on its sheet) up in the archive: the document the archive
