@@ -548,7 +548,7 @@ namespace DBQuery.DataAccess
         /// </summary>
         public int SendMessageDbQ(int dbQueryProgID, long uniqueNo)
         {
-            return Win32Lib.SendMessageDbQ(dbQueryProgID, 32768, 24101722, (int)uniqueNo);
+            return Win32Lib.SendMessageDbQ(dbQueryProgID, Win32Lib.WM_APP_DEC, 24101722, (int)uniqueNo);
         }
 
         /// <summary>
@@ -635,7 +635,7 @@ namespace DBQuery.DataAccess
         /// </summary>
         public int PostMessage(int dbQueryProgID, long uniqueNo)
         {
-            return Win32Lib.PostMessage(dbQueryProgID, 32768, 24101722, (int)uniqueNo);
+            return Win32Lib.PostMessage(dbQueryProgID, Win32Lib.WM_APP_DEC, 24101722, (int)uniqueNo);
         }
 
         public void SaveDbQueryPath(string path)
