@@ -253,10 +253,10 @@ namespace DbLoginLib
 
 		private string GetDefaultDomain(bool changeUser)
 		{
-			string[] array = GetUserName().Split('\\');
-			if (array.Length == 2)
+			string[] userNameParts = GetUserName().Split('\\');
+			if (userNameParts.Length == 2)
 			{
-				return array[0];
+				return userNameParts[0];
 			}
 			return Environment.UserDomainName;
 		}
@@ -447,8 +447,8 @@ namespace DbLoginLib
 
 		public bool IsGuestUser()
 		{
-			int num = DbLoginFcnWrap.IsGuestUser();
-			if (num != 1)
+			int guestStatus = DbLoginFcnWrap.IsGuestUser();
+			if (guestStatus != 1)
 			{
 				return false;
 			}
@@ -458,18 +458,18 @@ namespace DbLoginLib
 		private bool IsUserExisted(string username)
 		{
 			bool result = false;
-			int num = -1;
+			int returnCode = -1;
 			StringBuilder stringBuilder = new StringBuilder(32000);
 			int capacity = stringBuilder.Capacity;
 			try
 			{
-				num = DbLoginIf.DbCSGetUserXML(username, stringBuilder, ref capacity);
-				if (num == 13)
+				returnCode = DbLoginIf.DbCSGetUserXML(username, stringBuilder, ref capacity);
+				if (returnCode == 13)
 				{
 					stringBuilder = new StringBuilder(capacity);
-					num = DbLoginIf.DbCSGetUserXML(username, stringBuilder, ref capacity);
+					returnCode = DbLoginIf.DbCSGetUserXML(username, stringBuilder, ref capacity);
 				}
-				if (num == 0)
+				if (returnCode == 0)
 				{
 					result = true;
 				}
@@ -502,24 +502,24 @@ namespace DbLoginLib
 
 		public string GetUserDataField(string envname, string appname, string name, int nlen)
 		{
-			string text = string.Empty;
+			string fieldValue = string.Empty;
 			if (m_version >= 2)
 			{
-				text = DbLoginFcnWrap.GetUserDataField(envname, appname, name, nlen);
+				fieldValue = DbLoginFcnWrap.GetUserDataField(envname, appname, name, nlen);
 			}
 			else
 			{
-				text = DbLoginFcnWrap.GetUserDataField(name, nlen);
+				fieldValue = DbLoginFcnWrap.GetUserDataField(name, nlen);
 			}
-			return text;
+			return fieldValue;
 		}
 
 		public string GetUserName()
 		{
-			string text = ((!(m_connected & m_loggedon)) ? CurUserName : DbLoginFcnWrap.GetUserName());
-			if (text != null)
+			string userName = ((!(m_connected & m_loggedon)) ? CurUserName : DbLoginFcnWrap.GetUserName());
+			if (userName != null)
 			{
-				return text;
+				return userName;
 			}
 			return "";
 		}
@@ -576,16 +576,16 @@ namespace DbLoginLib
 				strerrmsg = "DbLogin StartIF Failed. " + ex.Message;
 				return false;
 			}
-			int num = DbLoginIf.ConnectToDbLoginServer(servername, port);
-			if (num == 0)
+			int connectResult = DbLoginIf.ConnectToDbLoginServer(servername, port);
+			if (connectResult == 0)
 			{
 				m_loggedOntoDbLogin = false;
 				strerrmsg = MessageStrings.GetString("LoginLib_UnableToConnectToServer", "Unable to connect to DbLogin server {0}:{1}, contact administrator", new string[2] { servername, port });
 				return false;
 			}
 			m_loggedOntoDbLogin = true;
-			int num2 = DbLoginIf.SetClientID(cal, key);
-			if (num2 != 0)
+			int setClientIdResult = DbLoginIf.SetClientID(cal, key);
+			if (setClientIdResult != 0)
 			{
 				strerrmsg = MessageStrings.GetString("ErrorSetClientID", "Client side DbLogin set client ID failed");
 				return false;
@@ -912,100 +912,100 @@ namespace DbLoginLib
 
 		public string GetCurDefaultEnv()
 		{
-			string text = "Live";
+			string defaultEnv = "Live";
 			try
 			{
-				int num = -1;
+				int returnCode = -1;
 				StringBuilder stringBuilder = new StringBuilder(32000);
 				int capacity = stringBuilder.Capacity;
-				num = DbLoginIf.DbCSGetCurUserDefaultEnvironment(stringBuilder, ref capacity);
-				if (num == 13)
+				returnCode = DbLoginIf.DbCSGetCurUserDefaultEnvironment(stringBuilder, ref capacity);
+				if (returnCode == 13)
 				{
 					stringBuilder = new StringBuilder(capacity);
-					num = DbLoginIf.DbCSGetCurUserDefaultEnvironment(stringBuilder, ref capacity);
+					returnCode = DbLoginIf.DbCSGetCurUserDefaultEnvironment(stringBuilder, ref capacity);
 				}
-				if (num != 0)
+				if (returnCode != 0)
 				{
-					throw new Exception(DbLoginIf.ConvertErrorToString(num));
+					throw new Exception(DbLoginIf.ConvertErrorToString(returnCode));
 				}
-				text = stringBuilder.ToString();
+				defaultEnv = stringBuilder.ToString();
 			}
 			catch (Exception)
 			{
 			}
-			return text.Trim();
+			return defaultEnv.Trim();
 		}
 
 		public string GetCurEvn()
 		{
-			string text = "Live";
+			string curEnv = "Live";
 			try
 			{
-				int num = -1;
+				int returnCode = -1;
 				StringBuilder stringBuilder = new StringBuilder(32000);
 				int capacity = stringBuilder.Capacity;
-				num = DbLoginIf.DbCSGetCurEnvironment(stringBuilder, ref capacity);
-				if (num == 13)
+				returnCode = DbLoginIf.DbCSGetCurEnvironment(stringBuilder, ref capacity);
+				if (returnCode == 13)
 				{
 					stringBuilder = new StringBuilder(capacity);
-					num = DbLoginIf.DbCSGetCurEnvironment(stringBuilder, ref capacity);
+					returnCode = DbLoginIf.DbCSGetCurEnvironment(stringBuilder, ref capacity);
 				}
-				if (num != 0)
+				if (returnCode != 0)
 				{
-					throw new Exception(DbLoginIf.ConvertErrorToString(num));
+					throw new Exception(DbLoginIf.ConvertErrorToString(returnCode));
 				}
-				text = stringBuilder.ToString();
+				curEnv = stringBuilder.ToString();
 			}
 			catch (Exception)
 			{
 			}
-			return text.Trim();
+			return curEnv.Trim();
 		}
 
 		public string GetCurLanguage(string evnName)
 		{
-			string text = "";
+			string language = "";
 			try
 			{
-				int num = -1;
+				int returnCode = -1;
 				StringBuilder stringBuilder = new StringBuilder(32000);
 				int capacity = stringBuilder.Capacity;
-				num = DbLoginIf.DbCSGetCurUserLanguage(evnName, stringBuilder, ref capacity);
-				if (num == 13)
+				returnCode = DbLoginIf.DbCSGetCurUserLanguage(evnName, stringBuilder, ref capacity);
+				if (returnCode == 13)
 				{
 					stringBuilder = new StringBuilder(capacity);
-					num = DbLoginIf.DbCSGetCurUserLanguage(evnName, stringBuilder, ref capacity);
+					returnCode = DbLoginIf.DbCSGetCurUserLanguage(evnName, stringBuilder, ref capacity);
 				}
-				if (num != 0)
+				if (returnCode != 0)
 				{
-					throw new Exception(DbLoginIf.ConvertErrorToString(num));
+					throw new Exception(DbLoginIf.ConvertErrorToString(returnCode));
 				}
-				text = stringBuilder.ToString();
+				language = stringBuilder.ToString();
 			}
 			catch (Exception)
 			{
 			}
-			if (text == "" || text == "UseWindowsDefault")
+			if (language == "" || language == "UseWindowsDefault")
 			{
-				text = "";
+				language = "";
 			}
-			else if (GetCurEvn() != evnName && text != Thread.CurrentThread.CurrentUICulture.Name)
+			else if (GetCurEvn() != evnName && language != Thread.CurrentThread.CurrentUICulture.Name)
 			{
-				text = Thread.CurrentThread.CurrentUICulture.Name;
+				language = Thread.CurrentThread.CurrentUICulture.Name;
 			}
-			return text.Trim();
+			return language.Trim();
 		}
 
 		public string GetLanguageName(string language, string arrLanguage)
 		{
-			string[] array = arrLanguage.Split(',');
-			string[] array2 = array;
-			foreach (string text in array2)
+			string[] languageEntries = arrLanguage.Split(',');
+			string[] entriesToSearch = languageEntries;
+			foreach (string languageEntry in entriesToSearch)
 			{
-				string[] array3 = text.Split('^');
-				if (array3[0] == language)
+				string[] entryParts = languageEntry.Split('^');
+				if (entryParts[0] == language)
 				{
-					return array3[1].Trim();
+					return entryParts[1].Trim();
 				}
 			}
 			return "";
@@ -1235,13 +1235,13 @@ namespace DbLoginLib
 			Hashtable hashtable = new Hashtable();
 			StringBuilder stringBuilder = new StringBuilder(32000);
 			int capacity = stringBuilder.Capacity;
-			int num = DbLoginIf.DbCSGetUserAppSettingsXML(userName, "Live", "DbLogin", stringBuilder, ref capacity);
-			if (num == 13)
+			int returnCode = DbLoginIf.DbCSGetUserAppSettingsXML(userName, "Live", "DbLogin", stringBuilder, ref capacity);
+			if (returnCode == 13)
 			{
 				stringBuilder = new StringBuilder(capacity);
-				num = DbLoginIf.DbCSGetUserAppSettingsXML(userName, "Live", "DbLogin", stringBuilder, ref capacity);
+				returnCode = DbLoginIf.DbCSGetUserAppSettingsXML(userName, "Live", "DbLogin", stringBuilder, ref capacity);
 			}
-			if (num == 0 && stringBuilder != null && !string.IsNullOrEmpty(stringBuilder.ToString()))
+			if (returnCode == 0 && stringBuilder != null && !string.IsNullOrEmpty(stringBuilder.ToString()))
 			{
 				XmlDocument xmlDocument = new XmlDocument();
 				xmlDocument.LoadXml(stringBuilder.ToString());
@@ -1273,22 +1273,22 @@ namespace DbLoginLib
 
 		public int GetAllowTypes()
 		{
-			int num = 31;
-			int num2 = 0;
-			num = DbLoginIf.GetAllowedConnectionTypes();
-			if ((num & 8) > 0)
+			int connectionTypes = 31;
+			int allowTypes = 0;
+			connectionTypes = DbLoginIf.GetAllowedConnectionTypes();
+			if ((connectionTypes & 8) > 0)
 			{
-				num2++;
+				allowTypes++;
 			}
-			if ((num & 4) > 0 && (num & 8) > 0)
+			if ((connectionTypes & 4) > 0 && (connectionTypes & 8) > 0)
 			{
-				num2 += 4;
+				allowTypes += 4;
 			}
-			if ((num & 0x10) > 0)
+			if ((connectionTypes & 0x10) > 0)
 			{
-				num2 += 2;
+				allowTypes += 2;
 			}
-			return num2;
+			return allowTypes;
 		}
 	}
 }

@@ -146,13 +146,13 @@ namespace DbLoginLib
 
             StringBuilder stringBuilder = new StringBuilder(32000);
             int capacity = stringBuilder.Capacity;
-            int num = DbLoginIf.DbCSGetUserXML(hasParam["UserName"].ToString(), stringBuilder, ref capacity);
-            if (num == 13)
+            int returnCode = DbLoginIf.DbCSGetUserXML(hasParam["UserName"].ToString(), stringBuilder, ref capacity);
+            if (returnCode == 13)
             {
                 stringBuilder = new StringBuilder(capacity);
-                num = DbLoginIf.DbCSGetUserXML(hasParam["UserName"].ToString(), stringBuilder, ref capacity);
+                returnCode = DbLoginIf.DbCSGetUserXML(hasParam["UserName"].ToString(), stringBuilder, ref capacity);
             }
-            if (num != 0)
+            if (returnCode != 0)
             {
                 return;
             }
@@ -180,14 +180,14 @@ namespace DbLoginLib
             {
                 return;
             }
-            int num = DbLoginIf.DbCSSetCurEnvironment(envName);
-            if (num == 0 && chkSetDefault.Checked)
+            int returnCode = DbLoginIf.DbCSSetCurEnvironment(envName);
+            if (returnCode == 0 && chkSetDefault.Checked)
             {
-                num = DbLoginIf.DbCSSetCurUserDefaultEnvironment(envName);
+                returnCode = DbLoginIf.DbCSSetCurUserDefaultEnvironment(envName);
             }
-            if (num != 0)
+            if (returnCode != 0)
             {
-                MessageBox.Show(DbLoginIf.ConvertErrorToString(num), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(DbLoginIf.ConvertErrorToString(returnCode), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             if (changeEnvironment != null)

@@ -182,10 +182,10 @@ namespace DbLoginLib
             }
             if (chkSetDefault.Checked)
             {
-                int num = DbLoginIf.DbCSSetCurUserLanguage(m_envName, language);
-                if (num != 0)
+                int returnCode = DbLoginIf.DbCSSetCurUserLanguage(m_envName, language);
+                if (returnCode != 0)
                 {
-                    MessageBox.Show(DbLoginIf.ConvertErrorToString(num), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(DbLoginIf.ConvertErrorToString(returnCode), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
             }

@@ -167,10 +167,10 @@ namespace DbLoginLib
                 MessageBox.Show(MessageStrings.GetString("PasswordsDoNotMatch", "The new password and its confirmation do not match"), title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            int num = DbLoginIf.DbCSChangePassword(m_userName, txtOldPassword.Text, txtNewPassword.Text);
-            if (num != 0)
+            int returnCode = DbLoginIf.DbCSChangePassword(m_userName, txtOldPassword.Text, txtNewPassword.Text);
+            if (returnCode != 0)
             {
-                MessageBox.Show(MessageStrings.GetString("PasswordChangeFailed", "The password could not be changed: {0}", new string[1] { DbLoginIf.ConvertErrorToString(num) }), title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(MessageStrings.GetString("PasswordChangeFailed", "The password could not be changed: {0}", new string[1] { DbLoginIf.ConvertErrorToString(returnCode) }), title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             DialogResult = DialogResult.OK;
