@@ -926,17 +926,7 @@ namespace DbScanner.Helpers
                 return;
 
             // A log that cannot be read is not saved over, so the stored entries are kept.
-            bool logRead = true;
-            try
-            {
-                ReadProfilesLog();
-            }
-            catch (Exception e)
-            {
-                AppendErrorText("WriteLogBatch(): " + e.Message);
-                logRead = false;
-            }
-            GetAllProfilesLog();
+            bool logRead = GetAllProfilesLog() == "";
             // The starting value is the number of batches in the table. It is replaced only when a
             // stored log entry is found for one of them.
             actualBatch.NumOfBatch = listBatch.Count;

@@ -295,12 +295,19 @@ namespace DbScanner.Helpers
             m_profilesLog = (ProfilesLog)DbScannerHelper.DeserializeObject(xmlString, typeof(ProfilesLog));
         }
 
-        public static void GetAllProfilesLog()
+        /// <summary>
+        /// Returns the error that stopped the log file being read, or an empty string once it was
+        /// read, so that a caller does not save an empty log over it.
+        /// </summary>
+        public static string GetAllProfilesLog()
         {
+            bool read = false;
+            string readError = "";
             try
             {
                 m_profilesLog = new ProfilesLog();
                 ReadProfilesLog();
+                read = true;
                 int actBatch = 0, actDoc = 0, actPage = 0;
                 // Actual counts are not stored in the file. They are recomputed from the batches
                 // in memory each time the log is read.
@@ -319,7 +326,10 @@ namespace DbScanner.Helpers
                 // On a read or parse failure, the error is logged and m_profilesLog is left as an
                 // empty or partly filled log.
                 AppendErrorText("GetAllProfilesLog(): " + e.Message);
+                if (!read)
+                    readError = e.Message;
             }
+            return readError;
         }
 
         public static ProfileLog GetProfileLogByBatch(string batchName)
@@ -529,17 +539,12 @@ namespace DbScanner.Helpers
             bool flg_break = false;
             // The logs are reloaded from disk first, so any changes in m_profilesLog that were not
             // saved are discarded.
-            try
+            string readError = GetAllProfilesLog();
+            if (readError != "")
             {
-                ReadProfilesLog();
-            }
-            catch (Exception e)
-            {
-                errMsg = e.Message;
-                AppendErrorText("UpdateProfilesLog(): " + e.Message);
+                errMsg = readError;
                 return;
             }
-            GetAllProfilesLog();                
 
             try
             {
