@@ -179,7 +179,6 @@ namespace DBQuery.Common
 
 		public static void DeleteFile(string filePath)
 		{
-			string fileName = filePath + @"ema*.*";
 			string[] files = Directory.GetFiles(filePath, "ema*.*");
 			if (files.Length > 0)
 				foreach (string file in files)

@@ -33,11 +33,10 @@ namespace DbScanner.BusinessEntities
             if (DocumentSetName != docSet.DocumentSetName)
                 return false;
 
-            // The counts are compared only when both lists exist. If either is null, the sets
-            // are equal only when both are null.
+            // If either document list is null, the sets are equal only when both are null.
             if (Documents == null || docSet.Documents == null)
                 return Documents == docSet.Documents;
-            if((Documents!=null) && (docSet.Documents!=null) && (Documents.Count != docSet.Documents.Count))
+            if (Documents.Count != docSet.Documents.Count)
                 return false;
 
             // Compares in order, so the same documents in a different order are not equal.

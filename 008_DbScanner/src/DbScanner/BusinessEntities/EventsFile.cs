@@ -155,12 +155,7 @@ namespace DbScanner.BusinessEntities
 
             int lLastEventID = 0;
             int lRetVal = GetMostRecentRecordsToCondition(_fileName, true, 0, "");
-            if (lRetVal == 0)
-            {
-                //failure
-                return false;
-            }
-            else if (lRetVal == -1)
+            if (lRetVal == 0 || lRetVal == -1)
             {
                 //failure
                 return false;
