@@ -242,6 +242,19 @@ namespace DbScanner
         }
 
         /// <summary>
+        /// Steps back from a 1-based document index of the current batch past documents with no
+        /// pages, stopping at document 1.
+        /// </summary>
+        private int LastDocumentWithPages(int index)
+        {
+            while (index > 1 && batches[batchIndex - 1].Documents[index - 1].Pages.Count == 0)
+            {
+                index--;
+            }
+            return index;
+        }
+
+        /// <summary>
         /// Moves one page back across document and batch borders. Unsaved changes are saved first,
         /// and a refused save cancels the move.
         /// </summary>
@@ -266,11 +279,7 @@ namespace DbScanner
                 // document changes.
                 lookupDropDowns.Clear();
                 batchIndex--;
-                documentIndex = batches[batchIndex - 1].Documents.Count;
-                while (documentIndex > 1 && batches[batchIndex - 1].Documents[documentIndex - 1].Pages.Count == 0)
-                {
-                    documentIndex--;
-                }
+                documentIndex = LastDocumentWithPages(batches[batchIndex - 1].Documents.Count);
                 if (documentIndex > 0)
                 {
                     _pageIndex = batches[batchIndex - 1].Documents[documentIndex - 1].Pages.Count;
@@ -286,11 +295,7 @@ namespace DbScanner
             else if (_pageIndex == 1 || _pageCount == 0)
             {
                 lookupDropDowns.Clear();
-                documentIndex--;
-                while (documentIndex > 1 && batches[batchIndex - 1].Documents[documentIndex - 1].Pages.Count == 0)
-                {
-                    documentIndex--;
-                }
+                documentIndex = LastDocumentWithPages(documentIndex - 1);
                 
                 if (documentIndex > 0)
                 {
