@@ -169,8 +169,7 @@ namespace Security.Tests.Scanning
             Select(item);
             UltraGrid grid = Get<UltraGrid>("gridMain");
             foreach (object other in more)
-                grid.Selected.Rows.Add(grid.Rows.Cast<UltraGridRow>().SelectMany(r => new[] { r }.Concat(r.ChildBands.Count == 0 ? new UltraGridRow[0] : r.ChildBands[0].Rows.Cast<UltraGridRow>()))
-                    .First(row => ((System.Data.DataRowView)row.ListObject)["ReferObject"] == other));
+                grid.Selected.Rows.Add(Row(row => ((System.Data.DataRowView)row.ListObject)["ReferObject"] == other));
             Call("gridMain_AfterSelectChange", grid, new AfterSelectChangeEventArgs());
         }
 
@@ -184,14 +183,20 @@ namespace Security.Tests.Scanning
         private void Click(Func<UltraGridRow, bool> which)
         {
             UltraGrid grid = Get<UltraGrid>("gridMain");
-            Func<IEnumerable<UltraGridRow>, IEnumerable<UltraGridRow>> all = null;
-            all = rows => rows.SelectMany(r => new[] { r }.Concat(r.ChildBands.Count == 0 ? new UltraGridRow[0] : all(r.ChildBands[0].Rows.Cast<UltraGridRow>())));
-            UltraGridRow row = all(grid.Rows.Cast<UltraGridRow>()).First(which);
+            UltraGridRow row = Row(which);
             grid.ActiveRow = row;
             grid.Selected.Rows.Clear();
             grid.Selected.Rows.Add(row);
             Call("gridMain_AfterSelectChange", grid, new AfterSelectChangeEventArgs());
             Call("gridMain_ClickCell", grid, new ClickCellEventArgs(row.Cells[0]));
+        }
+
+        /// <summary>The first row of the batch list, at any level, that matches.</summary>
+        private UltraGridRow Row(Func<UltraGridRow, bool> which)
+        {
+            Func<IEnumerable<UltraGridRow>, IEnumerable<UltraGridRow>> all = null;
+            all = rows => rows.SelectMany(r => new[] { r }.Concat(r.ChildBands.Count == 0 ? new UltraGridRow[0] : all(r.ChildBands[0].Rows.Cast<UltraGridRow>())));
+            return all(Get<UltraGrid>("gridMain").Rows.Cast<UltraGridRow>()).First(which);
         }
 
         public T Tool<T>(string key) where T : Infragistics.Win.UltraWinToolbars.ToolBase
