@@ -123,6 +123,26 @@ namespace Security.Tests.Profiles
                 Assert.NotEmpty(error);
                 Assert.Equal(new[] { "Invoices" }, SignedIn.Names(store.User, "ScanProfiles"));
             }
+
+            // A global profile opened by a double-click is checked against the global names.
+            using (SignedIn store = new SignedIn(ScanProfileJobsTests.Invoices("Invoices", true), ScanProfileJobsTests.Invoices("Letters", true)))
+            {
+                string error = null;
+                AcquireUi.Run(() => new frmConfigScanProfiles { IsGlobal = true, m_adminLevel = 2 }.ShowDialog(),
+                    ScanProfileJobsTests.OnFirstRowDoubleClick(),
+                    AcquireUi.On("frmScanProfileDetails", f =>
+                    {
+                        UltraTextEditor name = SignedIn.Find<UltraTextEditor>(f, "txtProfileName");
+                        name.Text = "LETTERS";
+                        SignedIn.Click(f, "btnOK_Click");
+                        error = SignedIn.Get<ErrorProvider>(f, "errorProvider1").GetError(name);
+                        f.Close();
+                    }, f => SignedIn.Find<UltraTextEditor>(f, "txtProfileName").Text == "Invoices"),
+                    AcquireUi.On("frmConfigScanProfiles", f => f.Close()));
+
+                Assert.NotEmpty(error);
+                Assert.Equal(new[] { "Invoices", "Letters" }, SignedIn.Names(store.Global, "ScanProfiles"));
+            }
         }
 
         [Fact]
@@ -148,13 +168,20 @@ namespace Security.Tests.Profiles
         {
             ScanProfile captured = ScanProfileJobsTests.Invoices("Captured", false), shared = ScanProfileJobsTests.Invoices("Shared captured", true);
             captured.Destination = shared.Destination = DestinationType.DbCapture;
-            using (new SignedIn(ScanProfileJobsTests.Invoices("Invoices", false), captured, shared))
+            using (SignedIn store = new SignedIn(ScanProfileJobsTests.Invoices("Invoices", false), captured, shared))
             {
                 DbScannerHelper.isConnectDbCapture = connected;
                 DbScannerHelper.m_CanAccessDbCapture = granted;
 
                 Assert.Equal(kept ? new[] { "Invoices", "Captured" } : new[] { "Invoices" }, DbScannerHelper.LoadScanProfiles(false).Select(p => p.ProfileName));
                 Assert.Equal(kept ? 1 : 0, DbScannerHelper.LoadScanProfiles(true).Count);
+
+                // Saving another profile shows the same list with it, and keeps the left-out ones in the store.
+                Assert.Equal(kept ? new[] { "Invoices", "Captured", "Post" } : new[] { "Invoices", "Post" },
+                    DbScannerHelper.AddScanProfile(ScanProfileJobsTests.Invoices("Post", false)).Select(p => p.ProfileName));
+                Assert.Equal(kept ? 2 : 1, DbScannerHelper.AddScanProfile(ScanProfileJobsTests.Invoices("Shared post", true)).Count);
+                Assert.Equal(new[] { "Invoices", "Captured", "Post" }, SignedIn.Names(store.User, "ScanProfiles"));
+                Assert.Equal(new[] { "Shared captured", "Shared post" }, SignedIn.Names(store.Global, "ScanProfiles"));
             }
         }
     }

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DbCapCommon;
@@ -57,6 +58,17 @@ namespace Security.Tests.Profiles
         private static AcquireUi.Step OnList(string handler)
         {
             return AcquireUi.On("frmConfigScanProfiles", f => SignedIn.Click(f, handler), f => SignedIn.Find<UltraGrid>(f, "gvScanProfile").Rows.Count > 0 || handler == "btnAdd_Click");
+        }
+
+        // A double-click on the list's first row, through the grid's own mouse handling.
+        internal static AcquireUi.Step OnFirstRowDoubleClick()
+        {
+            return AcquireUi.On("frmConfigScanProfiles", f =>
+            {
+                DataGridView view = SignedIn.Find<UltraGrid>(f, "gvScanProfile").Controls.OfType<DataGridView>().Single();
+                typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(view, new object[] { new DataGridViewCellMouseEventArgs(0, 0, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0)) });
+            }, f => SignedIn.Find<UltraGrid>(f, "gvScanProfile").Rows.Count > 0);
         }
 
         private static UltraGridRow Field(Form details, string name)

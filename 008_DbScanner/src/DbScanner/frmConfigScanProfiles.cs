@@ -78,6 +78,7 @@ namespace DbScanner
             DataRow row = (e.Row.ListObject as DataRowView).Row;
             ScanProfile profile = m_ProfileList.GetProfileById(row["ProfileId"].ToString());
             frmScanProfileDetails frmDetails = new frmScanProfileDetails();
+            frmDetails.IsGlobal = IsGlobal;
             frmDetails.EditMode = "Edit";
             frmDetails.Profile = profile;
             // Profiles that a batch still uses open read-only in local mode. Global lists skip
@@ -147,11 +148,11 @@ namespace DbScanner
             if (MessageBoxEx.ShowYesNoConfirmation(MessageFactory.GetString("Msg_Confirm_Delete_ScanProfile")) == DialogResult.Yes)
             {
                 // DeleteScanProfile returns the updated list. A null result means the grid is not
-                // rebound and IsEdited stays unchanged. m_ProfileList is still overwritten with
-                // that null.
-                m_ProfileList = DbScannerHelper.DeleteScanProfile(profile);
-                if (m_ProfileList != null)
+                // rebound, and IsEdited and m_ProfileList stay unchanged.
+                ScanProfiles profiles = DbScannerHelper.DeleteScanProfile(profile);
+                if (profiles != null)
                 {
+                    m_ProfileList = profiles;
                     IsEdited = true;
                     BindProfileData(m_ProfileList);
                 }

@@ -527,7 +527,7 @@ namespace DbScanner.Helpers
         /// </summary>
         public static ScanProfiles AddScanProfile(ScanProfile profile)
         { 
-            ScanProfiles profiles = DbScannerHelper.LoadScanProfiles(profile.IsGlobal);
+            ScanProfiles profiles = DbScannerHelper.LoadScanProfiles(profile.IsGlobal, true);
 
             if (profiles == null)
             {
@@ -581,6 +581,12 @@ namespace DbScanner.Helpers
                         appData = new StringBuilder(appDataLen);
                         retVal = DbLoginIf.DbCSGetEnvAppXML(m_currEnvironment, ApplicationName, appData, ref appDataLen);
                     }
+                    // A failed read is not taken for an empty environment, so nothing is written.
+                    if (retVal != 0)
+                    {
+                        MessageBoxEx.ShowErrorMessage(DbLoginIf.ConvertErrorToString(retVal), Application.ProductName);
+                        return null;
+                    }
 
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
@@ -626,20 +632,21 @@ namespace DbScanner.Helpers
                 }
             }
 
-            return profiles;
+            return ShownScanProfiles(profiles);
         }
 
         public static ScanProfiles ImportScanProfiles(ScanProfiles importList)
         {
             // Imported profiles always go to the user's own list: IsGlobal is set to false, and an
             // entry with the same ProfileId replaces the existing one.
-            ScanProfiles localProfiles = DbScannerHelper.LoadScanProfiles(false);
+            ScanProfiles localProfiles = DbScannerHelper.LoadScanProfiles(false, true);
+            if (localProfiles == null)
+            {
+                return null;
+            }
 
             foreach (ScanProfile profile in importList)
             {
-                // localProfiles is not null-checked. LoadLocalScanProfiles falls back to an empty
-                // list when nothing is stored, but DeserializeObject can still produce null on the
-                // environment path.
                 int index = localProfiles.GetProfileIndex(profile.ProfileId);
                 profile.IsGlobal = false;
                 if (index < 0)
@@ -673,7 +680,7 @@ namespace DbScanner.Helpers
             {
                 // The cache is updated only after the store accepted the write.
                 _scanProfiles = localProfiles;
-                return localProfiles;
+                return ShownScanProfiles(localProfiles);
             }
         }
 
@@ -683,7 +690,7 @@ namespace DbScanner.Helpers
         /// </summary>
         public static ScanProfiles UpdateScanProfile(ScanProfile profile)
         {
-            ScanProfiles profiles = LoadScanProfiles(profile.IsGlobal);
+            ScanProfiles profiles = LoadScanProfiles(profile.IsGlobal, true);
             if (profiles == null)
             {
                 return null;
@@ -757,22 +764,23 @@ namespace DbScanner.Helpers
                 }
             }
 
-            return profiles;           
+            return ShownScanProfiles(profiles);           
         }
 
         /// <summary>
         /// Global lists come from the environment XML. Non-global lists come from the current
-        /// user's branch in the login store.
+        /// user's branch in the login store. A list read to be saved back (toSave) keeps every
+        /// stored profile, and is null when the store cannot be read.
         /// </summary>
-        public static ScanProfiles LoadScanProfiles(bool isGlobal)
+        public static ScanProfiles LoadScanProfiles(bool isGlobal, bool toSave = false)
         {
             if (isGlobal)
             {
-                return LoadGlobalScanProfiles();
+                return LoadGlobalScanProfiles(toSave);
             }
             else
             {
-                return LoadLocalScanProfiles();
+                return LoadLocalScanProfiles(toSave);
             }
             
         }
@@ -805,9 +813,9 @@ namespace DbScanner.Helpers
 
         /// <summary>
         /// Any failure, including empty data making LoadXml throw, is swallowed, and an empty list
-        /// is returned. Callers cannot tell a failed read from no profiles.
+        /// is returned, or null when the list is read to be saved back.
         /// </summary>
-        private static ScanProfiles LoadGlobalScanProfiles()
+        private static ScanProfiles LoadGlobalScanProfiles(bool toSave = false)
         {
             ScanProfiles profiles = new ScanProfiles();
             int retVal = -1;
@@ -836,9 +844,9 @@ namespace DbScanner.Helpers
                     string sXMLData = string.Format("<ScanProfiles>{0}</ScanProfiles>", replaceNode.InnerXml);
                     profiles = (ScanProfiles)DeserializeObject(sXMLData, profiles.GetType());
                     // Capture-destination profiles are dropped from the loaded list when there is
-                    // no capture connection or no capture access, so they are never offered or
-                    // saved back.
-                    if (!isConnectDbCapture || !m_CanAccessDbCapture)
+                    // no capture connection or no capture access, so they are never offered; a
+                    // list read to be saved back keeps them.
+                    if (!toSave && (!isConnectDbCapture || !m_CanAccessDbCapture))
                     {
                         ExceptDbCaptureProfile(profiles);
                     }
@@ -846,11 +854,12 @@ namespace DbScanner.Helpers
             }
             catch
             {
+                if (toSave) return null;
             }
             return profiles;
         }
 
-        private static ScanProfiles LoadLocalScanProfiles()
+        private static ScanProfiles LoadLocalScanProfiles(bool toSave = false)
         {
             ScanProfiles profiles = new ScanProfiles();
             try
@@ -875,9 +884,9 @@ namespace DbScanner.Helpers
                         profiles = new ScanProfiles();
                     }
 
-                    // The filter works on the loaded list, so a later save of this list also
-                    // removes those capture-destination profiles from the store.
-                    if (!isConnectDbCapture || !m_CanAccessDbCapture)
+                    // The filter works on the loaded list; a list read to be saved back keeps
+                    // those capture-destination profiles, so the save does not remove them.
+                    if (!toSave && (!isConnectDbCapture || !m_CanAccessDbCapture))
                     {
                         ExceptDbCaptureProfile(profiles);
                     }
@@ -887,7 +896,10 @@ namespace DbScanner.Helpers
                 }
 
             }
-            catch { }
+            catch
+            {
+                if (toSave) return null;
+            }
             return profiles;
         }
 
@@ -896,7 +908,7 @@ namespace DbScanner.Helpers
         /// </summary>
         public static ScanProfiles DeleteScanProfile(ScanProfile profile)
         {
-            ScanProfiles profiles = DbScannerHelper.LoadScanProfiles(profile.IsGlobal);
+            ScanProfiles profiles = DbScannerHelper.LoadScanProfiles(profile.IsGlobal, true);
 
             if (profiles != null)
             {
@@ -969,6 +981,19 @@ namespace DbScanner.Helpers
                 return null;
             }
 
+            return ShownScanProfiles(profiles);
+        }
+
+        /// <summary>
+        /// A saved list as the callers show it: without its capture-destination profiles while
+        /// there is no capture connection or no capture access, as LoadScanProfiles gives it.
+        /// </summary>
+        private static ScanProfiles ShownScanProfiles(ScanProfiles profiles)
+        {
+            if (!isConnectDbCapture || !m_CanAccessDbCapture)
+            {
+                ExceptDbCaptureProfile(profiles);
+            }
             return profiles;
         }
 
