@@ -3,6 +3,10 @@ using System.IO;
 using System.Reflection;
 using DbScanner.BusinessEntities;
 using DbScanner.Helpers;
+using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinEditors;
+using Security.Tests.DbAcquire;
+using Security.Tests.Scanning;
 using Xunit;
 
 namespace Security.Tests.Scanner
@@ -11,6 +15,7 @@ namespace Security.Tests.Scanner
 	/// A batch's images encrypted and decrypted with a pass phrase, as Secure Batch and Unsecure Batch do once the pass
 	/// phrase is entered.
 	/// </summary>
+	[Collection("DbScanner statics")]
 	public class EncryptionTests : IDisposable
 	{
 		private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DbScannerRC5_" + Guid.NewGuid().ToString("N"))).FullName;
@@ -59,6 +64,31 @@ namespace Security.Tests.Scanner
 			Assert.Equal(back, File.ReadAllBytes(Path.Combine(dir, "D1B.tif")));
 			Assert.Equal(page, File.ReadAllBytes(Path.Combine(dir, "P1F.tif")));
 			Assert.Empty(Directory.GetFiles(dir, "~*"));
+		}
+
+		/// <summary>
+		/// File › Secure Batches with the pass phrase ticked for all: each scanned batch but the open one is
+		/// encrypted, and none is left locked.
+		/// </summary>
+		[Fact]
+		public void SecureBatchesWithOnePassPhraseForAllEncryptsEachBatchAndLeavesNoLock()
+		{
+			using (MainWindow window = new MainWindow("Kofax", Scanning.ScanTests.Barcodes()))
+			{
+				MainWindow.Feed(window.Paper, "ZZ FIRST", "P1", "ZZ SECOND", "P2", "ZZ THIRD", "P3");
+				AcquireUi.Run(() => { window.Start(); window.Exec("tbiScanImage"); window.Exec("mniSecureBatches"); window.Form.Close(); },
+					AcquireUi.On("frmEncrypt", f =>
+					{
+						MainWindow.Field<UltraTextEditor>(f, "txtPassphrase").Text = MainWindow.Field<UltraTextEditor>(f, "txtReenterphrase").Text = "open sesame";
+						MainWindow.Field<UltraCheckEditor>(f, "chkUseForAll").Checked = true;
+						MainWindow.Field<UltraButton>(f, "btnSecure").PerformClick();
+					}));
+
+				Assert.True(File.Exists(Path.Combine(window.Batches, "FIRST", "FIRST.rc5")));
+				Assert.True(File.Exists(Path.Combine(window.Batches, "SECOND", "SECOND.rc5")));
+				Assert.False(File.Exists(Path.Combine(window.Batches, "THIRD", "THIRD.rc5")));
+				Assert.Empty(Directory.GetFiles(window.Batches, "*.lck"));
+			}
 		}
 	}
 }

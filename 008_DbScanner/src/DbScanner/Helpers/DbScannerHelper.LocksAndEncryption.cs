@@ -400,11 +400,11 @@ namespace DbScanner.Helpers
             if (prevBatch != null)
             {
                 // With bForce the previous batch is always offered. Otherwise it is offered only
-                // when it is the batch now being opened. Names are compared case-insensitively, so
-                // "batch1" matches "BATCH1".
+                // when another batch is now being opened. Names are compared case-insensitively,
+                // so "batch1" and "BATCH1" are the same batch.
                 if (bForce == true)
                     bDo = true;
-                else if (b.Name.ToUpper() == prevBatch.Name.ToUpper())
+                else if (b.Name.ToUpper() != prevBatch.Name.ToUpper())
                     bDo = true;
 
                 if (bDo == true && !BatchEncrypted(prevBatch))
@@ -658,6 +658,7 @@ namespace DbScanner.Helpers
                                     return false;
                                 }
                             }
+                            lockFile.DeleteLockFile();
                             continue;
                         }
                         else
@@ -1217,7 +1218,7 @@ namespace DbScanner.Helpers
             try
             {
                 string strEncName = Path.Combine(pathName, "~" + si.FrontFileName);
-                string strDecName = Path.Combine(pathName, si.FrontFileName);
+                string strDecName = Path.Combine(pathName, si.FrontFileName ?? string.Empty);
 
                 int iRetVal = 0;
 
@@ -1269,7 +1270,7 @@ namespace DbScanner.Helpers
             {
 
                 string strEncName = Path.Combine(pathName, "~" + si.FrontFileName);
-                string strDecName = Path.Combine(pathName, si.FrontFileName);
+                string strDecName = Path.Combine(pathName, si.FrontFileName ?? string.Empty);
                 int iRetVal = 0;
 
                 // A missing plain image is skipped, so a partly encrypted batch can be run again
