@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using DbScanner.BusinessEntities;
@@ -81,6 +82,13 @@ namespace Security.Tests.Scanning
                     MainWindow.Feed(window.Paper, "F1", "B1", "F2", null);
                     window.Exec("tbiScanImage");
                     Document document = window.Batch("ODC 7").Documents[0];
+                    // An image that cannot be read fails that one filling; the next selection fills the thumbnails again.
+                    string image = Path.Combine(document.ParentBatch.Path, "pg2F.TIF");
+                    byte[] bytes = File.ReadAllBytes(image);
+                    File.Delete(Path.ChangeExtension(image, ".thm"));
+                    File.WriteAllText(image, "not an image");
+                    Assert.ThrowsAny<Exception>(() => window.Select(document));
+                    File.WriteAllBytes(image, bytes);
                     window.Select(document);
                     UltraListView thumbnails = window.Get<UltraListView>("lvwDetail"), tags = window.Get<UltraListView>("lvTagData");
                     shown[0] = thumbnails.Items.Cast<UltraListViewItem>().Select(i => i.Text + " " + ((FileInfo)i.Tag).Name + " " + (i.Appearance.Image != null)).ToArray();

@@ -406,14 +406,17 @@ namespace DbScanner
             // starts.
             Application.DoEvents();
             fillingThumbnails = true;
-            
-            this.FillThumbnailImagesDataMain(selectedObject);
-            
-            // This flag is not reset if FillThumbnailImagesDataMain throws. Later calls then
-            // return immediately.
-            fillingThumbnails = false;
-            this.UseWaitCursor = false;
-            statusBar.Panels[1].Text = oldStatusBarText;
+            try
+            {
+                this.FillThumbnailImagesDataMain(selectedObject);
+            }
+            finally
+            {
+                // Reset even if FillThumbnailImagesDataMain throws, so later calls fill again.
+                fillingThumbnails = false;
+                this.UseWaitCursor = false;
+                statusBar.Panels[1].Text = oldStatusBarText;
+            }
         }
 
         private void FillThumbnailImagesDataMain(GroupBy selectedObject)
@@ -423,8 +426,7 @@ namespace DbScanner
             bool shouldDisplayImages = tool.Checked;
 
             // The selection handler is detached while the list is rebuilt, so clearing and adding
-            // items does not fire it. Both early returns below leave it detached and BeginUpdate
-            // unmatched.
+            // items does not fire it. The early return below ends the update and attaches it again.
             lvwDetail.ItemSelectionChanged -= new ItemSelectionChangedEventHandler(lvwDetail_ItemSelectionChanged);
             lvwDetail.Items.Clear();
             lvwDetail.BeginUpdate();
@@ -432,7 +434,12 @@ namespace DbScanner
 
             // Get the Selected Data Row
             DataRowView rowData = gridMain.Selected.Rows[0].ListObject as DataRowView;
-            if (rowData == null) return;
+            if (rowData == null)
+            {
+                lvwDetail.EndUpdate();
+                lvwDetail.ItemSelectionChanged += new ItemSelectionChangedEventHandler(lvwDetail_ItemSelectionChanged);
+                return;
+            }
 
             // Get the Maximum Pages
             StateButtonTool onlyDisplayFrontPageTool = tbmMainToolbar.Tools["tbiOnlyDisplayFrontPage"] as StateButtonTool;
@@ -528,7 +535,7 @@ namespace DbScanner
 
                                         pageName = "Pg" + pageIndex + "B";
                                         item = new UltraListViewItem(page.ParentDocument.Name + ":" + pageName, new object[] { page });
-                                        tempPathOfBatch = Path.Combine(thumbnailFileName, page.ScanImage.BackFileName);
+                                        tempPathOfBatch = Path.Combine(thumbnailFileName, page.ScanImage.BackFileName ?? string.Empty);
 
                                         if (File.Exists(tempPathOfBatch))
                                         {
@@ -606,7 +613,7 @@ namespace DbScanner
 
                                     pageName = "Pg" + pageIndex + "B";
                                     item = new UltraListViewItem(page.ParentDocument.Name + ":" + pageName, new object[] { page });
-                                    tempPathOfDocument = Path.Combine(thumbnailFileName, page.ScanImage.BackFileName);
+                                    tempPathOfDocument = Path.Combine(thumbnailFileName, page.ScanImage.BackFileName ?? string.Empty);
 
                                     if (File.Exists(tempPathOfDocument))
                                     {
@@ -633,7 +640,7 @@ namespace DbScanner
 
                                     pageName = "Pg" + pageIndex + "B";
                                     item = new UltraListViewItem(page.ParentDocument.Name + ":" + pageName, new object[] { page });
-                                    tempPathOfDocument = Path.Combine(thumbnailFileName, page.ScanImage.BackFileName);
+                                    tempPathOfDocument = Path.Combine(thumbnailFileName, page.ScanImage.BackFileName ?? string.Empty);
 
                                     if (File.Exists(tempPathOfDocument))
                                     {
