@@ -893,9 +893,8 @@ namespace DbScanner.Helpers
         {
             try
             {
-                // Returns false without throwing on a null image or an empty directory; any
-                // exception from MoveFile is also turned into false, and the callers shown ignore
-                // this result.
+                // Returns false without throwing on a null image or an empty directory; an
+                // exception from MoveFile is shown to the user and also turned into false.
                 if (si == null || string.IsNullOrEmpty(sourceDir) || string.IsNullOrEmpty(destDir)) return false;
                 //If same directories, no need to move
                 if (sourceDir.ToUpper() == destDir.ToUpper()) return true;
@@ -919,8 +918,9 @@ namespace DbScanner.Helpers
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBoxEx.ShowErrorMessage(ex.Message, ApplicationName);
                 return false;
             }
         }
