@@ -312,7 +312,7 @@ namespace DbScanner.Helpers
         {
             #region Request and Validate Batch Name
             Batch batch = null;
-            string batchName = string.Empty;
+            string batchName = strBatchName;
 
             // Without a given name, the dialog repeats until the user enters a name that is
             // neither an existing batch nor the reserved new-batch name, or until the user
@@ -450,7 +450,7 @@ namespace DbScanner.Helpers
         {
             #region Request and Validate Document Name
             Document doc = null;
-            string docName = string.Empty;
+            string docName = strDocName;
 
             if (string.IsNullOrEmpty(strDocName))
             {
