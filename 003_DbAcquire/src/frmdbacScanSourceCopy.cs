@@ -171,11 +171,11 @@ namespace DbAcquire
         /// <param name="e"></param>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            m_okclicked = true;
             if (!ValidateSourceName())
             {
                 return;
             }
+            m_okclicked = true;
             SaveSource();            
             this.Close();
         }
