@@ -104,8 +104,9 @@ namespace DBQuery.BusinessLogic
             {
 				Exception exception = new Exception();
 				// The exception is thrown only when the helper asks for it; otherwise the method
-				// goes on and returns an empty list.
+				// returns an empty list.
 				if (ExceptionHelper.ProcessException(exception, "BusinessLogic")) throw exception;
+				return documentList;
 			}
 
             for (int idx = 0; idx < (docCounter - docIndex); idx++)

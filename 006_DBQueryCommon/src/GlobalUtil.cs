@@ -249,8 +249,7 @@ namespace DBQuery.Common
 		}
 
 		/// <summary>
-		/// Copies the string up to its end, but a NUL character anywhere makes the whole result
-		/// empty.
+		/// Copies the string up to its end or up to the first NUL character, whichever comes first.
 		/// </summary>
 		public static string ExtractFileName(string enterString)
 		{
@@ -260,7 +259,7 @@ namespace DBQuery.Common
 			{
 				curChar = enterString.Substring(i, 1);
 				if (curChar == Convert.ToChar(0).ToString())
-					return string.Empty;
+					return retString;
 				else
 					retString = retString + curChar;
 			}

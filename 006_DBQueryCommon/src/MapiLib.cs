@@ -50,7 +50,7 @@ namespace DBQuery.Common
 		/// not appear inside any single path.
 		/// </summary>
 		[DllImport(MAPI32_DLL, EntryPoint = "MAPISendDocuments")]
-		public static extern int MAPISendDocuments(int uiParam , string delimiter , int filePaths , 
+		public static extern int MAPISendDocuments(int uiParam , string delimiter , string filePaths , 
 			string fileName , int reserved);
 
 		[DllImport(MAPI32_DLL, EntryPoint = "MAPIDeleteMail")]

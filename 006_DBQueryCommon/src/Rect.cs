@@ -13,8 +13,8 @@ namespace DBQuery.Common
 		/// changes what native code reads.
 		/// </summary>
 		private int left;
-		private int right;
 		private int top;
+		private int right;
 		private int bottom;
 	}
 }

@@ -59,7 +59,7 @@ namespace DBQuery.Common
 		/// A count of -1 makes DrawText measure the string up to its terminator.
 		/// </summary>
 		[DllImport(USER_32_DLL, EntryPoint = "DrawTextA")]
-		public static extern int DrawText(int hdc, string lpStr, int nCount, Rect lpRect, int wFormat);
+		public static extern int DrawText(int hdc, string lpStr, int nCount, ref Rect lpRect, int wFormat);
 
 		/// <summary>
 		/// After subclassing, unhandled messages go to the saved previous procedure through this

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Security.Cryptography;
 using System.Text;
 
 using COA.Globalization;
@@ -536,7 +537,8 @@ namespace DBQuery.DataAccess
             SystemUtil.SaveSetting(sectionName, "Name", serverInfo.ServerName);
             SystemUtil.SaveSetting(sectionName, "Port", serverInfo.ServerPort.ToString());
             SystemUtil.SaveSetting(sectionName, "UserName", serverInfo.UserName);
-            SystemUtil.SaveSetting(sectionName, "Password", serverInfo.Password);
+            // The password is kept encrypted for the current Windows user, never as plain text.
+            SystemUtil.SaveSetting(sectionName, "Password", Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(serverInfo.Password ?? string.Empty), null, DataProtectionScope.CurrentUser)));
             SystemUtil.SaveSetting(sectionName, "Document", docTypeName);
             SystemUtil.SaveSetting(sectionName, "Field", fieldName);
             SystemUtil.SaveSetting(sectionName, "Value1", fieldValue);
