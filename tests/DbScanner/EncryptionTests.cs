@@ -67,8 +67,8 @@ namespace Security.Tests.Scanner
 		}
 
 		/// <summary>
-		/// File › Secure Batches with the pass phrase ticked for all: each scanned batch but the open one is
-		/// encrypted, and none is left locked.
+		/// The main window's Secure Batches command (its File menu item is hidden at start-up) with the pass phrase
+		/// ticked for all: each scanned batch but the open one is encrypted, and none is left locked.
 		/// </summary>
 		[Fact]
 		public void SecureBatchesWithOnePassPhraseForAllEncryptsEachBatchAndLeavesNoLock()
