@@ -846,9 +846,9 @@ namespace DbScanner.Helpers
                     // Capture-destination profiles are dropped from the loaded list when there is
                     // no capture connection or no capture access, so they are never offered; a
                     // list read to be saved back keeps them.
-                    if (!toSave && (!isConnectDbCapture || !m_CanAccessDbCapture))
+                    if (!toSave)
                     {
-                        ExceptDbCaptureProfile(profiles);
+                        ShownScanProfiles(profiles);
                     }
                 }
             }
@@ -886,9 +886,9 @@ namespace DbScanner.Helpers
 
                     // The filter works on the loaded list; a list read to be saved back keeps
                     // those capture-destination profiles, so the save does not remove them.
-                    if (!toSave && (!isConnectDbCapture || !m_CanAccessDbCapture))
+                    if (!toSave)
                     {
-                        ExceptDbCaptureProfile(profiles);
+                        ShownScanProfiles(profiles);
                     }
 
                     // The cache is updated only when a stored ScanProfiles branch exists.
