@@ -56,12 +56,17 @@ namespace Security.Tests.Profiles
         }
 
         [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void AddingASetAndItsDocumentKeepsThem(bool global)
+        [InlineData(false, null)]
+        [InlineData(true, null)]
+        // A new environment: no DbScanner data yet, or data without its configuration node.
+        [InlineData(true, "")]
+        [InlineData(true, "<DbScanner />")]
+        public void AddingASetAndItsDocumentKeepsThem(bool global, string environment)
         {
             using (SignedIn store = new SignedIn())
             {
+                if (environment != null)
+                    store.SetGlobalData(environment);
                 string[] hidden = null;
                 Configure(global, OnSets(-1, -1, "btnAddSet_Click"), AcquireUi.On("frmInputBox", f =>
                 {
@@ -119,6 +124,21 @@ namespace Security.Tests.Profiles
                 Configure(global, OnSets(0, -1, "btnDeleteSet_Click"), AcquireUi.Answer(DialogResult.Yes, messages));
 
                 Assert.Equal(new[] { "Returns" }, SignedIn.Names(global ? store.Global : store.User, "DocumentSets"));
+            }
+        }
+
+        [Fact]
+        public void DeletingAGlobalSetWhileTheStoreCannotBeReadSaysSoAndKeepsIt()
+        {
+            using (SignedIn store = new SignedIn(Set("Post", true)))
+            {
+                string folder = System.IO.Path.GetDirectoryName(store.LoginFile);
+                Configure(true, AcquireUi.On("frmDocumentSets", f => System.Environment.SetEnvironmentVariable("DBLOGIN_STORE", folder + " gone")),
+                    OnSets(0, -1, "btnDeleteSet_Click"), AcquireUi.Answer(DialogResult.Yes, messages), AcquireUi.Answer(DialogResult.OK, messages));
+                System.Environment.SetEnvironmentVariable("DBLOGIN_STORE", folder);
+
+                Assert.Equal(2, messages.Count);
+                Assert.Equal(new[] { "Post" }, SignedIn.Names(store.Global, "DocumentSets"));
             }
         }
 

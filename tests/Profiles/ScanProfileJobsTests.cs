@@ -77,12 +77,17 @@ namespace Security.Tests.Profiles
         }
 
         [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void AddingAProfileKeepsItWithTheFieldsOfItsDbArchiveType(bool global)
+        [InlineData(false, null)]
+        [InlineData(true, null)]
+        // A new environment: no DbScanner data yet, or data without its configuration node.
+        [InlineData(true, "")]
+        [InlineData(true, "<DbScanner />")]
+        public void AddingAProfileKeepsItWithTheFieldsOfItsDbArchiveType(bool global, string environment)
         {
             using (SignedIn store = new SignedIn())
             {
+                if (environment != null)
+                    store.SetGlobalData(environment);
                 string[] hidden = null;
                 Configure(global, OnList("btnAdd_Click"), AcquireUi.On("frmScanProfileDetails", f =>
                 {

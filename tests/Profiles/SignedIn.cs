@@ -95,6 +95,17 @@ namespace Security.Tests.Profiles
             get { return XDocument.Load(LoginFile).Root.Elements("Environment").Single(e => (string)e.Attribute("name") == "Live").Descendants("CONFIGURATION").Single(); }
         }
 
+        /// <summary>Puts the given DbScanner data in Live in place of the sample's; none when empty.</summary>
+        public void SetGlobalData(string xml)
+        {
+            XDocument login = XDocument.Load(LoginFile);
+            XElement application = login.Root.Elements("Environment").Single(e => (string)e.Attribute("name") == "Live").Element("Application");
+            application.RemoveNodes();
+            if (xml != "")
+                application.Add(XElement.Parse(xml));
+            login.Save(LoginFile);
+        }
+
         /// <summary>The names of the profiles (or sets) stored under the node.</summary>
         public static string[] Names(XElement data, string list)
         {

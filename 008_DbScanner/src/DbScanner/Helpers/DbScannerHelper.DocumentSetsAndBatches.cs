@@ -121,6 +121,11 @@ namespace DbScanner.Helpers
                         tempstr = new StringBuilder(iRetSize);
                         Ret = DbLoginIf.DbCSGetEnvAppXML(m_currEnvironment, ApplicationName, tempstr, ref iRetSize);
                     }
+                    if (Ret != 0)
+                    {
+                        MessageBoxEx.ShowErrorMessage(DbLoginIf.ConvertErrorToString(Ret), Application.ProductName);
+                        return null;
+                    }
 
                     XmlDocument newXmlDoc = new XmlDocument();
                     // With no resolver, external DTDs and entities in the environment XML are not
@@ -130,7 +135,7 @@ namespace DbScanner.Helpers
                     // DbScanner element, at any depth below each.
                     string _fullXpath = "DbScanner//CONFIGURATION//DocumentSets";
                     xmlString = tempstr.ToString();
-                    newXmlDoc.LoadXml(xmlString);
+                    newXmlDoc.LoadXml(string.IsNullOrEmpty(xmlString) ? "<DbScanner/>" : xmlString);
                     XmlNode envNode = newXmlDoc.SelectSingleNode(_fullXpath);
                     // If the environment XML has no DocumentSets node, it is written back
                     // unchanged and the update does not reach the site-wide store.
@@ -203,12 +208,17 @@ namespace DbScanner.Helpers
                             tempstr = new StringBuilder(iRetSize);
                             Ret = DbLoginIf.DbCSGetEnvAppXML(m_currEnvironment, ApplicationName, tempstr, ref iRetSize);
                         }
+                        if (Ret != 0)
+                        {
+                            MessageBoxEx.ShowErrorMessage(DbLoginIf.ConvertErrorToString(Ret), Application.ProductName);
+                            return null;
+                        }
 
                         XmlDocument newXmlDoc = new XmlDocument();
                         newXmlDoc.XmlResolver = null;
                         string _fullXpath = "DbScanner//CONFIGURATION//DocumentSets";
                         xmlString = tempstr.ToString();
-                        newXmlDoc.LoadXml(xmlString);
+                        newXmlDoc.LoadXml(string.IsNullOrEmpty(xmlString) ? "<DbScanner/>" : xmlString);
                         XmlNode envNode = newXmlDoc.SelectSingleNode(_fullXpath);
                         if (envNode != null)
                         {

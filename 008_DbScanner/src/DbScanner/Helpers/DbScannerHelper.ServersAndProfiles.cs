@@ -593,8 +593,8 @@ namespace DbScanner.Helpers
                     string sXMLFilter = "DbScanner//CONFIGURATION//ScanProfiles";
                     string data = appData.ToString();
                     // If there is no environment data yet, it starts from an empty <DbScanner/>
-                    // root. That root has no CONFIGURATION node, so the append branch below finds
-                    // nothing to attach to, and an unchanged document is written.
+                    // root. A root without a CONFIGURATION node gets one, for the append branch
+                    // below to attach to.
                     if (string.IsNullOrEmpty(data))
                     {
                         data = "<DbScanner/>";
@@ -611,7 +611,7 @@ namespace DbScanner.Helpers
                         replaceNode.InnerXml = sXMLData;
                     }else
                     {
-                        XmlNode dbScannerNode = doc.SelectSingleNode("DbScanner//CONFIGURATION");
+                        XmlNode dbScannerNode = doc.SelectSingleNode("DbScanner//CONFIGURATION") ?? doc.SelectSingleNode("DbScanner")?.AppendChild(doc.CreateElement("CONFIGURATION"));
                         if (dbScannerNode != null)
                         {
                             dbScannerNode.InnerXml = dbScannerNode.InnerXml + sXMLData;
@@ -735,13 +735,17 @@ namespace DbScanner.Helpers
                         appData = new StringBuilder(appDataLen);
                         retVal = DbLoginIf.DbCSGetEnvAppXML(m_currEnvironment, ApplicationName, appData, ref appDataLen);
                     }
+                    if (retVal != 0)
+                    {
+                        MessageBoxEx.ShowErrorMessage(DbLoginIf.ConvertErrorToString(retVal), Application.ProductName);
+                        return null;
+                    }
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
                     string sXMLFilter = "DbScanner//CONFIGURATION//ScanProfiles";
                     string data = appData.ToString();
-                    // Unlike in AddScanProfile, empty environment data is not replaced by a
-                    // default root here, so LoadXml throws.
-                    doc.LoadXml(data);
+                    // As in AddScanProfile, empty environment data starts from an empty root.
+                    doc.LoadXml(string.IsNullOrEmpty(data) ? "<DbScanner/>" : data);
                     XmlNode replaceNode = doc.SelectSingleNode(sXMLFilter);
 
                     // If the environment has no ScanProfiles node, the document is written back
@@ -812,8 +816,8 @@ namespace DbScanner.Helpers
         }
 
         /// <summary>
-        /// Any failure, including empty data making LoadXml throw, is swallowed, and an empty list
-        /// is returned, or null when the list is read to be saved back.
+        /// Empty environment data, read without error, holds no profiles yet. Any failure is
+        /// swallowed, and an empty list is returned, or null when the list is read to be saved back.
         /// </summary>
         private static ScanProfiles LoadGlobalScanProfiles(bool toSave = false)
         {
@@ -833,7 +837,7 @@ namespace DbScanner.Helpers
                 doc.XmlResolver = null;
                 string sXMLFilter = "DbScanner//CONFIGURATION//ScanProfiles";
                 string data = appData.ToString();
-                doc.LoadXml(data);
+                doc.LoadXml(retVal == 0 && string.IsNullOrEmpty(data) ? "<DbScanner/>" : data);
                 XmlNode replaceNode = doc.SelectSingleNode(sXMLFilter);
 
                 if (replaceNode != null)
@@ -953,11 +957,16 @@ namespace DbScanner.Helpers
                             appData = new StringBuilder(appDataLen);
                             retVal = DbLoginIf.DbCSGetEnvAppXML(m_currEnvironment, ApplicationName, appData, ref appDataLen);
                         }
+                        if (retVal != 0)
+                        {
+                            MessageBoxEx.ShowErrorMessage(DbLoginIf.ConvertErrorToString(retVal), Application.ProductName);
+                            return null;
+                        }
                         XmlDocument doc = new XmlDocument();
                         doc.XmlResolver = null;
                         string sXMLFilter = "DbScanner//CONFIGURATION//ScanProfiles";
                         string data = appData.ToString();
-                        doc.LoadXml(data);
+                        doc.LoadXml(string.IsNullOrEmpty(data) ? "<DbScanner/>" : data);
                         XmlNode replaceNode = doc.SelectSingleNode(sXMLFilter);
 
                         if (replaceNode != null)
@@ -1138,12 +1147,18 @@ namespace DbScanner.Helpers
                         appData = new StringBuilder(appDataLen);
                         retVal = DbLoginIf.DbCSGetEnvAppXML(m_currEnvironment, ApplicationName, appData, ref appDataLen);
                     }
+                    if (retVal != 0)
+                    {
+                        MessageBoxEx.ShowErrorMessage(DbLoginIf.ConvertErrorToString(retVal), Application.ProductName);
+                        return null;
+                    }
 
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
                     string sXMLFilter = "DbScanner//CONFIGURATION//DocumentSets";
                     string data = appData.ToString();
-                    doc.LoadXml(data);
+                    // As in AddScanProfile, empty environment data starts from an empty root.
+                    doc.LoadXml(string.IsNullOrEmpty(data) ? "<DbScanner/>" : data);
                     XmlNode replaceNode = doc.SelectSingleNode(sXMLFilter);
 
                     if (replaceNode != null)
@@ -1152,7 +1167,7 @@ namespace DbScanner.Helpers
                         replaceNode.InnerXml = sXMLData;
                     }else
                     {
-                        XmlNode dbScannerNode = doc.SelectSingleNode("DbScanner//CONFIGURATION");
+                        XmlNode dbScannerNode = doc.SelectSingleNode("DbScanner//CONFIGURATION") ?? doc.SelectSingleNode("DbScanner")?.AppendChild(doc.CreateElement("CONFIGURATION"));
                         if (dbScannerNode != null)
                         {
                             dbScannerNode.InnerXml = dbScannerNode.InnerXml + sXMLData;
